@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SparksOn : MonoBehaviour {
+	
+	public WheelCollider wCol;
+	public GameObject SparksFx;
+	
+	public virtual void Update () {
+		
+		
+		bool yes = true;
+		//turns vfx on to create "tracks" when grounded
+		if( wCol.isGrounded == yes )
+			SparksFx.SetActive( true );
+		else
+			SparksFx.SetActive( false );
+		
+	}
+
+
+	public virtual void Main() {}
+}
