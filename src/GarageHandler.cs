@@ -870,8 +870,8 @@ public class GarageHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fills the price tables read by WhoH1 to WhoH3, WhoOff and WhoDef. Main is not a Unity
-	/// message, so it runs only when called; until then every lookup throws.
+	/// Fills the price tables read by WhoH1 to WhoH3, WhoOff and WhoDef. Unity calls Main
+	/// after Awake and before Start, so the tables are filled before any lookup.
 	/// </summary>
 	public virtual void Main()
 	{

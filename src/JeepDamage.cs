@@ -163,7 +163,7 @@ public class JeepDamage : MonoBehaviour {
 			
 			foreach( GameObject jeepie in JeepParts ){
 				
-				SpawnStuffs = Instantiate( PieceExplosion, jeepie.transform.position, jeepie.transform.rotation );
+				SpawnStuffs = (GameObject)Instantiate( PieceExplosion, jeepie.transform.position, jeepie.transform.rotation );
 				
 				// Each part is reparented under its spawned piece so it flies with it. Every part
 				// needs a Collider, and PieceExplosion needs a Rigidbody.

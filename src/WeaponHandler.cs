@@ -61,7 +61,7 @@ public class WeaponHandler : MonoBehaviour
 	/// </summary>
 	public virtual void  Start (){
 		if( targetFinder != null ){
-			HitBox = Instantiate( targetFinder, emitPos.position, emitPos.rotation );
+			HitBox = (GameObject)Instantiate( targetFinder, emitPos.position, emitPos.rotation );
 			HitBox.transform.localScale = boundSize;
 			HitBox.SendMessage( "MyWeapon", gameObject );
 			HitBox.SendMessage( "TrackHere", emitPos.gameObject );
@@ -181,7 +181,7 @@ public class WeaponHandler : MonoBehaviour
 				aniMaster.SetBool( "isFiring", true );
 			
 			
-			Rigidbody spawnThis =  Instantiate( projectile, emitPos.position , emitPos.rotation  );
+			Rigidbody spawnThis =  (Rigidbody)Instantiate( projectile, emitPos.position , emitPos.rotation  );
 			// Each shot is destroyed after projectileLife whether or not it hits.
 			Destroy(spawnThis.gameObject, projectileLife );
 			

@@ -126,8 +126,8 @@ public void OffenseNum(float numba){
 	}
 }
 /// <summary>
-/// Unity never calls Main on its own. Something must send it before any of the Gunner, Offense or
-/// Defense methods, or every lookup fails.
+/// Unity calls Main after Awake and before Start, so the tables are filled before any of the Gunner,
+/// Offense or Defense methods.
 /// </summary>
 public void Main () {
 	GunnerDict[1] = Gunner1;
