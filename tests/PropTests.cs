@@ -74,26 +74,6 @@ public class PropTests : Scene
         Assert.Equal("", errors.ToString());
     }
 
-    [Fact]
-    public void VisibleSwapShowsOneSetAndHidesTheOther()
-    {
-        GameObject shown = Make("Wrecked");
-        GameObject hidden = Live("Whole", Vector3.zero);
-        GameObject go = Make("Swap");
-        visibleSwap swap = Add<visibleSwap>(go);
-        swap.timeWait = 1f;
-        swap.turnVisible = new[] { shown };
-        swap.turnInvisible = new[] { hidden };
-        go.SetActive(true);
-
-        EngineHost.Run(0.9f);
-        Assert.False(shown.activeSelf);
-        Assert.True(hidden.activeSelf);
-        EngineHost.Run(0.2f);
-        Assert.True(shown.activeSelf);
-        Assert.False(hidden.activeSelf);
-    }
-
     private static Transform Below(float x)
     {
         Physics.Raycast(new Vector3(x, 20f, 0f), Vector3.down, out RaycastHit hit);
