@@ -124,7 +124,7 @@ namespace UnityEngine
                 far = Math.Min(far, Math.Max(a, b));
             }
             enter = near;
-            return near <= far;
+            return near <= far && near > 0f; // a ray that starts inside a box does not hit it
         }
 
         // The fixed step: every body moves by its velocity. No gravity, drag or contacts.
