@@ -485,12 +485,12 @@ public partial class qualityManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The chosen index is reported to menuGuy as an int, with the same 0/1/2 meaning that thisNum
+	/// The chosen index is reported to menuGuy as a number, with the same 0/1/2 meaning that thisNum
 	/// reads.
 	/// </summary>
 	public virtual void LowSet()
 	{
-		menuGuy.SendMessage("ThisQuality", 0);
+		menuGuy.SendMessage("ThisQuality", (object)0f);
 		low.SetActive(true);
 		med.SetActive(false);
 		high.SetActive(false);

@@ -55,7 +55,7 @@ public class ConfigManager : MonoBehaviour {
 	/// Same flow as TchCheck, but stores accelerometer steering as 0.
 	/// </summary>
 	public IEnumerator AccCheck () {
-	GameManager.SendMessage("StoreSteer", 0);
+	GameManager.SendMessage("StoreSteer", (object)0f);
 	LoadingPop.SetActive(true);
 	yield return new WaitForSeconds(1.5f);
 	GameManager.SendMessage("FiniteLevelLoader", 4);

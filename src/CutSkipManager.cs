@@ -26,7 +26,7 @@ public class CutSkipManager : MonoBehaviour {
 		
 		public void SkipMenu () {
 		// A time scale of 0 freezes the cutscene, and the audio is paused to stay in step.
-		GameManager.SendMessage("TimeScaleSet", 0);
+		GameManager.SendMessage("TimeScaleSet", (object)0f);
 		skipScreen.SetActive(true);
 		audioObject.SendMessage("PauseSync");
 		}

@@ -205,7 +205,7 @@ public class LevelGUI : MonoBehaviour
     {
         // Sets timeScale to 0 through the controller; the tutorial prompts divide by timeScale, so
         // they must not run while paused.
-        GameManager.SendMessage("TimeScaleSet", 0);
+        GameManager.SendMessage("TimeScaleSet", (object)0f);
         PauseMenuObj.SetActive(true);
         PauseMenuObj.SendMessage("Reset");
     }
@@ -259,11 +259,11 @@ public class LevelGUI : MonoBehaviour
     {
         SteerSelect.SetActive(true);
         touchSelect.SetActive(false);
-        GameManager.SendMessage("StoreSteer", 0);
+        GameManager.SendMessage("StoreSteer", (object)0f);
         isAccelerometer = true;
         TouchVisualizer.SetActive(false);
         BrakeVisualizer.SetActive(true);
-        PlayerObj.SendMessage("SteerNum", 0);
+        PlayerObj.SendMessage("SteerNum", (object)0f);
     }
 
     public virtual void TouchSteer()
@@ -292,8 +292,7 @@ public class LevelGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles sound, but the muted branch sets isMuted back to false, so every call takes that
-    /// branch and sends Volume 0.
+    /// Toggles sound: each call flips isMuted and sends StoreVolume 0 (muted) or 1.
     /// </summary>
     public virtual void Volume()
     {
@@ -301,13 +300,12 @@ public class LevelGUI : MonoBehaviour
         isMuted = !isMuted;
         if (isMuted == isMutedBool)
         {
-            GameManager.SendMessage("Volume", 0);
+            GameManager.SendMessage("StoreVolume", (object)0f);
             ConfigMenu.SendMessage("Mute");
-            isMuted = false;
         }
         else
         {
-            GameManager.SendMessage("Volume", 1);
+            GameManager.SendMessage("StoreVolume", 1);
             ConfigMenu.SendMessage("UnMute");
         }
     }

@@ -55,7 +55,7 @@ public void Start () {
 /// 1.
 /// </summary>
 public void ResumeMovement(){
-	GameManager.SendMessage("TimeScaleSet", 0);
+	GameManager.SendMessage("TimeScaleSet", (object)0f);
 	steeringMenu.SetActive(true);
 }
 
@@ -67,7 +67,7 @@ public void StartGame(float num){
 }
 
 public void PauseMenu(){
-	GameManager.SendMessage("TimeScaleSet", 0);
+	GameManager.SendMessage("TimeScaleSet", (object)0f);
 	PauseMenuObj.SetActive(true);
 	PauseMenuObj.SendMessage("Reset");
 }
@@ -146,7 +146,7 @@ public void SteerSense(float num){
 public void PhoneSteer(){
 	SteerSelect.SetActive(true);
 	touchSelect.SetActive(false);
-	GameManager.SendMessage("StoreSteer", 0);
+	GameManager.SendMessage("StoreSteer", (object)0f);
 	SteerNum(0);
 }
 
@@ -171,10 +171,10 @@ public void Volume(){
 	bool boolToTest = true;
 	isMuted = !isMuted;
 	if(isMuted == boolToTest){
-		GameManager.SendMessage("Volume", 0);
+		GameManager.SendMessage("StoreVolume", (object)0f);
 		ConfigMenu.SendMessage("Mute");
 	}else{
-		GameManager.SendMessage("Volume", 1);
+		GameManager.SendMessage("StoreVolume", 1);
 		ConfigMenu.SendMessage("UnMute");
 	}
 }

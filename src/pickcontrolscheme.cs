@@ -63,7 +63,7 @@ public class pickcontrolscheme : MonoBehaviour
         senseMenu.SetActive(true);
         isSense = true;
         // The tutorial gets 0 for tilt steering and 1 for touch steering.
-        tutMan.SendMessage("SteerNum", 0);
+        tutMan.SendMessage("SteerNum", (object)0f);
     }
     public virtual void TouchSteer()
     {
