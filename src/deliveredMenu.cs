@@ -255,6 +255,10 @@ public class deliveredMenu : MonoBehaviour
 			// The medal sequence begins after the last point entry, 2 seconds later.
 			if (this.ptVisCounter == this.txtpointlist.Length)
 			{
+				float points = System.Linq.Enumerable.Sum(this.txtpointlist, p => p.num);
+				if (points >= 850f) this.gold();
+				else if (points >= 500f) this.silver();
+				else if (points >= 250f) this.bronze();
 				yield return new WaitForSeconds(2f);
 				this.StartCoroutine_Auto(this.MedalTime());
 			}
