@@ -58,11 +58,11 @@ public void Start () {
 		HpObj = GameObject.FindGameObjectWithTag("hpref");
 	}
 
-	GameManager = GameObject.FindGameObjectWithTag("GameController");
-	GameManager.SendMessage("FloatReader", gameObject);
 	if(IsInGarage == true){
 		MenuMan = GameObject.FindGameObjectWithTag("MenuMan");
 	}
+	GameManager = GameObject.FindGameObjectWithTag("GameController");
+	GameManager.SendMessage("FloatReader", gameObject);
 }
 
 public void InstDriver () {
