@@ -43,8 +43,7 @@ public class TouchTracker {
 		
 		Prefabs.instance.ExplodeAnim(QuadVis);
 		
-		// A value of exactly ±0.25 matches no branch, so nothing is sent that frame.
-		if (yo.x > -0.25f && yo.x < 0.25f) {
+		if (yo.x >= -0.25f && yo.x <= 0.25f) {
 			PlayerJeep.SendMessage("Brakes");
 			wasBrakes = true;
 			QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.BrakeTouch;
@@ -108,7 +107,7 @@ public class TouchTracker {
 		yo.y = touch.position.y/ScreenSize.y - 0.5f;
 		// The stop message is chosen from the final position only, that is, from the zone the
 		// finger lifted in.
-		if (yo.x > -0.25f && yo.x < 0.25f) {
+		if (yo.x >= -0.25f && yo.x <= 0.25f) {
 			PlayerJeep.SendMessage("StopBrakes");
 		} else if (yo.x < -0.25f) {
 			PlayerJeep.SendMessage("StopLeftSteer");

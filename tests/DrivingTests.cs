@@ -1,0 +1,140 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 8: driving the jeep by touch, brakes and checkpoints.</summary>
+public class DrivingTests : Scene
+{
+    internal static GameObject Obj(string name, Transform parent = null, string tag = "Untagged")
+    {
+        GameObject go = Make(name, tag, parent);
+        go.SetActive(true);
+        return go;
+    }
+
+    private static Transform Part(string name, Transform parent, float x, float z)
+    {
+        GameObject go = Obj(name, parent);
+        Add<MeshRenderer>(go);
+        go.transform.localPosition = new Vector3(x, 0f, z);
+        return go.transform;
+    }
+
+    /// <summary>The level's jeep (tag "Player") with four wheels, as the scene's inspector sets it.</summary>
+    internal static Jeep_Movement Jeep(Action<Jeep_Movement> inspector = null)
+    {
+        GameObject go = Make("Jeep", "Player");
+        Jeep_Movement jeep = Add<Jeep_Movement>(go);
+        Add<Rigidbody>(go).mass = 1500f;
+        jeep.audYo = Add<AudioSource>(go);
+        jeep.jeepCam = Obj("JeepCam");
+        jeep.canSteer = true;
+        jeep.frontWheels = new[] { Part("FL", go.transform, -1f, 1.5f), Part("FR", go.transform, 1f, 1.5f) };
+        jeep.rearWheels = new[] { Part("RL", go.transform, -1f, -1.5f), Part("RR", go.transform, 1f, -1.5f) };
+        inspector?.Invoke(jeep);
+        go.SetActive(true);
+        return jeep;
+    }
+
+    /// <summary>A touch-steering level: controller, camera, touch prefabs and the jeep, one frame in.</summary>
+    private static Jeep_Movement TouchLevel(Action<Jeep_Movement> inspector = null)
+    {
+        Controller().SteerConfig = 1f;
+        Add<Camera>(Obj("Camera", null, "MainCamera"));
+        Prefabs prefabs = Add<Prefabs>(Obj("Prefabs"));
+        prefabs.QuadTouch = Obj("QuadTouch").transform;
+        Material look = Add<MeshRenderer>(Obj("Quad", prefabs.QuadTouch)).material;
+        prefabs.SteerTouch = prefabs.BrakeTouch = look;
+        Jeep_Movement jeep = Jeep(inspector);
+        EngineHost.Frame();
+        return jeep;
+    }
+
+    private static Touch At(float x) => new Touch { position = new Vector2(x, 360f), phase = TouchPhase.Moved };
+
+    // The finger stays at x for that many seconds; the input manager updates its tracker each frame.
+    private static void Hold(TouchTracker finger, float x, float seconds)
+    {
+        for (float t = 0f; t < seconds; t += 1f / 60f)
+        {
+            EngineHost.Frame();
+            finger.Update(At(x));
+        }
+    }
+
+    private static float ForwardSpeed(Jeep_Movement jeep) =>
+        jeep.transform.InverseTransformDirection(jeep.GetComponent<Rigidbody>().velocity).z;
+
+    [Fact]
+    public void TouchOnTheLeftTurnsTheFrontWheelsLeftAndInTheMiddleBrakes()
+    {
+        Jeep_Movement jeep = TouchLevel();
+        var finger = new TouchTracker(At(100f));
+        Hold(finger, 100f, 0.5f);
+        Assert.True(jeep.frontWheels[0].localRotation.y < -0.3f);
+        Assert.True(jeep.frontWheels[1].localRotation.y < -0.3f);
+        Assert.True(jeep.transform.forward.x < 0f);
+
+        float speed = ForwardSpeed(jeep);
+        Assert.True(speed > 0f);
+        Hold(finger, 640f, 1f);
+        Assert.True(ForwardSpeed(jeep) < 0f);
+        Assert.True(Math.Abs(jeep.frontWheels[0].localRotation.y) < 0.05f);
+        finger.End();
+        Assert.False(jeep.isReverse);
+    }
+
+    [Fact]
+    public void TouchZonesMeetAQuarterInAndAFingerLiftedOnTheEdgeStopsSteering()
+    {
+        Jeep_Movement jeep = TouchLevel();
+        var finger = new TouchTracker(At(319f));
+        Assert.True(jeep.steeredLeft);
+        finger.Update(At(320f));
+        Assert.False(jeep.steeredLeft);
+        Assert.True(jeep.isReverse);
+        finger.End();
+        Assert.False(jeep.isReverse);
+
+        finger = new TouchTracker(At(961f));
+        Assert.True(jeep.steeredRight);
+        finger.Update(At(960f));
+        finger.End();
+        Assert.False(jeep.steeredRight);
+        Assert.False(jeep.isReverse);
+        Assert.Equal(0f, jeep.targetX);
+    }
+
+    [Fact]
+    public void DyingPutsTheJeepBackAtItsLastCheckpointUntilThePizzasRunOut()
+    {
+        GameObject holder = Obj("Checkpoints");
+        Add<MeshRenderer>(holder);
+        Jeep_Movement jeep = TouchLevel(j =>
+        {
+            j.hasCheckpoints = true;
+            j.CPholder = holder.transform;
+            j.allCPs = new Transform[3];
+            for (int i = 0; i < 3; i++) Part("CP" + i, holder.transform, 0f, 100f * i);
+            j.currentEnginePower = 0f;
+            j.howManyPizzas = 2;
+            j.MenuGuy = Obj("HUD");
+        });
+        EngineHost.Run(1f);
+        Assert.Equal(0, jeep.curCPNum);
+
+        jeep.transform.position = new Vector3(0f, 0f, 90f);
+        EngineHost.Run(3f);
+        Assert.Equal(1, jeep.curCPNum);
+
+        jeep.transform.position = new Vector3(0f, 0f, 130f);
+        jeep.SendMessage("CheckPointDie");
+        Assert.Equal(new Vector3(0f, 0f, 100f), jeep.transform.position);
+        Assert.Equal(1, jeep.howManyPizzas);
+
+        jeep.transform.position = new Vector3(0f, 0f, 130f);
+        jeep.SendMessage("CheckPointDie");
+        Assert.Equal(new Vector3(0f, 0f, 130f), jeep.transform.position);
+        Assert.Contains("SendMessage Cheesed has no receiver!", errors.ToString());
+    }
+}
