@@ -46,20 +46,24 @@ public class DrivingTests : Scene
         Material look = Add<MeshRenderer>(Obj("Quad", prefabs.QuadTouch)).material;
         prefabs.SteerTouch = prefabs.BrakeTouch = look;
         Jeep_Movement jeep = Jeep(inspector);
+        Add<TouchInputManager>(Obj("TouchVisualizer"));
         EngineHost.Frame();
         return jeep;
     }
 
     private static Touch At(float x) => new Touch { position = new Vector2(x, 360f), phase = TouchPhase.Moved };
 
-    // The finger stays at x for that many seconds; the input manager updates its tracker each frame.
-    private static void Hold(TouchTracker finger, float x, float seconds)
+    // One finger stays at x for that many seconds (one frame at least), then lifts if asked.
+    private static void Hold(float x, float seconds = 0f)
     {
-        for (float t = 0f; t < seconds; t += 1f / 60f)
-        {
-            EngineHost.Frame();
-            finger.Update(At(x));
-        }
+        Input.touches = new[] { At(x) };
+        EngineHost.Run(Math.Max(seconds, 1f / 60f));
+    }
+
+    private static void Lift()
+    {
+        Input.touches = new Touch[0];
+        EngineHost.Frame();
     }
 
     private static float ForwardSpeed(Jeep_Movement jeep) =>
@@ -69,18 +73,17 @@ public class DrivingTests : Scene
     public void TouchOnTheLeftTurnsTheFrontWheelsLeftAndInTheMiddleBrakes()
     {
         Jeep_Movement jeep = TouchLevel();
-        var finger = new TouchTracker(At(100f));
-        Hold(finger, 100f, 0.5f);
+        Hold(100f, 0.5f);
         Assert.True(jeep.frontWheels[0].localRotation.y < -0.3f);
         Assert.True(jeep.frontWheels[1].localRotation.y < -0.3f);
         Assert.True(jeep.transform.forward.x < 0f);
 
         float speed = ForwardSpeed(jeep);
         Assert.True(speed > 0f);
-        Hold(finger, 640f, 1f);
+        Hold(640f, 1f);
         Assert.True(ForwardSpeed(jeep) < 0f);
         Assert.True(Math.Abs(jeep.frontWheels[0].localRotation.y) < 0.05f);
-        finger.End();
+        Lift();
         Assert.False(jeep.isReverse);
     }
 
@@ -88,18 +91,18 @@ public class DrivingTests : Scene
     public void TouchZonesMeetAQuarterInAndAFingerLiftedOnTheEdgeStopsSteering()
     {
         Jeep_Movement jeep = TouchLevel();
-        var finger = new TouchTracker(At(319f));
+        Hold(319f);
         Assert.True(jeep.steeredLeft);
-        finger.Update(At(320f));
+        Hold(320f);
         Assert.False(jeep.steeredLeft);
         Assert.True(jeep.isReverse);
-        finger.End();
+        Lift();
         Assert.False(jeep.isReverse);
 
-        finger = new TouchTracker(At(961f));
+        Hold(961f);
         Assert.True(jeep.steeredRight);
-        finger.Update(At(960f));
-        finger.End();
+        Hold(960f);
+        Lift();
         Assert.False(jeep.steeredRight);
         Assert.False(jeep.isReverse);
         Assert.Equal(0f, jeep.targetX);
