@@ -51,7 +51,7 @@ public class DrivingTests : Scene
         return jeep;
     }
 
-    private static Touch At(float x) => new Touch { position = new Vector2(x, 360f), phase = TouchPhase.Moved };
+    private static Touch At(float x) => new Touch { position = new Vector2 { x = x, y = 360f }, phase = TouchPhase.Moved };
 
     // One finger stays at x for that many seconds (one frame at least), then lifts if asked.
     private static void Hold(float x, float seconds = 0f)

@@ -80,7 +80,7 @@ public class PizzaTests : Scene
     }
 
     private static void Touch(float x = 640f) =>
-        Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, 360f) } };
+        Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2 { x = x, y = 360f } } };
 
     private static void Lift()
     {
