@@ -109,18 +109,20 @@ namespace UnityEngine
 
         private static void RunPendingStarts()
         {
-            for (int round = 0; round < 10 && pendingStart.Count > 0; round++)
+            // Behaviours that a Start creates start in the same frame, up to 10 rounds deep.
+            bool progress = true;
+            for (int round = 0; round < 10 && progress; round++)
             {
+                progress = false;
                 foreach (MonoBehaviour mb in pendingStart.ToArray())
                 {
                     if (mb == null) { pendingStart.Remove(mb); continue; }
                     if (!mb.isEnabled || !mb.gameObject.activeInHierarchy) continue;
                     pendingStart.Remove(mb);
-                    mb.started = true;
+                    mb.started = progress = true;
                     Call(mb, "Main");
                     Call(mb, "Start");
                 }
-                if (pendingStart.TrueForAll(m => m != null && (!m.isEnabled || !m.gameObject.activeInHierarchy))) break;
             }
         }
 
@@ -210,7 +212,7 @@ namespace UnityEngine
             if (result is IEnumerator routine) StartCoroutine(mb, routine);
         }
 
-        internal static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver = true)
+        internal static void Send(GameObject go, string name, object value, bool requireReceiver = true)
         {
             if (go == null || !go.activeInHierarchy) return;
             bool received = false;
@@ -218,7 +220,7 @@ namespace UnityEngine
             {
                 if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
                 MethodInfo withValue = null, plain = null;
-                if (hasValue && value != null)
+                if (value != null)
                     withValue = Find(mb.GetType(), name, m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0].ParameterType, value));
                 if (withValue == null)
                     plain = Find(mb.GetType(), name, m => m.GetParameters().Length == 0);

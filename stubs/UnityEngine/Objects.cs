@@ -171,10 +171,10 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName, object value = null) => World.Send(this, methodName, value, true);
+        public void SendMessage(string methodName, object value = null) => World.Send(this, methodName, value);
 
         public void SendMessage(string methodName, SendMessageOptions options) =>
-            World.Send(this, methodName, null, false, options == SendMessageOptions.RequireReceiver);
+            World.Send(this, methodName, null, options == SendMessageOptions.RequireReceiver);
     }
 
     public class Component : Object
