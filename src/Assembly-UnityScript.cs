@@ -486,11 +486,12 @@ public partial class qualityManager : MonoBehaviour
 
 	/// <summary>
 	/// The chosen index is reported to menuGuy as a number, with the same 0/1/2 meaning that thisNum
-	/// reads.
+	/// reads, and stored on the GameController, which saves it.
 	/// </summary>
 	public virtual void LowSet()
 	{
 		menuGuy.SendMessage("ThisQuality", (object)0f);
+		GameObject.FindGameObjectWithTag("GameController").SendMessage("StoreQuality", (object)0f);
 		low.SetActive(true);
 		med.SetActive(false);
 		high.SetActive(false);
@@ -499,6 +500,7 @@ public partial class qualityManager : MonoBehaviour
 	public virtual void MedSet()
 	{
 		menuGuy.SendMessage("ThisQuality", 1);
+		GameObject.FindGameObjectWithTag("GameController").SendMessage("StoreQuality", 1);
 		low.SetActive(false);
 		med.SetActive(true);
 		high.SetActive(false);
@@ -507,6 +509,7 @@ public partial class qualityManager : MonoBehaviour
 	public virtual void HighSet()
 	{
 		menuGuy.SendMessage("ThisQuality", 2);
+		GameObject.FindGameObjectWithTag("GameController").SendMessage("StoreQuality", 2);
 		low.SetActive(false);
 		med.SetActive(false);
 		high.SetActive(true);

@@ -331,7 +331,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         global::System.Boolean isTrue = true;
-        if (global::UnityEngine.Time.timeScale != 0 || global::UnityEngine.Time.timeScale != 1)
+        if (global::UnityEngine.Time.timeScale != 0)
         {
             // Lerp only approaches its target, so the scale can stay a tiny distance from
             // timeSpeed for many frames. This check stops only once they are exactly equal.

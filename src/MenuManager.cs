@@ -140,7 +140,7 @@ public void SteerNum(float num){
 }
 
 public void SteerSense(float num){
-
+	Player.SendMessage("SteerSense", num);
 }
 
 public void PhoneSteer(){

@@ -157,6 +157,7 @@ public class Wider_C: MonoBehaviour{
 
 		if (isAutomatic == isTrue) {
 			NavigateTowardsWaypoint();
+			if (isAutomatic != isTrue) return;
 			// The sharper the bend toward the next waypoint, the less engine power is used. On a
 			// near straight the power is left as it was.
 			if (Mathf.Abs(preWpSteering) <  (0.1f)) { // if on the straight go at max 

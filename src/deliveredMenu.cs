@@ -258,7 +258,7 @@ public class deliveredMenu : MonoBehaviour
 				float points = System.Linq.Enumerable.Sum(this.txtpointlist, p => p.num);
 				if (points >= 850f) this.gold();
 				else if (points >= 500f) this.silver();
-				else if (points >= 250f) this.bronze();
+				else this.bronze();
 				yield return new WaitForSeconds(2f);
 				this.StartCoroutine_Auto(this.MedalTime());
 			}

@@ -36,7 +36,7 @@ public class DeliveryTests : Scene
     /// A delivery level at GameLevel 2 (OneDeliv_1): the HUD earns a 450 tip, the jeep arrives
     /// after 95 s with 5 s of air, no deaths and 3 pizzas: 150 + 250 + 150 + 50 + 225 = 825 points.
     /// </summary>
-    private deliveredMenu Deliver(float cash, float storedMedal)
+    private deliveredMenu Deliver(float cash, float storedMedal, float tip = 450f, int pizzas = 3)
     {
         GameManager gm = Controller();
         gm.GameLevel = 2f;
@@ -60,19 +60,18 @@ public class DeliveryTests : Scene
         drive.enabled = false; // parked at the goal with what it gathered: driving is job 8's
         drive.airTime = 5f;
         drive.LevelSpeed = 95f;
-        drive.howManyPizzas = 3;
+        drive.howManyPizzas = pizzas;
         WinLevel goal = Goal(hud);
         hud.SetActive(true);
         jeep.SetActive(true);
 
         EngineHost.Run(1f);
-        hud.SendMessage("Tip", 450f); // as the enemies killed on the way do
+        hud.SendMessage("Tip", tip); // as the enemies killed on the way do
         Assert.Single(gui.TipVis.transform.Cast<Transform>());
         goal.StartCoroutine(goal.OnTriggerEnter(body));
         EngineHost.Run(0.5f);
         Assert.False(drive.canSteer);
         deliveredMenu menu = goal.WinScreen.GetComponent<deliveredMenu>();
-        Assert.Equal(new[] { 150f, 250f, 150f, 50f, 225f }, menu.txtpointlist.Select(p => p.num));
         EngineHost.Run(25f, 0.05f);
         Assert.True(menu.toOffice.activeSelf);
         Assert.DoesNotContain("Exception", errors.ToString());
@@ -83,12 +82,24 @@ public class DeliveryTests : Scene
     public void DeliveryWinsSilverPaysItsCashAndSaves()
     {
         deliveredMenu menu = Deliver(1000f, 0f);
+        Assert.Equal(new[] { 150f, 250f, 150f, 50f, 225f }, menu.txtpointlist.Select(p => p.num));
         Assert.Equal(2f, menu.medalWon);
         Assert.True(menu.silverAnim.GetBool("win"));
         Assert.Equal(1500f, GameManager.current.CurrentCash);
         Assert.Equal("1500", Saved("aa").Trim());
         Assert.Equal("2", Saved("ao").Trim());
         Assert.Equal("5", Saved("op").Trim());
+    }
+
+    [Fact]
+    public void DeliveryUnder250PointsStillWinsBronzeAndPaysItsCash()
+    {
+        // A 150 tip and 1 pizza: 150 - 50 + 150 + 50 - 100 = 200 points.
+        deliveredMenu menu = Deliver(1000f, 0f, tip: 150f, pizzas: 1);
+        Assert.Equal(200f, menu.txtpointlist.Sum(p => p.num));
+        Assert.Equal(1f, menu.medalWon);
+        Assert.True(menu.bronzeAnim.GetBool("win"));
+        Assert.Equal(1250f, GameManager.current.CurrentCash);
     }
 
     [Fact]

@@ -58,6 +58,12 @@ public class EnemyTests : Scene
         Assert.True(ahead.z < 60f);
         Assert.True(car.frontWheels[0].localRotation.y > 0f);
 
+        // The last waypoint, reached in a bend: the car stops driving itself and creeps at 350.
+        waypoint.position = jeep.transform.position + jeep.transform.right * 31f;
+        for (int i = 0; i < 200 && car.isAutomatic; i++) Drive(body, 0.02f);
+        Assert.Equal(2, car.CurrentWP);
+        Assert.Equal(350f, car.currentEnginePower);
+
         Collider shot = Shot("Projectile");
         for (int i = 0; i < 6; i++) hp.OnTriggerEnter(shot);
         Assert.True(jeep.activeSelf);

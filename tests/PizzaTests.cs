@@ -124,6 +124,7 @@ public class PizzaTests : Scene
         EngineHost.Run(0.7f);
         Touch();
         WaitFor(() => level.barNum > 3.2f);
+        Assert.Equal(level.barNum, level.cBarAnim["Fillup"].time);
         Lift();
         EngineHost.Run(0.7f);
         WaitFor(() => failAt == 2 ? level.barPos > 1.2f : Math.Abs(level.barPos) < 0.4f);

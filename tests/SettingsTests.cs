@@ -23,6 +23,15 @@ public class SettingsTests : Scene
         Assert.InRange(Time.timeScale, 0.11f, 0.99f);
         EngineHost.Run(3f);
         Assert.InRange(Time.timeScale, 0.99f, 1f);
+
+        // pauseTest's two taps: the GameController does not ease a scale of 0.
+        pauseTest pause = Add<pauseTest>(new GameObject("PauseButton"));
+        pause.SendMessage("Pause");
+        EngineHost.Frame();
+        Assert.Equal(0f, Time.timeScale);
+        pause.SendMessage("Pause");
+        EngineHost.Frame();
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

@@ -206,11 +206,8 @@ namespace UnityEngine
         public AnimationState this[string name] =>
             states.TryGetValue(name, out AnimationState s) ? s : states[name] = new AnimationState();
 
-        public bool Play(string animation)
-        {
-            this[animation].time = 0f;
-            return true;
-        }
+        // Play leaves the state's time as it is: a script scrubs a state by setting its time.
+        public bool Play(string animation) => this[animation] != null;
     }
 
     public class Texture : Object { }
