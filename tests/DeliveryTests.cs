@@ -33,8 +33,9 @@ public class DeliveryTests : Scene
     }
 
     /// <summary>
-    /// A delivery level at GameLevel 2 (OneDeliv_1): the HUD earns a 450 tip, the jeep arrives
-    /// after 95 s with 5 s of air, no deaths and 3 pizzas: 150 + 250 + 150 + 50 + 225 = 825 points.
+    /// A delivery level at GameLevel 2 (OneDeliv_1): the HUD earns the tip (450 by default), the jeep
+    /// arrives after 95 s with 5 s of air, no deaths and the pizzas (3 by default): with the defaults
+    /// 150 + 250 + 150 + 50 + 225 = 825 points.
     /// </summary>
     private deliveredMenu Deliver(float cash, float storedMedal, float tip = 450f, int pizzas = 3)
     {
