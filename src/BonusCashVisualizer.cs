@@ -16,7 +16,8 @@ public class BonusCashVisualizer : MonoBehaviour
     }
 
     /// <summary>
-    /// Places one cash pop-up at a random spot around this object and hides it after 0.8 seconds.
+    /// Places one cash pop-up at a random spot around this object and hides and removes it after 0.8
+    /// seconds.
     /// </summary>
     public virtual System.Collections.IEnumerator TipEarned()
     {
@@ -53,6 +54,7 @@ public class BonusCashVisualizer : MonoBehaviour
         Popup.transform.localPosition = ImgPos;
         yield return new WaitForSeconds(0.8f);
         Popup.gameObject.SetActive(false);
+        Destroy(Popup);
     }
 
     public virtual void Main()

@@ -8,8 +8,8 @@ public class ColorChange : MonoBehaviour {
 	public Animator aniMaster;
 	public GameObject matObj;
 	public ColorChange () {
-		Green = new Color(0,255,0,0);
-		Red = new Color(255,0,0,0);
+		Green = new Color(0,1,0,1);
+		Red = new Color(1,0,0,1);
 	}
 	
 	public virtual void Start () {

@@ -71,7 +71,7 @@ public class GarageHandler : MonoBehaviour
 		// Boss levels are exactly these numbers. The float compares exactly, so 5.0 matches and
 		// 5.5 does not. Only one of the two texts is switched on, and neither is switched off
 		// here.
-		if (num == 1 || num == 5 || num == 9 || num == 13 || num == 17 || num == 20 || num == 25)
+		if (num == 1 || num == 5 || num == 9 || num == 13 || num == 17 || num == 21 || num == 25)
 		{
 			isBossLevel = true;
 			startText.SetActive(true);

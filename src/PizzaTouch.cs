@@ -20,6 +20,7 @@ public class PizzaTouch {
 	private Vector2 ScreenSize;
 	
 	private GameObject GameManager;
+	private GameObject first;
 	
 	public PizzaTouch (Touch firstTouch) {
 		// Requires an object tagged Lava that carries a Camera, or construction fails.
@@ -50,8 +51,7 @@ public class PizzaTouch {
 		if (rayCam==null) Debug.Log ("WHY?"); 
 		Ray ray2 = rayCam.ScreenPointToRay(touch.position);
 		RaycastHit hit2;
-		// first is local to each call, so TouchHit is sent on every frame the ray hits an Enemy.
-		GameObject first = null;
+		// first is kept for this finger, so TouchHit is sent once for each Enemy the ray reaches.
 		if (Physics.Raycast(ray2, out hit2, 1000)) {
 			if (hit2.transform.tag == "Enemy") {
 				if (first != hit2.transform.gameObject) {

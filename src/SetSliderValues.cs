@@ -42,8 +42,9 @@ public class SetSliderValues : MonoBehaviour
     {
         volumeValue = num;
         Vector3 volumePos = SoundVol.transform.localPosition;
-        // Slider X is the volume minus 2.5, so volume 0 sits at -2.5, the muted position.
-        volumePos.x = num - 2.5f;
+        // Turns a stored volume into a slider X; the inverse of volumeValue in Update.
+        // Example: volume 1 gives (1 - 0.8) * 3 = 0.6.
+        volumePos.x = (num - 0.8f) * 3;
         SoundVol.transform.localPosition = volumePos;
     }
 
@@ -54,9 +55,8 @@ public class SetSliderValues : MonoBehaviour
         {
             volumeValue = 1;
             Vector3 volumePos = SoundVol.transform.localPosition;
-            // Turning sound on puts the knob at 1 + 2.6 = 3.6, which is not where Volume(1) puts
-            // it (-1.5).
-            volumePos.x = volumeValue + 2.6f;
+            // Turning sound on puts the knob where Volume(1) puts it, at 0.6.
+            volumePos.x = (volumeValue - 0.8f) * 3;
             SoundVol.transform.localPosition = volumePos;
             VolOn.SetActive(true);
             VolOff.SetActive(false);

@@ -22,10 +22,10 @@ public class animFade : MonoBehaviour
 
     public virtual void Update()
     {
-        if (isFading)
+        if (isFading && Time.timeScale != 0)
         {
-            // Dividing by timeScale keeps the fade in real time, but at timeScale 0 this becomes
-            // infinity and the fade stops changing.
+            // Dividing by timeScale keeps the fade in real time; while time is stopped the fade
+            // waits.
             timerVar += Time.deltaTime / Time.timeScale;
             if (timerVar <= fadeTime)
             {

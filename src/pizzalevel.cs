@@ -53,7 +53,7 @@ using Boo.Lang;
 		//float for catch gauge
 		public float	barPos = -2.37f;
 		public Transform	catchBar;
-		public bool	catchingUp;
+		public bool	catchingUp = true;
 		public float	cSpeed = 1;
 		
 		//first rotating gauge
@@ -264,10 +264,13 @@ using Boo.Lang;
 			softglitch = false;
 			if(startGauge == true){
 				barNum += Time.deltaTime * tossDifficulty;
-                // Holding too long throws anyway once the fill reaches 4.2. That value is above
-                // tossOtherPoint, so the throw rates as the worst one.
+                // Holding too long throws anyway once the fill reaches 4.2, and the catch phase
+                // starts as on release. That value is above tossOtherPoint, so the throw rates as
+                // the worst one.
                 if(barNum >= 4.2f){
                     TossPizza ();
+                    startGauge = false;
+                    StartCoroutine(PostGauge());
                 }
 
                 // The animation is frozen at speed 0 and scrubbed to barNum, so the gauge shows

@@ -157,6 +157,22 @@ public class GarageTests : Scene
         Assert.Equal(0f, gm.Hire_1);
     }
 
+    [Theory]
+    [InlineData(20f, 5)]
+    [InlineData(21f, 30)]
+    public void ToPizzaOnEveryFourthLevelFromOneLoadsTheBossFightWithItsMusic(float level, int loaded)
+    {
+        GameManager gm = Controller();
+        gm.GameLevel = level;
+        gm.Hire_1 = 1f;
+        Build();
+        EngineHost.Run(0.5f);
+        garage.SendMessage("ToPizza");
+        EngineHost.Run(1f);
+        Assert.Equal(loaded, Application.loadedLevel);
+        Assert.Equal(loaded == 30, gm.loopAudio.clip == gm.BossMusic);
+    }
+
     [Fact]
     public void ToPizzaWithoutWeaponsShowsTheWarning()
     {

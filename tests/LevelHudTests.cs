@@ -45,7 +45,7 @@ public class LevelHudTests : Scene
     [Fact]
     public void PausingFromTheHudStopsGameTimeAndResumingEasesItBack()
     {
-        Controller();
+        GameManager gm = Controller();
         LevelGUI hud = Hud();
         GameObject button = Obj("ResumeButton", hud.PauseMenuObj.transform);
         Add<PauseAnim>(hud.PauseMenuObj).PauseElements = new[] { button };
@@ -58,6 +58,11 @@ public class LevelHudTests : Scene
         EngineHost.Run(1f);
         Assert.True(Time.time - before < 0.01f);
         Assert.Equal(0.9f, button.transform.localScale.x);
+        hud.ConfigMenu = Obj("Config");
+        hud.Volume();
+        Assert.Equal(0f, gm.AudioLevel);
+        hud.Volume();
+        Assert.Equal(1f, gm.AudioLevel);
 
         hud.SendMessage("Resume");
         Assert.False(hud.PauseMenuObj.activeSelf);

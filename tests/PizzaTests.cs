@@ -55,7 +55,6 @@ public class PizzaTests : Scene
         level.bar1 = Make("Bar1").transform;
         level.bar2 = Make("Bar2").transform;
         level.catchBar = Make("CatchBar").transform;
-        level.catchingUp = true; // the catch bar starts at its bottom, going up
         level.audiYo = Add<AudioSource>(cam);
         level.ButtonPressSound = Add<AudioSource>(cam);
         level.foley = new AudioClip[7];
@@ -109,7 +108,7 @@ public class PizzaTests : Scene
     }
 
     // The player presses make, smacks, tosses, catches and sauces; failAt 1, 2 or 3 misses the
-    // smack (too hard), the catch or the sauce (held past the window).
+    // smack (too hard), the catch or the sauce (held past the window); 4 holds the toss too long.
     private void MakeToSauce(int failAt)
     {
         level.makepizza();
@@ -123,8 +122,13 @@ public class PizzaTests : Scene
         Tap();
         EngineHost.Run(0.7f);
         Touch();
-        WaitFor(() => level.barNum > 3.2f);
+        WaitFor(() => level.barNum > (failAt == 4 ? 4.2f : 3.2f));
         Assert.Equal(level.barNum, level.cBarAnim["Fillup"].time);
+        if (failAt == 4)
+        {
+            EngineHost.Run(0.5f);
+            return;
+        }
         Lift();
         EngineHost.Run(0.7f);
         WaitFor(() => failAt == 2 ? level.barPos > 1.2f : Math.Abs(level.barPos) < 0.4f);
@@ -178,6 +182,29 @@ public class PizzaTests : Scene
         Assert.True(level.redoButton.activeSelf);
         Assert.True(hands.GetBool(pose));
         Assert.False(colliders[failAt == 3 ? 6 : failAt == 2 ? 5 : 1].activeSelf);
+    }
+
+    [Fact]
+    public void AHeldTossThrowsOnceAtTheTopOfTheGauge()
+    {
+        Kitchen(0);
+        MakeToSauce(4);
+        Assert.InRange(level.barNum, 4.2f, 4.5f);
+        Assert.True(hands.GetBool("throw"));
+    }
+
+    [Fact]
+    public void AFingerHeldOnTheDoughSmacksItOnce()
+    {
+        Kitchen(0);
+        level.makepizza();
+        Tap();
+        EngineHost.Run(0.7f);
+        WaitFor(() => level.currentRot > 213f && level.currentRot < 223f);
+        Touch();
+        EngineHost.Run(1.5f);
+        Lift();
+        Assert.Equal(2, level.pizzaStage);
     }
 
     [Fact]

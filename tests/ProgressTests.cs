@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,7 @@ public class ProgressTests : Scene
         gm.SendMessage("StoreSteer", 1f);
         gm.SendMessage("StoreVolume", 0.5f);
         gm.SendMessage("StorePizza", 3);
+        gm.SendMessage("SetGameLevel", 6f);
         gm.SendMessage("SaveAllFiles");
 
         EngineHost.Reset();
@@ -47,7 +49,11 @@ public class ProgressTests : Scene
         Assert.Equal(1f, fresh.SteerConfig);
         Assert.Equal(0.5f, fresh.AudioLevel);
         Assert.Equal(3, fresh.numberOfPizzas);
+        Assert.Equal(6f, fresh.GameLevel);
         Assert.Empty(errors.ToString());
+        // Every reader is closed again: each file can be opened for writing alone.
+        foreach (string file in Directory.GetFiles(saveDir))
+            new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
     }
 
     [Fact]
