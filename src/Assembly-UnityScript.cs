@@ -432,8 +432,8 @@ public partial class visibleSwap : MonoBehaviour
 		{
 			gameObject.SetActive(true);
 		}
-		// The turnInvisible objects are hidden only when noInvis is true.
-		if (noInvis)
+		// The turnInvisible objects are hidden unless noInvis is true.
+		if (!noInvis)
 		{
 			GameObject[] array2 = turnInvisible;
 			foreach (GameObject gameObject2 in array2)

@@ -434,7 +434,7 @@ public class EnemyVehicle : MonoBehaviour
             float voltageAngle = Mathf.Sign(wpSteer);
             if (wpSteer == 0)
             {
-                if (GetComponent<Rigidbody>().angularVelocity.y < 1)
+                if (Mathf.Abs(GetComponent<Rigidbody>().angularVelocity.y) < 1)
                 {
                     voltageAngle = UnityEngine.Random.Range(-1f, 1f);
                 }
@@ -496,9 +496,8 @@ public class EnemyVehicle : MonoBehaviour
 
     public virtual void SoundEngine()
     {
-        // Pitch is 1 at rest and 2 at topSpeed along world z, rounded to 0.01. Moving along
-        // negative z lowers it.
-        float soundo = GetComponent<Rigidbody>().velocity.z / topSpeed + 1;
+        // Pitch is 1 at rest and 2 at topSpeed in any direction, rounded to 0.01.
+        float soundo = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
         soundo = Mathf.Round(soundo * 100) / 100;
         audYo.pitch = soundo;
     }

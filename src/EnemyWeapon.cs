@@ -138,9 +138,9 @@ public class EnemyWeapon : MonoBehaviour
 
     public virtual void newTarget(Transform targObj)
     {
-        // The squared distance is compared to attackRange directly. With the default 50, a target
-        // must be within about 7.07 units.
-        if ((targObj.position - transform.position).sqrMagnitude <= attackRange)
+        // The squared distance is compared to attackRange squared. With the default 50, a target
+        // must be within 50 units.
+        if ((targObj.position - transform.position).sqrMagnitude <= attackRange * attackRange)
         {
             currentTarget = targObj;
             hasTarget = true;
@@ -207,7 +207,7 @@ public class EnemyWeapon : MonoBehaviour
 
     public virtual void CheckDistance()
     {
-        if ((currentTarget.position - transform.position).sqrMagnitude >= attackRange)
+        if ((currentTarget.position - transform.position).sqrMagnitude >= attackRange * attackRange)
         {
             HitBox.SendMessage("TooFar");
             noTarget();

@@ -209,6 +209,8 @@ public class WaypointJeep : MonoBehaviour {
         // instead.
         if(isAutomatic == b) {
             NavigateTowardsWaypoint();
+            if(isAutomatic != b)
+                return;
             if(Mathf.Abs(preWpSteering) < 0.1f) {
                 wpSteer = preWpSteering * 0.7f;
             }
@@ -400,11 +402,11 @@ public class WaypointJeep : MonoBehaviour {
         Vector3 lel2 = lel + Vector3.up * 5;
         if(initialDragMultiplierX > dragMultiplier.x) {
             float sign = Mathf.Sign(wpSteer);
-            // With no steering input the drift direction is random at low spin, or follows the
-            // current yaw rate.
+            // With no steering input the drift direction is random at low spin either way, or
+            // follows the current yaw rate.
             if(wpSteer == 0)
             {
-                if(GetComponent<Rigidbody>().angularVelocity.y < 1)
+                if(Mathf.Abs(GetComponent<Rigidbody>().angularVelocity.y) < 1)
                     sign = Random.Range(- 1.0f, 1.0f);
                 else
                     sign = GetComponent<Rigidbody>().angularVelocity.y;
@@ -422,9 +424,9 @@ public class WaypointJeep : MonoBehaviour {
         // A waypoint counts as reached within 30 units and advances one index per frame.
         if(relativeWp.magnitude < 30)
             CurrentWP++;
-        // Past NumberofWaypoints the car leaves automatic mode at low power; if NumberofWaypoints
-        // exceeds the waypoint count, indexing fails first.
-        if(CurrentWP >= NumberofWaypoints) {
+        // Past NumberofWaypoints, or past the last waypoint there is, the car leaves automatic
+        // mode at low power.
+        if(CurrentWP >= NumberofWaypoints || CurrentWP >= wpoints.Length) {
             isAutomatic = false;
             currentEnginePower = 350;
         }
@@ -449,8 +451,8 @@ public class WaypointJeep : MonoBehaviour {
     }
 
     public virtual void SoundEngine() {
-        // Pitch is 1 at rest and rises with world-space z velocity, rounded to two decimals.
-        float theVol = GetComponent<Rigidbody>().velocity.z / topSpeed + 1;
+        // Pitch is 1 at rest and rises with speed, rounded to two decimals.
+        float theVol = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
         theVol = Mathf.Round(theVol * 100) / 100;
         audYo.pitch = theVol;
     }

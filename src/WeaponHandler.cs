@@ -125,7 +125,7 @@ public class WeaponHandler : MonoBehaviour
 			
 			if( currentTarget != null ){
 				//if currentTarget is outside the bounds
-				if( !((currentTarget.position - transform.position).sqrMagnitude < attackRange) ){
+				if( !((currentTarget.position - transform.position).sqrMagnitude < attackRange * attackRange) ){
 					HitBox.SendMessage( "TooFar" );
 					noTarget();
 				}

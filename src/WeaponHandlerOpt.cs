@@ -113,9 +113,8 @@ public class WeaponHandlerOpt : MonoBehaviour {
     }
 
     public virtual void newTarget(Transform targObj) {
-        // This compares squared distance with attackRange, so 50 means a radius of about 7.07
-        // units.
-        if(Vector3.SqrMagnitude(targObj.position - transform.position) <= attackRange) {
+        // Squared distance is compared with attackRange squared, so 50 means a radius of 50 units.
+        if(Vector3.SqrMagnitude(targObj.position - transform.position) <= attackRange * attackRange) {
             currentTarget = targObj;
             hasTarget = true;
             isFiring = true;
@@ -160,7 +159,7 @@ public class WeaponHandlerOpt : MonoBehaviour {
     }
 
     public virtual void CheckDistance() {
-        if(Vector3.SqrMagnitude(currentTarget.position - transform.position) >= attackRange)
+        if(Vector3.SqrMagnitude(currentTarget.position - transform.position) >= attackRange * attackRange)
         {
             HitBox.SendMessage("TooFar");
             noTarget();

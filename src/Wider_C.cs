@@ -335,8 +335,8 @@ public class Wider_C: MonoBehaviour{
 		if (initialDragMultiplierX > dragMultiplier.x){
 			float DriftRot =  Mathf.Sign(wpSteer);
 			// With no steer input, the drift turns in the direction of the current spin when the
-			// spin is at least 1, and otherwise in a random direction.
-			if (wpSteer == 0) if (GetComponent<Rigidbody>().angularVelocity.y >= 1) DriftRot = GetComponent<Rigidbody>().angularVelocity.y; else DriftRot = Random.Range(-1f,1f);
+			// spin is at least 1 either way, and otherwise in a random direction.
+			if (wpSteer == 0) if (Mathf.Abs(GetComponent<Rigidbody>().angularVelocity.y) >= 1) DriftRot = GetComponent<Rigidbody>().angularVelocity.y; else DriftRot = Random.Range(-1f,1f);
 			transform.RotateAround(transform.TransformPoint((frontWheels[0].localPosition + frontWheels[1].localPosition) * 0.5f),transform.up,GetComponent<Rigidbody>().velocity.magnitude * Mathf.Clamp01(1 - (GetComponent<Rigidbody>().velocity.magnitude / topSpeed)) * DriftRot * Time.deltaTime  *  2);
 		}
 	}
@@ -347,10 +347,10 @@ public class Wider_C: MonoBehaviour{
 		// it.
 		Vector3 dirToWP = transform.InverseTransformPoint(new Vector3(wpoints[CurrentWP].position.x,transform.position.y,wpoints[CurrentWP].position.z));
 		preWpSteering = Mathf.Lerp(preWpSteering, dirToWP.x / dirToWP.magnitude, Time.deltaTime * LaneWPtrackSpeed);
-		// A waypoint counts as reached within 30 units. Past NumberofWaypoints the car stops
-		// driving itself and creeps on at low power.
+		// A waypoint counts as reached within 30 units. Past NumberofWaypoints, or past the last
+		// waypoint there is, the car stops driving itself and creeps on at low power.
 		if (dirToWP.magnitude <  (30)) CurrentWP ++;
-		if (CurrentWP >= NumberofWaypoints){
+		if (CurrentWP >= NumberofWaypoints || CurrentWP >= wpoints.Length){
 			isAutomatic = false;
 			currentEnginePower = 350;
 		} 

@@ -44,8 +44,7 @@ public class EnemyTests : Scene
         WiderHp hp = Add<WiderHp>(jeep);
         car.frontWheels = new[] { Wheel(jeep, -1f, 1f), Wheel(jeep, 1f, 1f) };
         car.rearWheels = new[] { Wheel(jeep, -1f, -1f), Wheel(jeep, 1f, -1f) };
-        car.wpContainer = route.transform;
-        car.NumberofWaypoints = 2;
+        car.wpContainer = route.transform; // two waypoints, fewer than NumberofWaypoints
         car.isAutomatic = true;
         hp.aniMaster = Add<Animator>(Live("Body", Vector3.zero, parent: jeep.transform));
         jeep.SetActive(true);
@@ -71,6 +70,27 @@ public class EnemyTests : Scene
         Assert.False(jeep.activeSelf);
         Assert.Null(hp.aniMaster.transform.parent);
         Assert.True(hp.aniMaster.GetBool("isDead"));
+        Assert.Equal("", errors.ToString());
+    }
+
+    [Fact]
+    public void WaypointJeepLeavesItsRouteAtTheLastWaypointItHas()
+    {
+        GameObject route = Live("Route", new Vector3(0f, 0f, 20f));
+        Live("Waypoint", new Vector3(0f, 0f, 80f), parent: route.transform);
+        GameObject jeep = Make("WaypointJeep");
+        Rigidbody body = Add<Rigidbody>(jeep);
+        WaypointJeep car = Add<WaypointJeep>(jeep);
+        car.frontWheels = new[] { Wheel(jeep, -1f, 1f), Wheel(jeep, 1f, 1f) };
+        car.rearWheels = new[] { Wheel(jeep, -1f, -1f), Wheel(jeep, 1f, -1f) };
+        car.audYo = Add<AudioSource>(jeep);
+        car.wpContainer = route.transform;
+        car.isAutomatic = true;
+        jeep.SetActive(true);
+
+        for (int i = 0; i < 500 && car.isAutomatic; i++) Drive(body, 0.02f);
+        Assert.Equal(2, car.CurrentWP);
+        Assert.Equal(350f, car.currentEnginePower);
         Assert.Equal("", errors.ToString());
     }
 

@@ -98,7 +98,7 @@ public class JeepTests : Scene
         TargetFinder finder = weapon.HitBox.GetComponent<TargetFinder>();
         Assert.Same(weapon.emitDriverPos.gameObject, finder.Tracker);
 
-        Collider enemy = Thing("Enemy", new Vector3(0f, 0f, 4f));
+        Collider enemy = Thing("Enemy", new Vector3(0f, 0f, 20f));
         GameObject body = Child(enemy.gameObject, "Body").gameObject;
         Add<EnemyAnim>(body).aniMaster = Add<Animator>(body);
         Add<OneHitEnemy>(enemy.gameObject).animObj = body;
@@ -158,6 +158,10 @@ public class JeepTests : Scene
         Assert.True(weapon.trackingObj.forward.x > 0.1f);
 
         enemy.transform.position = new Vector3(0f, 0f, 20f);
+        EngineHost.Run(0.2f);
+        Assert.Same(enemy.transform, weapon.currentTarget);
+
+        enemy.transform.position = new Vector3(0f, 0f, 60f);
         EngineHost.Run(0.2f);
         Assert.True(!weapon.hasTarget && weapon.currentTarget == null && range.currentTarget == null);
 

@@ -50,6 +50,14 @@ public class PropTests : Scene
         dropper.instObject = Add<Rigidbody>(bomb);
         dropper.exclamation = sign;
         drops.SetActive(true);
+
+        // A swap that shows one prop and hides another once its wait is over.
+        GameObject shown = Make("Shown"), hidden = Live("Hidden", Vector3.zero);
+        visibleSwap swap = Add<visibleSwap>(Make("Swap"));
+        swap.timeWait = 1f;
+        swap.turnVisible = new[] { shown };
+        swap.turnInvisible = new[] { hidden };
+        swap.gameObject.SetActive(true);
         EngineHost.Frame();
         Assert.Equal(new Vector3(-3f, 0.6f, 0f), Below(-3f).position);
         Assert.Equal(new Vector3(3f, 1.6f, 0f), Below(3f).position);
@@ -71,6 +79,7 @@ public class PropTests : Scene
 
         EngineHost.Run(4f);
         Assert.Equal("Crate", Below(3f).name);
+        Assert.True(shown.activeSelf && !hidden.activeSelf);
         Assert.Equal("", errors.ToString());
     }
 
