@@ -18,6 +18,9 @@ public class Accel_SimpleDisplay : MonoBehaviour
 
     public virtual void Update()
     {
+        // While time is stopped the display waits.
+        if (Time.timeScale == 0)
+            return;
         var v = Input.acceleration;
         // Clamping to MaxRot caps the target at MaxRot * 0.4, so 0.2 with the default 0.5.
         v.x = Mathf.Clamp(v.x, -MaxRot, MaxRot);
@@ -27,8 +30,7 @@ public class Accel_SimpleDisplay : MonoBehaviour
             Quaternion obj2;
             float x;
             obj2 = transform.localRotation;
-            // Dividing by timeScale keeps the easing speed the same in slow motion; at timeScale 0
-            // this divides by zero.
+            // Dividing by timeScale keeps the easing speed the same in slow motion.
             obj2.x = x = Mathf.Lerp(transform.localRotation.x, turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
             transform.localRotation = (UnityEngine.Quaternion)obj2;
         }

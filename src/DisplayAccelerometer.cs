@@ -24,8 +24,8 @@ public class DisplayAccelerometer : MonoBehaviour
     public virtual void Update()
     {
         // sendOnce makes the Fade messages go out a single time; afterwards the prompt stops
-        // updating.
-        if (!sendOnce)
+        // updating. While time is stopped the prompt waits.
+        if (!sendOnce && Time.timeScale != 0)
         {
             var v = Input.acceleration;
             v.x = Mathf.Clamp(v.x, -MaxRot, MaxRot);
@@ -43,9 +43,9 @@ public class DisplayAccelerometer : MonoBehaviour
             obj4 = AnchorObj.localPosition;
             obj4.x = x = Mathf.Lerp(AnchorObj.localPosition.x, -turn * 0.65f, (Time.deltaTime * 20) / Time.timeScale);
             AnchorObj.localPosition = (UnityEngine.Vector3)obj4;
-            // targetRot is -0.55 while turn is clamped to ±0.5, so with defaults this is always
-            // true and the timer runs every frame.
-            if (turn >= targetRot)
+            // The tilt is read before the clamp, so the default targetRot of -0.55 asks for a left
+            // tilt a little past what the prompt shows.
+            if (Input.acceleration.x <= targetRot)
             {
                 targetTimer += (Time.deltaTime * 8) / Time.timeScale;
             }

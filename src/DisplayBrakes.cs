@@ -44,7 +44,7 @@ public class DisplayBrakes : MonoBehaviour
                     isPressed = false;
                 }
             }
-            if (isPressed == IsPressedBool)
+            if (isPressed == IsPressedBool && Time.timeScale != 0)
             {
                 // At 6 per unscaled second the default pressingTime of 1 takes about 0.17 seconds
                 // of holding.

@@ -425,8 +425,9 @@ public class Jeep_Movement : MonoBehaviour
 		if (initialDragMultiplierX > dragMultiplier.x) {
 			float handBrake = Mathf.Sign(wpSteer);
 			if (wpSteer == 0) {
-				if (this.GetComponent<Rigidbody>().angularVelocity.y < 1) {
-					// With no steer input and little yaw, the handbrake spin direction is random.
+				if (Mathf.Abs(this.GetComponent<Rigidbody>().angularVelocity.y) < 1) {
+					// With no steer input and little yaw either way, the handbrake spin direction is
+					// random.
 					handBrake = UnityEngine.Random.Range(-1.0f, 1.0f);
 				}
 				else {
@@ -457,9 +458,10 @@ public class Jeep_Movement : MonoBehaviour
 			for(int i=curCPNum+1; i<allCPs.Length; i++) {
 				if(i <= allCPs.Length) {
 					Vector3 offset;
-					offset = this.transform.InverseTransformPoint(allCPs[i2].position.x, this.transform.position.y, allCPs[i2].position.z);
+					offset = this.transform.InverseTransformPoint(allCPs[i].position.x, this.transform.position.y, allCPs[i].position.z);
 					if(offset.magnitude < closestOffset.magnitude) {
-						closestPoint = allCPs[i2];
+						closestPoint = allCPs[i];
+						closestOffset = offset;
 					}
 				}
 			}
@@ -572,9 +574,9 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void SoundEngine()
 	{
-		// This uses the world z velocity. For example, z 50 at topSpeed 100 gives 0.5 * 1.6 + 0.75
-		// = 1.55, rounded to two decimals.
-		float pitch = GetComponent<Rigidbody>().velocity.z / topSpeed * 1.6f + 0.75f;
+		// This uses the speed. For example, 50 at topSpeed 100 gives 0.5 * 1.6 + 0.75 = 1.55,
+		// rounded to two decimals.
+		float pitch = GetComponent<Rigidbody>().velocity.magnitude / topSpeed * 1.6f + 0.75f;
 		pitch = Mathf.Round(pitch * 100) / 100;
 		audYo.pitch = pitch;
 	}

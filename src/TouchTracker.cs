@@ -63,6 +63,11 @@ public class TouchTracker {
 			PlayerJeep.SendMessage("LeftSteer");
    		 	QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.SteerTouch;
 			wasLeftSteer = true;
+			// A finger swiped straight over from the other side stops that side's steering.
+			if (wasRightSteer) {
+				PlayerJeep.SendMessage("StopRightSteer");
+				wasRightSteer = false;
+			}
 			// wasBrakes makes sure StopBrakes is sent once on leaving the middle, not every frame.
 			if (wasBrakes) {
 				PlayerJeep.SendMessage("StopBrakes");
@@ -72,6 +77,10 @@ public class TouchTracker {
 			PlayerJeep.SendMessage("RightSteer");
     	QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.SteerTouch;
 			wasRightSteer = true;
+			if (wasLeftSteer) {
+				PlayerJeep.SendMessage("StopLeftSteer");
+				wasLeftSteer = false;
+			}
 			if (wasBrakes) {
 				PlayerJeep.SendMessage("StopBrakes");
 				wasBrakes = false;

@@ -12,18 +12,24 @@ public class TouchVisualizer : MonoBehaviour
     }
 
     /// <summary>
-    /// A new marker is made for every touch on every frame and never destroyed; stationary or ended
-    /// touches just hide theirs.
+    /// A new marker is made for every touch on every frame and kept in TouchObjects until the next
+    /// frame destroys it; stationary or ended touches just hide theirs.
     /// </summary>
     public virtual void Update()
     {
         int i = 0;
         Touch[] touches = Input.touches;
         int count = touches.Length;
+        foreach (GameObject old in TouchObjects)
+        {
+            Object.Destroy(old);
+        }
+        TouchObjects = new GameObject[count];
         while (i < count)
         {
             GameObject marker =
                 (GameObject)Object.Instantiate(SteerTouch, transform.position, transform.rotation);
+            TouchObjects[i] = marker;
             marker.transform.parent = this.gameObject.transform;
             // Same pixel mapping as the sliders; minmaX is not set in this class and must be
             // assigned.

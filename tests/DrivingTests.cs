@@ -106,6 +106,40 @@ public class DrivingTests : Scene
         Assert.False(jeep.steeredRight);
         Assert.False(jeep.isReverse);
         Assert.Equal(0f, jeep.targetX);
+
+        // A swipe straight from one side to the other, lifted there.
+        Hold(100f);
+        Hold(1200f);
+        Lift();
+        Assert.False(jeep.steeredLeft || jeep.steeredRight);
+        Assert.Equal(0f, jeep.targetX);
+    }
+
+    [Fact]
+    public void AHeldTouchShowsOneMarker()
+    {
+        GameObject go = Make("TouchVisualizer");
+        TouchVisualizer visualizer = Add<TouchVisualizer>(go);
+        visualizer.SteerTouch = Obj("SteerTouch");
+        visualizer.minmaX = 3f;
+        visualizer.TouchObjects = new GameObject[0];
+        go.SetActive(true);
+        Hold(100f, 0.5f);
+        int markers = 0;
+        foreach (Transform marker in go.transform) markers++;
+        Assert.Equal(1, markers);
+    }
+
+    [Fact]
+    public void TheTiltDisplayWaitsWhileTimeIsStopped()
+    {
+        Accel_SimpleDisplay display = Add<Accel_SimpleDisplay>(Obj("TiltDisplay"));
+        Input.acceleration = new Vector3(0.5f, 0f, 0f);
+        Time.timeScale = 0f;
+        EngineHost.Run(0.5f);
+        Time.timeScale = 1f;
+        EngineHost.Run(0.5f);
+        Assert.InRange(display.transform.localRotation.x, 0.15f, 0.25f);
     }
 
     [Fact]
@@ -128,6 +162,9 @@ public class DrivingTests : Scene
 
         jeep.transform.position = new Vector3(0f, 0f, 90f);
         EngineHost.Run(3f);
+        Assert.Equal(1, jeep.curCPNum);
+        jeep.transform.position = new Vector3(0f, 0f, 48f); // back, nearer the passed first one
+        EngineHost.Run(3.5f);
         Assert.Equal(1, jeep.curCPNum);
 
         jeep.transform.position = new Vector3(0f, 0f, 130f);

@@ -120,7 +120,6 @@ public class LevelHudTests : Scene
         Add<MeshRenderer>(tut.SteeringTut);
         prompt.AnchorObj = Obj("Phone", tut.SteeringTut.transform).transform;
         prompt.FadeObjs = new[] { go };
-        prompt.targetRot = 0.3f;
         go.SetActive(true);
         EngineHost.Frame();
 
@@ -131,7 +130,7 @@ public class LevelHudTests : Scene
         Assert.True(tut.Vans.activeSelf);
         Assert.True(tut.PlayerObj.GetComponent<Jeep_Movement>().canSteer);
 
-        Input.acceleration = new Vector3(0.4f, 0f, 0f);
+        Input.acceleration = new Vector3(-0.6f, 0f, 0f);
         EngineHost.Run(0.5f);
         Assert.False(tut.SteeringTut.activeSelf);
         EngineHost.Run(3f);
