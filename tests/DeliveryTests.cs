@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Assembly_UnityScript;
 
-/// <summary>Job 11: the jeep reaches the goal; points, medal, cash and the saved progress.</summary>
+/// <summary>The jeep reaches the goal; points, medal, cash and the saved progress.</summary>
 public class DeliveryTests : Scene
 {
     private static GameObject Part(string name, GameObject parent) => Make(name, parent: parent.transform);
@@ -58,7 +58,7 @@ public class DeliveryTests : Scene
         Add<Rigidbody>(jeep);
         Collider body = Add<BoxCollider>(jeep);
         Jeep_Movement drive = Add<Jeep_Movement>(jeep);
-        drive.enabled = false; // parked at the goal with what it gathered: driving is job 8's
+        drive.enabled = false; // parked at the goal with what it gathered: DrivingTests drive it
         drive.airTime = 5f;
         drive.LevelSpeed = 95f;
         drive.howManyPizzas = pizzas;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: driving the jeep by touch, brakes and checkpoints.</summary>
+/// <summary>Driving the jeep by touch, brakes and checkpoints.</summary>
 public class DrivingTests : Scene
 {
     internal static GameObject Obj(string name, Transform parent = null, string tag = "Untagged")

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 and 15: enemy vehicles, enemies on foot and bosses.</summary>
+/// <summary>Enemy vehicles, enemies on foot and bosses.</summary>
 public class EnemyTests : Scene
 {
     private static GameObject Live(string name, Vector3 position, string tag = "Untagged", Transform parent = null)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static LevelSelectTests;
 
-/// <summary>Job 6: the garage buys and sells gunners against the cash the GameController holds.</summary>
+/// <summary>The garage buys and sells gunners against the cash the GameController holds.</summary>
 public class GarageTests : Scene
 {
     private GarageHandler garage;

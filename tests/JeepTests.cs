@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: the loadout and the jeep's guns; damage and death of the jeep.</summary>
+/// <summary>The loadout and the jeep's guns; damage and death of the jeep.</summary>
 public class JeepTests : Scene
 {
     private GameObject assets, jeep;
@@ -29,7 +29,7 @@ public class JeepTests : Scene
         return Add<BoxCollider>(go);
     }
 
-    /// <summary>The level: the jeep (parked: its driving is job 8's), the health HUD and the loadout.</summary>
+    /// <summary>The level: the jeep (parked: DrivingTests drive it), the health HUD and the loadout.</summary>
     private floatReader Level(GameObject gunner = null)
     {
         Controller();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 and 13: the level's HUD and pause, the skip flow, and the tutorial.</summary>
+/// <summary>The level's HUD and pause, the skip flow, and the tutorial.</summary>
 public class LevelHudTests : Scene
 {
     private static GameObject Obj(string name, Transform parent = null, string tag = "Untagged") =>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the level select screen reads the progress, locks what is not reached and starts a level.</summary>
+/// <summary>The level select screen reads the progress, locks what is not reached and starts a level.</summary>
 public class LevelSelectTests : Scene
 {
     // In the order of GameManager.WhatLevelNow's marker, which indexes PotentialLevels.

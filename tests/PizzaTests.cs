@@ -3,7 +3,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-/// <summary>Job 7: the pizza kitchen, played by touch from the make button to one more pizza.</summary>
+/// <summary>The pizza kitchen, played by touch from the make button to one more pizza.</summary>
 public class PizzaTests : Scene
 {
     private GameManager gm;

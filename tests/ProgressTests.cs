@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2: progress saved and loaded, and the answers GameManager gives from it.</summary>
+/// <summary>Progress saved and loaded, and the answers GameManager gives from it.</summary>
 public class ProgressTests : Scene
 {
     /// <summary>Stands for the menus that ask the GameController: keeps each answer it gets.</summary>

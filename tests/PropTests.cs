@@ -2,7 +2,7 @@ using Assembly_UnityScript;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: level props and effects.</summary>
+/// <summary>Level props and effects.</summary>
 public class PropTests : Scene
 {
     private static GameObject Live(string name, Vector3 position, string tag = "Untagged")

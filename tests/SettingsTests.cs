@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 and 4: music and time scale on the GameController, and the steering setup.</summary>
+/// <summary>Music and time scale on the GameController, and the steering setup.</summary>
 public class SettingsTests : Scene
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: the boot scene starts a new game or loads the saved one.</summary>
+/// <summary>The boot scene starts a new game or loads the saved one.</summary>
 public class StartTests : Scene
 {
     private static SimulatetScene Boot()

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the built-in components src/ uses (physics, audio, animation,
 // rendering, camera, text). No physics engine and no renderer: they keep what is set, and do the
-// plain work ENGINE.md describes.
+// plain work the README describes.
 using System;
 using System.Collections.Generic;
 
