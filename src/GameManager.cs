@@ -1,113 +1,114 @@
 using System;
 using System.IO;
 using System.Collections;
+using UnityEngine;
 using Boo.Lang.Runtime;
 [Serializable()]
-public class GameManager : global::UnityEngine.MonoBehaviour
+public class GameManager : MonoBehaviour
 {
     /// <summary>
     /// The static instance is not serialized. Awake sets it, and it persists across scenes through
     /// DontDestroyOnLoad.
     /// </summary>
     [NonSerialized()]
-    public static global::GameManager current;
-    public global::System.Boolean ClampResolution;
-    public global::System.String CashFile;
-    public global::System.String hire1File;
-    public global::System.String hire2File;
-    public global::System.String hire3File;
-    public global::System.String OffenseFile;
-    public global::System.String DefenseFile;
-    public global::System.String LevelFile;
-    public global::System.String SteerConfigFile;
-    public global::System.String SteerSensFile;
-    public global::System.String VolumeFile;
-    public global::System.String TowerOneFile;
-    public global::System.String TowerTwoFile;
-    public global::System.String TowerThreeFile;
-    public global::System.String TowerFourFile;
-    public global::System.String TowerFiveFile;
-    public global::System.String TowerSixFile;
-    public global::System.String TowerSevenFile;
-    public global::System.String OneDeliv_1File;
-    public global::System.String OneDeliv_2File;
-    public global::System.String OneDeliv_3File;
-    public global::System.String TwoDeliv_1File;
-    public global::System.String TwoDeliv_2File;
-    public global::System.String TwoDeliv_3File;
-    public global::System.String ThreeDeliv_1File;
-    public global::System.String ThreeDeliv_2File;
-    public global::System.String ThreeDeliv_3File;
-    public global::System.String FourDeliv_1File;
-    public global::System.String FourDeliv_2File;
-    public global::System.String FourDeliv_3File;
-    public global::System.String FiveDeliv_1File;
-    public global::System.String FiveDeliv_2File;
-    public global::System.String SixDeliv_1File;
-    public global::System.String SixDeliv_2File;
-    public global::System.String SixDeliv_3File;
-    public global::System.String SixDeliv_4File;
-    public global::System.String pizzaNum_File;
-    public global::System.String storynum_File;
-    public global::System.String qualitynum_File;
-    public global::System.Single TowerOne;
-    public global::System.Single TowerTwo;
-    public global::System.Single TowerThree;
-    public global::System.Single TowerFour;
-    public global::System.Single TowerFive;
-    public global::System.Single TowerSix;
-    public global::System.Single TowerSeven;
-    public global::System.Single OneDeliv_1;
-    public global::System.Single OneDeliv_2;
-    public global::System.Single OneDeliv_3;
-    public global::System.Single TwoDeliv_1;
-    public global::System.Single TwoDeliv_2;
-    public global::System.Single TwoDeliv_3;
-    public global::System.Single ThreeDeliv_1;
-    public global::System.Single ThreeDeliv_2;
-    public global::System.Single ThreeDeliv_3;
-    public global::System.Single FourDeliv_1;
-    public global::System.Single FourDeliv_2;
-    public global::System.Single FourDeliv_3;
-    public global::System.Single FiveDeliv_1;
-    public global::System.Single FiveDeliv_2;
-    public global::System.Single SixDeliv_1;
-    public global::System.Single SixDeliv_2;
-    public global::System.Single SixDeliv_3;
-    public global::System.Single SixDeliv_4;
-    public global::System.Int32 numberOfPizzas;
-    public global::System.Int32 newStory;
-    public global::System.Boolean storySeen;
-    public global::System.Single Hire_1;
-    public global::System.Single Hire_2;
-    public global::System.Single Hire_3;
-    public global::System.Single Offense;
-    public global::System.Single Defense;
-    public global::System.Single CurrentCash;
-    public global::System.Single CurTip;
-    public global::System.Single GameLevel;
-    public global::System.Single SteerConfig;
-    public global::System.Single qualityNum;
-    public global::System.Boolean isSkippable;
-    public global::System.Boolean skipOn;
-    public global::System.Boolean SkipTutorial;
-    public global::System.Single numAdj;
-    public global::System.Single timeSpeed;
-    public global::System.Single SteerSensitivity;
-    public global::System.Single AudioLevel;
-    public global::UnityEngine.AudioClip mainMusicTrack;
-    public global::UnityEngine.AudioClip menuMusicTrack;
-    public global::UnityEngine.AudioClip BossMusic;
+    public static GameManager current;
+    public bool ClampResolution;
+    public string CashFile;
+    public string hire1File;
+    public string hire2File;
+    public string hire3File;
+    public string OffenseFile;
+    public string DefenseFile;
+    public string LevelFile;
+    public string SteerConfigFile;
+    public string SteerSensFile;
+    public string VolumeFile;
+    public string TowerOneFile;
+    public string TowerTwoFile;
+    public string TowerThreeFile;
+    public string TowerFourFile;
+    public string TowerFiveFile;
+    public string TowerSixFile;
+    public string TowerSevenFile;
+    public string OneDeliv_1File;
+    public string OneDeliv_2File;
+    public string OneDeliv_3File;
+    public string TwoDeliv_1File;
+    public string TwoDeliv_2File;
+    public string TwoDeliv_3File;
+    public string ThreeDeliv_1File;
+    public string ThreeDeliv_2File;
+    public string ThreeDeliv_3File;
+    public string FourDeliv_1File;
+    public string FourDeliv_2File;
+    public string FourDeliv_3File;
+    public string FiveDeliv_1File;
+    public string FiveDeliv_2File;
+    public string SixDeliv_1File;
+    public string SixDeliv_2File;
+    public string SixDeliv_3File;
+    public string SixDeliv_4File;
+    public string pizzaNum_File;
+    public string storynum_File;
+    public string qualitynum_File;
+    public float TowerOne;
+    public float TowerTwo;
+    public float TowerThree;
+    public float TowerFour;
+    public float TowerFive;
+    public float TowerSix;
+    public float TowerSeven;
+    public float OneDeliv_1;
+    public float OneDeliv_2;
+    public float OneDeliv_3;
+    public float TwoDeliv_1;
+    public float TwoDeliv_2;
+    public float TwoDeliv_3;
+    public float ThreeDeliv_1;
+    public float ThreeDeliv_2;
+    public float ThreeDeliv_3;
+    public float FourDeliv_1;
+    public float FourDeliv_2;
+    public float FourDeliv_3;
+    public float FiveDeliv_1;
+    public float FiveDeliv_2;
+    public float SixDeliv_1;
+    public float SixDeliv_2;
+    public float SixDeliv_3;
+    public float SixDeliv_4;
+    public int numberOfPizzas;
+    public int newStory;
+    public bool storySeen;
+    public float Hire_1;
+    public float Hire_2;
+    public float Hire_3;
+    public float Offense;
+    public float Defense;
+    public float CurrentCash;
+    public float CurTip;
+    public float GameLevel;
+    public float SteerConfig;
+    public float qualityNum;
+    public bool isSkippable;
+    public bool skipOn;
+    public bool SkipTutorial;
+    public float numAdj;
+    public float timeSpeed;
+    public float SteerSensitivity;
+    public float AudioLevel;
+    public AudioClip mainMusicTrack;
+    public AudioClip menuMusicTrack;
+    public AudioClip BossMusic;
     /// <summary>
     /// This is added to GameLevel to form a build index. Changing it shifts every level that
     /// GameLevelLoader loads.
     /// </summary>
-    private global::System.Single SceneReference;
-    public global::UnityEngine.AudioSource introAudio;
-    public global::UnityEngine.AudioSource loopAudio;
-    public global::System.Double transTime;
-    public global::System.Boolean done;
-    public global::UnityEngine.AudioSource cinematicAudio;
+    private float SceneReference;
+    public AudioSource introAudio;
+    public AudioSource loopAudio;
+    public double transTime;
+    public bool done;
+    public AudioSource cinematicAudio;
     /// <summary>
     /// These defaults apply before any load: 500 cash, level 1, normal time and full sensitivity
     /// and volume. SceneReference 9 is the offset GameLevelLoader adds to GameLevel to get a build
@@ -171,11 +172,11 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     {
         if (current != null && current != this)
         {
-            global::UnityEngine.Object.Destroy(this.gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
         else
         {
-            global::UnityEngine.Object.DontDestroyOnLoad(this.transform.gameObject);
+            UnityEngine.Object.DontDestroyOnLoad(this.transform.gameObject);
             current = this;
         }
     }
@@ -185,12 +186,12 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        global::System.Boolean isTrue = true;
+        bool isTrue = true;
         if (this.ClampResolution == isTrue)
         {
-            global::UnityEngine.Screen.SetResolution(1280, 720, true);
+            Screen.SetResolution(1280, 720, true);
         }
-        transTime = global::UnityEngine.AudioSettings.dspTime;
+        transTime = AudioSettings.dspTime;
         // Applies the constructor default volume of 1, or a value set earlier, to both music
         // sources.
         this.introAudio.volume = this.AudioLevel;
@@ -208,7 +209,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
         this.cinematicAudio.Stop();
         // PlayScheduled uses the DSP clock, so transTime has to come from AudioSettings.dspTime
         // rather than Time.time.
-        transTime = global::UnityEngine.AudioSettings.dspTime;
+        transTime = AudioSettings.dspTime;
         this.introAudio.PlayScheduled(transTime);
         this.loopAudio.clip = mainMusicTrack;
     }
@@ -222,7 +223,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
         this.cinematicAudio.Stop();
         this.introAudio.Stop();
     }
-    public virtual void GetVolume(global::UnityEngine.GameObject obj)
+    public virtual void GetVolume(GameObject obj)
     {
         obj.SendMessage("Volume", this.AudioLevel);
     }
@@ -230,7 +231,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Weapons count as present when any gunner is hired or Offense is nonzero. Defense alone does
     /// not enable them.
     /// </summary>
-    public virtual void WeaponState(global::UnityEngine.GameObject obj)
+    public virtual void WeaponState(GameObject obj)
     {
         if (this.Hire_1 != 0 || this.Hire_2 != 0 || this.Hire_3 != 0 || this.Offense != 0)
         {
@@ -241,7 +242,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
             obj.SendMessage("WeaponStatus", false);
         }
     }
-    public virtual void HowMuchPizza(global::UnityEngine.GameObject obj)
+    public virtual void HowMuchPizza(GameObject obj)
     {
         obj.SendMessage("ThisMuchPizza", this.numberOfPizzas);
     }
@@ -250,7 +251,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// 10. Any other value, including fractions, sends nothing, so the receiver keeps whatever cap
     /// it had.
     /// </summary>
-    public virtual void WhatPizzaCap(global::UnityEngine.GameObject obj)
+    public virtual void WhatPizzaCap(GameObject obj)
     {
         if (this.Defense == 0)
         {
@@ -269,14 +270,14 @@ public class GameManager : global::UnityEngine.MonoBehaviour
             obj.SendMessage("ThisPizzaCap", 10);
         }
     }
-    public virtual void WhatQuality(global::UnityEngine.GameObject obj)
+    public virtual void WhatQuality(GameObject obj)
     {
         obj.SendMessage("ThisQuality", this.qualityNum);
     }
     /// <summary>
     /// Stored only. WhatQuality reports it, and SaveAllFiles writes it.
     /// </summary>
-    public virtual void StoreQuality(global::System.Single num)
+    public virtual void StoreQuality(float num)
     {
         this.qualityNum = num;
     }
@@ -288,7 +289,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     {
         this.loopAudio.PlayScheduled(transTime);
     }
-    public virtual void Tip(global::System.Single num)
+    public virtual void Tip(float num)
     {
         this.CurTip = num;
     }
@@ -298,20 +299,20 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ExitGame()
     {
-        global::UnityEngine.Time.timeScale = 1F;
-        global::UnityEngine.Application.Quit();
+        Time.timeScale = 1F;
+        Application.Quit();
     }
     /// <summary>
     /// Only a target of exactly 1 is special. The scale drops at once to 0.1 (1 * 0.1), and Update
     /// then eases it back up to 1. Any other target is only stored, and Update eases toward it from
     /// the current scale.
     /// </summary>
-    public virtual void TimeScaleSet(global::System.Single num)
+    public virtual void TimeScaleSet(float num)
     {
         if (num == 1)
         {
             numAdj = num * 0.1f;
-            global::UnityEngine.Time.timeScale = numAdj;
+            Time.timeScale = numAdj;
             this.timeSpeed = num;
         }
         else
@@ -323,26 +324,26 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Unlike TimeScaleSet, this sets the scale and the target together, so Update has nothing to
     /// ease.
     /// </summary>
-    public virtual void TimeImmediate(global::System.Single num)
+    public virtual void TimeImmediate(float num)
     {
-        global::UnityEngine.Time.timeScale = num;
+        Time.timeScale = num;
         this.timeSpeed = num;
     }
     public virtual void Update()
     {
-        global::System.Boolean isTrue = true;
-        if (global::UnityEngine.Time.timeScale != 0)
+        bool isTrue = true;
+        if (Time.timeScale != 0)
         {
             // Lerp only approaches its target, so the scale can stay a tiny distance from
             // timeSpeed for many frames. This check stops only once they are exactly equal.
-            if (global::UnityEngine.Time.timeScale != this.timeSpeed)
+            if (Time.timeScale != this.timeSpeed)
             {
                 // Eases the time scale toward timeSpeed. Time.deltaTime is already scaled, so
                 // multiplying by 2 / timeScale gives about twice the unscaled frame time. For
                 // example, at timeScale 0.5 with a 0.02 s real frame, deltaTime is 0.01 and the
                 // step is 0.01 * 4 = 0.04, the same as 0.02 * 2. The ease therefore runs at
                 // roughly the same real-time rate at any scale.
-                global::UnityEngine.Time.timeScale = global::UnityEngine.Mathf.Lerp (global::UnityEngine.Time.timeScale, this.timeSpeed, global::UnityEngine.Time.deltaTime * (2 / global::UnityEngine.Time.timeScale));
+                Time.timeScale = Mathf.Lerp (Time.timeScale, this.timeSpeed, Time.deltaTime * (2 / Time.timeScale));
             }
         }
         // Once done is set, whether by the handoff below, StopMusic, menuMusic or PlayBossMusic,
@@ -351,7 +352,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
         {
             return;
         }
-        double dspNow = global::UnityEngine.AudioSettings.dspTime;
+        double dspNow = AudioSettings.dspTime;
         // The loop starts once the intro clip's full length has passed since transTime on the DSP
         // clock. For example, with transTime 10 and a 30 s intro, PlayFuk runs on the first frame
         // after dspTime 40.
@@ -365,7 +366,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
             done = true;
         }
     }
-    public virtual void CheckMoney(global::UnityEngine.GameObject SomeObj)
+    public virtual void CheckMoney(GameObject SomeObj)
     {
         SomeObj.SendMessage("NumberHere", this.CurrentCash);
     }
@@ -374,9 +375,9 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// to 7 to the second group, and 9 to 11 to the third. For example, GameLevel 6 gives marker 5
     /// and sends TwoDeliv_1. Any other marker, including 0, 4 and 8, sends no message at all.
     /// </summary>
-    public virtual void CheckMedal(global::UnityEngine.GameObject SomeObj)
+    public virtual void CheckMedal(GameObject SomeObj)
     {
-        global::System.Single medalMarker;
+        float medalMarker;
         medalMarker = ( 0.0F ) ;
         medalMarker = (GameLevel - 1);
         if ((medalMarker) == 1)
@@ -455,9 +456,9 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// seven. An untouched save gives 0. If every entry is nonzero, the marker stays at its
     /// starting value of 0.
     /// </summary>
-    public virtual void WhatLevelNow(global::UnityEngine.GameObject obj)
+    public virtual void WhatLevelNow(GameObject obj)
     {
-        global::System.Int32 levelMarker;
+        int levelMarker;
         levelMarker = ( 0 ) ;
         // Each branch is checked only when everything before it in the order is nonzero. A later
         // entry that is set does not count while an earlier one is still zero.
@@ -635,11 +636,11 @@ public class GameManager : global::UnityEngine.MonoBehaviour
         }
         obj.SendMessage("ThisLevelNext", levelMarker);
     }
-    public virtual void SetGameLevel(global::System.Single num)
+    public virtual void SetGameLevel(float num)
     {
         GameLevel = num;
     }
-    public virtual void WhatLevel(global::UnityEngine.GameObject obj)
+    public virtual void WhatLevel(GameObject obj)
     {
         obj.SendMessage("ThisLevel", GameLevel);
     }
@@ -682,7 +683,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Scene 6 first plays the cinematic audio and waits 4 s of scaled time before loading. A scale
     /// near 0 stretches that wait. Scene 2 stops the cinematic audio instead.
     /// </summary>
-    public virtual global::System.Collections.IEnumerator FiniteLevelLoader(global::System.Single num)
+    public virtual IEnumerator FiniteLevelLoader(float num)
     {
         if (num == 2)
         {
@@ -691,12 +692,12 @@ public class GameManager : global::UnityEngine.MonoBehaviour
         if (num == 6)
         {
             this.cinematicAudio.Play();
-            yield return new global::UnityEngine.WaitForSeconds(( ((float) (4)) ) );
+            yield return new WaitForSeconds(( ((float) (4)) ) );
         }
         // The time and skip state are reset after the load call. LoadLevel completes at the end of
         // the frame, so these values are already in place when the new scene starts.
-        global::UnityEngine.Application.LoadLevel(((global::System.Int32)(num)));
-        global::UnityEngine.Time.timeScale = ( 1.0F ) ;
+        Application.LoadLevel(((int)(num)));
+        Time.timeScale = ( 1.0F ) ;
         this.timeSpeed = 1;
         this.isSkippable = false;
         this.skipOn = false;
@@ -709,10 +710,10 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void GameLevelLoader()
     {
-        global::UnityEngine.Application.LoadLevel(((global::System.Int32)(SceneReference + GameLevel)));
+        Application.LoadLevel(((int)(SceneReference + GameLevel)));
         // Resets both the scale and the target, so Update does not ease a slow-motion value into
         // the new scene.
-        global::UnityEngine.Time.timeScale = ( 1.0F ) ;
+        Time.timeScale = ( 1.0F ) ;
         this.timeSpeed = 1;
         // Music starts only when neither source is playing, so a run of levels keeps the current
         // track going instead of restarting the intro.
@@ -729,7 +730,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Each call flips skipOn and sends the matching Skip or StopSkip message, so two calls in a
     /// row cancel each other out.
     /// </summary>
-    public virtual void StartSkippingLevel(global::UnityEngine.GameObject intHandObj)
+    public virtual void StartSkippingLevel(GameObject intHandObj)
     {
         if (!(this.skipOn))
         {
@@ -750,9 +751,9 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Nothing is sent unless the level was marked with Skippable. Both isSkippable and skipOn are
     /// cleared by FiniteLevelLoader, so they last only until the next scene that loader brings in.
     /// </summary>
-    public virtual void IntroHandler(global::UnityEngine.GameObject intHandObj)
+    public virtual void IntroHandler(GameObject intHandObj)
     {
-        global::System.Boolean isTrue = true;
+        bool isTrue = true;
         if (this.isSkippable == isTrue)
         {
             intHandObj.SendMessage("CanSkipPopup");
@@ -770,9 +771,9 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// The tip is passed on only when the tutorial is over and skipping is on. Otherwise the
     /// counter keeps its own value.
     /// </summary>
-    public virtual void TipHandler(global::UnityEngine.GameObject tipCounter)
+    public virtual void TipHandler(GameObject tipCounter)
     {
-        global::System.Boolean isTrue = true;
+        bool isTrue = true;
         if (this.SkipTutorial == isTrue && this.skipOn == isTrue)
         {
             tipCounter.SendMessage("NumberHere", this.CurTip);
@@ -782,16 +783,16 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// The steering mode is always sent. The tip goes with it only under the same tutorial-and-skip
     /// condition that TipHandler uses.
     /// </summary>
-    public virtual void SteerSetting(global::UnityEngine.GameObject reader)
+    public virtual void SteerSetting(GameObject reader)
     {
-        global::System.Boolean isTrue = true;
+        bool isTrue = true;
         reader.SendMessage("SteerNum", this.SteerConfig);
         if (this.SkipTutorial == isTrue && this.skipOn == isTrue)
         {
             reader.SendMessage("TipNumber", this.CurTip);
         }
     }
-    public virtual void SteerSense(global::UnityEngine.GameObject reader)
+    public virtual void SteerSense(GameObject reader)
     {
         reader.SendMessage("SteerSense", this.SteerSensitivity);
     }
@@ -800,9 +801,9 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// to one. Any other value, such as 0.5 or 2, is passed over, and 0 is used when no tower
     /// qualifies.
     /// </summary>
-    public virtual void StoryTime(global::UnityEngine.GameObject reader)
+    public virtual void StoryTime(GameObject reader)
     {
-        global::System.Boolean isTrue = true;
+        bool isTrue = true;
         if (TowerSeven == 1)
         {
             newStory = 7;
@@ -872,7 +873,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
             this.storySeen = true;
         }
     }
-    public virtual void NewStory(global::System.Int32 num)
+    public virtual void NewStory(int num)
     {
     }
     /// <summary>
@@ -883,115 +884,115 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void SaveAllFiles()
     {
-        System.IO.StreamWriter SaveCashFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), CashFile));
+        StreamWriter SaveCashFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), CashFile));
         SaveCashFile.WriteLine(this.CurrentCash);
         SaveCashFile.Close();
-        System.IO.StreamWriter SaveHire1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire1File));
+        StreamWriter SaveHire1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire1File));
         SaveHire1File.WriteLine(this.Hire_1);
         SaveHire1File.Close();
-        System.IO.StreamWriter SaveHire2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire2File));
+        StreamWriter SaveHire2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire2File));
         SaveHire2File.WriteLine(this.Hire_2);
         SaveHire2File.Close();
-        System.IO.StreamWriter SaveHire3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire3File));
+        StreamWriter SaveHire3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire3File));
         SaveHire3File.WriteLine(this.Hire_3);
         SaveHire3File.Close();
-        System.IO.StreamWriter SaveOffenseFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OffenseFile));
+        StreamWriter SaveOffenseFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OffenseFile));
         SaveOffenseFile.WriteLine(this.Offense);
         SaveOffenseFile.Close();
-        System.IO.StreamWriter SaveDefenseFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), DefenseFile));
+        StreamWriter SaveDefenseFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), DefenseFile));
         SaveDefenseFile.WriteLine(this.Defense);
         SaveDefenseFile.Close();
-        System.IO.StreamWriter SaveLevelFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), LevelFile));
+        StreamWriter SaveLevelFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), LevelFile));
         SaveLevelFile.WriteLine(this.GameLevel);
         SaveLevelFile.Close();
-        System.IO.StreamWriter SaveSteerConfigFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SteerConfigFile));
+        StreamWriter SaveSteerConfigFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerConfigFile));
         SaveSteerConfigFile.WriteLine(this.SteerConfig);
         SaveSteerConfigFile.Close();
-        System.IO.StreamWriter SaveSteerSensFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SteerSensFile));
+        StreamWriter SaveSteerSensFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerSensFile));
         SaveSteerSensFile.WriteLine(this.SteerSensitivity);
         SaveSteerSensFile.Close();
-        System.IO.StreamWriter SaveVolumeFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), VolumeFile));
+        StreamWriter SaveVolumeFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), VolumeFile));
         SaveVolumeFile.WriteLine(this.AudioLevel);
         SaveVolumeFile.Close();
-        System.IO.StreamWriter SavePizzaNumFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), pizzaNum_File));
+        StreamWriter SavePizzaNumFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), pizzaNum_File));
         SavePizzaNumFile.WriteLine(this.numberOfPizzas);
         SavePizzaNumFile.Close();
-        System.IO.StreamWriter SaveQualityNumFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), qualitynum_File));
+        StreamWriter SaveQualityNumFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), qualitynum_File));
         SaveQualityNumFile.WriteLine(this.qualityNum);
         SaveQualityNumFile.Close();
-        System.IO.StreamWriter SaveTowerOneFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerOneFile));
+        StreamWriter SaveTowerOneFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerOneFile));
         SaveTowerOneFile.WriteLine(this.TowerOne);
         SaveTowerOneFile.Close();
-        System.IO.StreamWriter SaveTowerTwoFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerTwoFile));
+        StreamWriter SaveTowerTwoFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerTwoFile));
         SaveTowerTwoFile.WriteLine(this.TowerTwo);
         SaveTowerTwoFile.Close();
-        System.IO.StreamWriter SaveTowerThreeFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerThreeFile));
+        StreamWriter SaveTowerThreeFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerThreeFile));
         SaveTowerThreeFile.WriteLine(this.TowerThree);
         SaveTowerThreeFile.Close();
-        System.IO.StreamWriter SaveTowerFourFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerFourFile));
+        StreamWriter SaveTowerFourFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFourFile));
         SaveTowerFourFile.WriteLine(this.TowerFour);
         SaveTowerFourFile.Close();
-        System.IO.StreamWriter SaveTowerFiveFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerFiveFile));
+        StreamWriter SaveTowerFiveFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFiveFile));
         SaveTowerFiveFile.WriteLine(this.TowerFive);
         SaveTowerFiveFile.Close();
-        System.IO.StreamWriter SaveTowerSixFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerSixFile));
+        StreamWriter SaveTowerSixFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSixFile));
         SaveTowerSixFile.WriteLine(this.TowerSix);
         SaveTowerSixFile.Close();
-        System.IO.StreamWriter SaveTowerSevenFile = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerSevenFile));
+        StreamWriter SaveTowerSevenFile = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSevenFile));
         SaveTowerSevenFile.WriteLine(this.TowerSeven);
         SaveTowerSevenFile.Close();
-        System.IO.StreamWriter SaveOneDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_1File));
+        StreamWriter SaveOneDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_1File));
         SaveOneDeliv_1File.WriteLine(this.OneDeliv_1);
         SaveOneDeliv_1File.Close();
-        System.IO.StreamWriter SaveOneDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_2File));
+        StreamWriter SaveOneDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_2File));
         SaveOneDeliv_2File.WriteLine(this.OneDeliv_2);
         SaveOneDeliv_2File.Close();
-        System.IO.StreamWriter SaveOneDeliv_3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_3File));
+        StreamWriter SaveOneDeliv_3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_3File));
         SaveOneDeliv_3File.WriteLine(this.OneDeliv_3);
         SaveOneDeliv_3File.Close();
-        System.IO.StreamWriter SaveTwoDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_1File));
+        StreamWriter SaveTwoDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_1File));
         SaveTwoDeliv_1File.WriteLine(this.TwoDeliv_1);
         SaveTwoDeliv_1File.Close();
-        System.IO.StreamWriter SaveTwoDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_2File));
+        StreamWriter SaveTwoDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_2File));
         SaveTwoDeliv_2File.WriteLine(this.TwoDeliv_2);
         SaveTwoDeliv_2File.Close();
-        System.IO.StreamWriter SaveTwoDeliv_3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_3File));
+        StreamWriter SaveTwoDeliv_3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_3File));
         SaveTwoDeliv_3File.WriteLine(this.TwoDeliv_3);
         SaveTwoDeliv_3File.Close();
-        System.IO.StreamWriter SaveThreeDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_1File));
+        StreamWriter SaveThreeDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_1File));
         SaveThreeDeliv_1File.WriteLine(this.ThreeDeliv_1);
         SaveThreeDeliv_1File.Close();
-        System.IO.StreamWriter SaveThreeDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_2File));
+        StreamWriter SaveThreeDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_2File));
         SaveThreeDeliv_2File.WriteLine(this.ThreeDeliv_2);
         SaveThreeDeliv_2File.Close();
-        System.IO.StreamWriter SaveThreeDeliv_3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_3File));
+        StreamWriter SaveThreeDeliv_3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_3File));
         SaveThreeDeliv_3File.WriteLine(this.ThreeDeliv_3);
         SaveThreeDeliv_3File.Close();
-        System.IO.StreamWriter SaveFourDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_1File));
+        StreamWriter SaveFourDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_1File));
         SaveFourDeliv_1File.WriteLine(this.FourDeliv_1);
         SaveFourDeliv_1File.Close();
-        System.IO.StreamWriter SaveFourDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_2File));
+        StreamWriter SaveFourDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_2File));
         SaveFourDeliv_2File.WriteLine(this.FourDeliv_2);
         SaveFourDeliv_2File.Close();
-        System.IO.StreamWriter SaveFourDeliv_3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_3File));
+        StreamWriter SaveFourDeliv_3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_3File));
         SaveFourDeliv_3File.WriteLine(this.FourDeliv_3);
         SaveFourDeliv_3File.Close();
-        System.IO.StreamWriter SaveFiveDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FiveDeliv_1File));
+        StreamWriter SaveFiveDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_1File));
         SaveFiveDeliv_1File.WriteLine(this.FiveDeliv_1);
         SaveFiveDeliv_1File.Close();
-        System.IO.StreamWriter SaveFiveDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FiveDeliv_2File));
+        StreamWriter SaveFiveDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_2File));
         SaveFiveDeliv_2File.WriteLine(this.FiveDeliv_2);
         SaveFiveDeliv_2File.Close();
-        System.IO.StreamWriter SaveSixDeliv_1File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_1File));
+        StreamWriter SaveSixDeliv_1File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_1File));
         SaveSixDeliv_1File.WriteLine(this.SixDeliv_1);
         SaveSixDeliv_1File.Close();
-        System.IO.StreamWriter SaveSixDeliv_2File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_2File));
+        StreamWriter SaveSixDeliv_2File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_2File));
         SaveSixDeliv_2File.WriteLine(this.SixDeliv_2);
         SaveSixDeliv_2File.Close();
-        System.IO.StreamWriter SaveSixDeliv_3File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_3File));
+        StreamWriter SaveSixDeliv_3File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_3File));
         SaveSixDeliv_3File.WriteLine(this.SixDeliv_3);
         SaveSixDeliv_3File.Close();
-        System.IO.StreamWriter SaveSixDeliv_4File = new System.IO.StreamWriter(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_4File));
+        StreamWriter SaveSixDeliv_4File = new StreamWriter(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_4File));
         SaveSixDeliv_4File.WriteLine(this.SixDeliv_4);
         SaveSixDeliv_4File.Close();
     }
@@ -1003,117 +1004,117 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void LoadAllFiles()
     {
-        System.IO.StreamReader LoadFile;
-        this.CurrentCash = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), CashFile))).ReadLine())));
+        StreamReader LoadFile;
+        this.CurrentCash = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), CashFile))).ReadLine())));
         LoadFile.Close();
-        this.Hire_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire1File))).ReadLine())));
+        this.Hire_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire1File))).ReadLine())));
         LoadFile.Close();
-        this.Hire_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire2File))).ReadLine())));
+        this.Hire_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire2File))).ReadLine())));
         LoadFile.Close();
-        this.Hire_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), hire3File))).ReadLine())));
+        this.Hire_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire3File))).ReadLine())));
         LoadFile.Close();
-        this.Offense = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OffenseFile))).ReadLine())));
+        this.Offense = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OffenseFile))).ReadLine())));
         LoadFile.Close();
-        this.Defense = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), DefenseFile))).ReadLine())));
+        this.Defense = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), DefenseFile))).ReadLine())));
         LoadFile.Close();
-        this.GameLevel = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), LevelFile))).ReadLine())));
+        this.GameLevel = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), LevelFile))).ReadLine())));
         LoadFile.Close();
-        this.SteerConfig = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SteerConfigFile))).ReadLine())));
+        this.SteerConfig = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerConfigFile))).ReadLine())));
         LoadFile.Close();
-        this.SteerSensitivity = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SteerSensFile))).ReadLine())));
+        this.SteerSensitivity = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerSensFile))).ReadLine())));
         LoadFile.Close();
-        this.AudioLevel = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), VolumeFile))).ReadLine())));
+        this.AudioLevel = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), VolumeFile))).ReadLine())));
         LoadFile.Close();
         // The pizza count is parsed as a float and truncated to int. For example, "3.7" would load
         // as 3.
-        this.numberOfPizzas = ((global::System.Int32)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), pizzaNum_File))).ReadLine())));
+        this.numberOfPizzas = ((int)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), pizzaNum_File))).ReadLine())));
         LoadFile.Close();
-        this.qualityNum = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), qualitynum_File))).ReadLine())));
+        this.qualityNum = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), qualitynum_File))).ReadLine())));
         LoadFile.Close();
-        this.TowerOne = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerOneFile))).ReadLine())));
+        this.TowerOne = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerOneFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerTwo = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerTwoFile))).ReadLine())));
+        this.TowerTwo = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerTwoFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerThree = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerThreeFile))).ReadLine())));
+        this.TowerThree = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerThreeFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerFour = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerFourFile))).ReadLine())));
+        this.TowerFour = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFourFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerFive = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerFiveFile))).ReadLine())));
+        this.TowerFive = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFiveFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerSix = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerSixFile))).ReadLine())));
+        this.TowerSix = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSixFile))).ReadLine())));
         LoadFile.Close();
-        this.TowerSeven = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TowerSevenFile))).ReadLine())));
+        this.TowerSeven = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSevenFile))).ReadLine())));
         LoadFile.Close();
-        this.OneDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_1File))).ReadLine())));
+        this.OneDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.OneDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_2File))).ReadLine())));
+        this.OneDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.OneDeliv_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), OneDeliv_3File))).ReadLine())));
+        this.OneDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_3File))).ReadLine())));
         LoadFile.Close();
-        this.TwoDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_1File))).ReadLine())));
+        this.TwoDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.TwoDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_2File))).ReadLine())));
+        this.TwoDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.TwoDeliv_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), TwoDeliv_3File))).ReadLine())));
+        this.TwoDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_3File))).ReadLine())));
         LoadFile.Close();
-        this.ThreeDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_1File))).ReadLine())));
+        this.ThreeDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.ThreeDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_2File))).ReadLine())));
+        this.ThreeDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.ThreeDeliv_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), ThreeDeliv_3File))).ReadLine())));
+        this.ThreeDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_3File))).ReadLine())));
         LoadFile.Close();
-        this.FourDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_1File))).ReadLine())));
+        this.FourDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.FourDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_2File))).ReadLine())));
+        this.FourDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.FourDeliv_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FourDeliv_3File))).ReadLine())));
+        this.FourDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_3File))).ReadLine())));
         LoadFile.Close();
-        this.FiveDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FiveDeliv_1File))).ReadLine())));
+        this.FiveDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.FiveDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), FiveDeliv_2File))).ReadLine())));
+        this.FiveDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.SixDeliv_1 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_1File))).ReadLine())));
+        this.SixDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_1File))).ReadLine())));
         LoadFile.Close();
-        this.SixDeliv_2 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_2File))).ReadLine())));
+        this.SixDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_2File))).ReadLine())));
         LoadFile.Close();
-        this.SixDeliv_3 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_3File))).ReadLine())));
+        this.SixDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_3File))).ReadLine())));
         LoadFile.Close();
-        this.SixDeliv_4 = ((global::System.Single)(global::System.Single.Parse((LoadFile = new System.IO.StreamReader(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::UnityEngine.Application.persistentDataPath, "/"), SixDeliv_4File))).ReadLine())));
+        this.SixDeliv_4 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_4File))).ReadLine())));
         LoadFile.Close();
     }
-    public virtual void StorePizza(global::System.Int32 num)
+    public virtual void StorePizza(int num)
     {
         this.numberOfPizzas = num;
     }
-    public virtual void StoreCash(global::System.Single num)
+    public virtual void StoreCash(float num)
     {
         this.CurrentCash = num;
     }
-    public virtual void StoreGunner1(global::System.Single Gunner)
+    public virtual void StoreGunner1(float Gunner)
     {
         this.Hire_1 = Gunner;
     }
-    public virtual void StoreGunner2(global::System.Single Gunner)
+    public virtual void StoreGunner2(float Gunner)
     {
         this.Hire_2 = Gunner;
     }
-    public virtual void StoreGunner3(global::System.Single Gunner)
+    public virtual void StoreGunner3(float Gunner)
     {
         this.Hire_3 = Gunner;
     }
-    public virtual void StoreOff(global::System.Single OffenseStore)
+    public virtual void StoreOff(float OffenseStore)
     {
         this.Offense = OffenseStore;
     }
-    public virtual void StoreDef(global::System.Single DefenseStore)
+    public virtual void StoreDef(float DefenseStore)
     {
         this.Defense = DefenseStore;
     }
-    public virtual void StoreSteer(global::System.Single num)
+    public virtual void StoreSteer(float num)
     {
         this.SteerConfig = num;
     }
-    public virtual void StoreSteerSens(global::System.Single num)
+    public virtual void StoreSteerSens(float num)
     {
         this.SteerSensitivity = num;
     }
@@ -1121,7 +1122,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Applies the new level to both music sources at once. Without this, the change would wait for
     /// Start or the next call that sets volume.
     /// </summary>
-    public virtual void StoreVolume(global::System.Single num)
+    public virtual void StoreVolume(float num)
     {
         this.AudioLevel = num;
         this.introAudio.volume = this.AudioLevel;
@@ -1131,37 +1132,37 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Tower values are overwritten without comparison. Clearing storySeen makes the next StoryTime
     /// call play the story for the new progress.
     /// </summary>
-    public virtual void StoreTowerOne(global::System.Single num)
+    public virtual void StoreTowerOne(float num)
     {
         this.TowerOne = num;
         storySeen = false;
     }
-    public virtual void StoreTowerTwo(global::System.Single num)
+    public virtual void StoreTowerTwo(float num)
     {
         this.TowerTwo = num;
         storySeen = false;
     }
-    public virtual void StoreTowerThree(global::System.Single num)
+    public virtual void StoreTowerThree(float num)
     {
         this.TowerThree = num;
         storySeen = false;
     }
-    public virtual void StoreTowerFour(global::System.Single num)
+    public virtual void StoreTowerFour(float num)
     {
         this.TowerFour = num;
         storySeen = false;
     }
-    public virtual void StoreTowerFive(global::System.Single num)
+    public virtual void StoreTowerFive(float num)
     {
         this.TowerFive = num;
         storySeen = false;
     }
-    public virtual void StoreTowerSix(global::System.Single num)
+    public virtual void StoreTowerSix(float num)
     {
         this.TowerSix = num;
         storySeen = false;
     }
-    public virtual void StoreTowerSeven(global::System.Single num)
+    public virtual void StoreTowerSeven(float num)
     {
         this.TowerSeven = num;
         storySeen = false;
@@ -1171,126 +1172,126 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// worse replay never overwrites a best. Since NewGame resets scores to 0, a value of 0 or
     /// below is never stored afterward.
     /// </summary>
-    public virtual void StoreOneDeliv_1(global::System.Single num)
+    public virtual void StoreOneDeliv_1(float num)
     {
         if (!(num <= OneDeliv_1))
         {
             this.OneDeliv_1 = num;
         }
     }
-    public virtual void StoreOneDeliv_2(global::System.Single num)
+    public virtual void StoreOneDeliv_2(float num)
     {
         if (!(num <= OneDeliv_2))
         {
             this.OneDeliv_2 = num;
         }
     }
-    public virtual void StoreOneDeliv_3(global::System.Single num)
+    public virtual void StoreOneDeliv_3(float num)
     {
         if (!(num <= OneDeliv_3))
         {
             this.OneDeliv_3 = num;
         }
     }
-    public virtual void StoreTwoDeliv_1(global::System.Single num)
+    public virtual void StoreTwoDeliv_1(float num)
     {
         if (!(num <= TwoDeliv_1))
         {
             this.TwoDeliv_1 = num;
         }
     }
-    public virtual void StoreTwoDeliv_2(global::System.Single num)
+    public virtual void StoreTwoDeliv_2(float num)
     {
         if (!(num <= TwoDeliv_2))
         {
             this.TwoDeliv_2 = num;
         }
     }
-    public virtual void StoreTwoDeliv_3(global::System.Single num)
+    public virtual void StoreTwoDeliv_3(float num)
     {
         if (!(num <= TwoDeliv_3))
         {
             this.TwoDeliv_3 = num;
         }
     }
-    public virtual void StoreThreeDeliv_1(global::System.Single num)
+    public virtual void StoreThreeDeliv_1(float num)
     {
         if (!(num <= ThreeDeliv_1))
         {
             this.ThreeDeliv_1 = num;
         }
     }
-    public virtual void StoreThreeDeliv_2(global::System.Single num)
+    public virtual void StoreThreeDeliv_2(float num)
     {
         if (!(num <= ThreeDeliv_2))
         {
             this.ThreeDeliv_2 = num;
         }
     }
-    public virtual void StoreThreeDeliv_3(global::System.Single num)
+    public virtual void StoreThreeDeliv_3(float num)
     {
         if (!(num <= ThreeDeliv_3))
         {
             this.ThreeDeliv_3 = num;
         }
     }
-    public virtual void StoreFourDeliv_1(global::System.Single num)
+    public virtual void StoreFourDeliv_1(float num)
     {
         if (!(num <= FourDeliv_1))
         {
             this.FourDeliv_1 = num;
         }
     }
-    public virtual void StoreFourDeliv_2(global::System.Single num)
+    public virtual void StoreFourDeliv_2(float num)
     {
         if (!(num <= FourDeliv_2))
         {
             this.FourDeliv_2 = num;
         }
     }
-    public virtual void StoreFourDeliv_3(global::System.Single num)
+    public virtual void StoreFourDeliv_3(float num)
     {
         if (!(num <= FourDeliv_3))
         {
             this.FourDeliv_3 = num;
         }
     }
-    public virtual void StoreFiveDeliv_1(global::System.Single num)
+    public virtual void StoreFiveDeliv_1(float num)
     {
         if (!(num <= FiveDeliv_1))
         {
             this.FiveDeliv_1 = num;
         }
     }
-    public virtual void StoreFiveDeliv_2(global::System.Single num)
+    public virtual void StoreFiveDeliv_2(float num)
     {
         if (!(num <= FiveDeliv_2))
         {
             this.FiveDeliv_2 = num;
         }
     }
-    public virtual void StoreSixDeliv_1(global::System.Single num)
+    public virtual void StoreSixDeliv_1(float num)
     {
         if (!(num <= SixDeliv_1))
         {
             this.SixDeliv_1 = num;
         }
     }
-    public virtual void StoreSixDeliv_2(global::System.Single num)
+    public virtual void StoreSixDeliv_2(float num)
     {
         if (!(num <= SixDeliv_2))
         {
             this.SixDeliv_2 = num;
         }
     }
-    public virtual void StoreSixDeliv_3(global::System.Single num)
+    public virtual void StoreSixDeliv_3(float num)
     {
         if (!(num <= SixDeliv_3))
         {
             this.SixDeliv_3 = num;
         }
     }
-    public virtual void StoreSixDeliv_4(global::System.Single num)
+    public virtual void StoreSixDeliv_4(float num)
     {
         if (!(num <= SixDeliv_4))
         {
@@ -1301,7 +1302,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// InstDriver is always sent. The gunner and upgrade messages go only for nonzero values, so a
     /// receiver must treat a missing message as zero.
     /// </summary>
-    public virtual void FloatReader(global::UnityEngine.GameObject reader)
+    public virtual void FloatReader(GameObject reader)
     {
         reader.SendMessage("InstDriver");
         if (this.Hire_1 != 0)
@@ -1329,7 +1330,7 @@ public class GameManager : global::UnityEngine.MonoBehaviour
     /// Sends all seven towers and all nineteen delivery scores, each as a separate message with its
     /// own name. The receiver needs a method for every name.
     /// </summary>
-    public virtual void LevelSelectionData(global::UnityEngine.GameObject menuObj)
+    public virtual void LevelSelectionData(GameObject menuObj)
     {
         menuObj.SendMessage("T1float", this.TowerOne);
         menuObj.SendMessage("T2float", this.TowerTwo);
