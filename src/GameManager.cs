@@ -377,66 +377,64 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void CheckMedal(GameObject SomeObj)
     {
-        float medalMarker;
-        medalMarker = ( 0.0F ) ;
-        medalMarker = (GameLevel - 1);
-        if ((medalMarker) == 1)
+        float medalMarker = GameLevel - 1;
+        if (medalMarker == 1)
         {
             SomeObj.SendMessage("MedalCheck", this.OneDeliv_1);
             return;
         }
         else
         {
-            if ((medalMarker) == 2)
+            if (medalMarker == 2)
             {
                 SomeObj.SendMessage("MedalCheck", this.OneDeliv_2);
                 return;
             }
             else
             {
-                if ((medalMarker) == 3)
+                if (medalMarker == 3)
                 {
                     SomeObj.SendMessage("MedalCheck", this.OneDeliv_3);
                     return;
                 }
                 else
                 {
-                    if ((medalMarker) == 5)
+                    if (medalMarker == 5)
                     {
                         SomeObj.SendMessage("MedalCheck", this.TwoDeliv_1);
                         return;
                     }
                     else
                     {
-                        if ((medalMarker) == 6)
+                        if (medalMarker == 6)
                         {
                             SomeObj.SendMessage("MedalCheck", this.TwoDeliv_2);
                             return;
                         }
                         else
                         {
-                            if ((medalMarker) == 7)
+                            if (medalMarker == 7)
                             {
                                 SomeObj.SendMessage("MedalCheck", this.TwoDeliv_3);
                                 return;
                             }
                             else
                             {
-                                if ((medalMarker) == 9)
+                                if (medalMarker == 9)
                                 {
                                     SomeObj.SendMessage("MedalCheck", this.ThreeDeliv_1);
                                     return;
                                 }
                                 else
                                 {
-                                    if ((medalMarker) == 10)
+                                    if (medalMarker == 10)
                                     {
                                         SomeObj.SendMessage("MedalCheck", this.ThreeDeliv_2);
                                         return;
                                     }
                                     else
                                     {
-                                        if ((medalMarker) == 11)
+                                        if (medalMarker == 11)
                                         {
                                             SomeObj.SendMessage("MedalCheck", this.ThreeDeliv_3);
                                             return;
@@ -458,8 +456,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void WhatLevelNow(GameObject obj)
     {
-        int levelMarker;
-        levelMarker = ( 0 ) ;
+        int levelMarker = 0;
         // Each branch is checked only when everything before it in the order is nonzero. A later
         // entry that is set does not count while an earlier one is still zero.
         if (TowerOne == 0)
@@ -658,7 +655,7 @@ public class GameManager : MonoBehaviour
         }
         // Sets menu music to full volume rather than AudioLevel. Start and StoreVolume are where
         // AudioLevel is applied to the sources.
-        this.loopAudio.volume = ( ((float) (1)) ) ;
+        this.loopAudio.volume = 1f;
     }
     /// <summary>
     /// Only swaps the clip and clears done. Nothing plays until Update's intro check fires or
@@ -692,12 +689,12 @@ public class GameManager : MonoBehaviour
         if (num == 6)
         {
             this.cinematicAudio.Play();
-            yield return new WaitForSeconds(( ((float) (4)) ) );
+            yield return new WaitForSeconds(4f);
         }
         // The time and skip state are reset after the load call. LoadLevel completes at the end of
         // the frame, so these values are already in place when the new scene starts.
-        Application.LoadLevel(((int)(num)));
-        Time.timeScale = ( 1.0F ) ;
+        Application.LoadLevel((int)num);
+        Time.timeScale = 1f;
         this.timeSpeed = 1;
         this.isSkippable = false;
         this.skipOn = false;
@@ -710,10 +707,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void GameLevelLoader()
     {
-        Application.LoadLevel(((int)(SceneReference + GameLevel)));
+        Application.LoadLevel((int)(SceneReference + GameLevel));
         // Resets both the scale and the target, so Update does not ease a slow-motion value into
         // the new scene.
-        Time.timeScale = ( 1.0F ) ;
+        Time.timeScale = 1f;
         this.timeSpeed = 1;
         // Music starts only when neither source is playing, so a run of levels keeps the current
         // track going instead of restarting the intro.
@@ -1005,81 +1002,81 @@ public class GameManager : MonoBehaviour
     public virtual void LoadAllFiles()
     {
         StreamReader LoadFile;
-        this.CurrentCash = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), CashFile))).ReadLine())));
+        this.CurrentCash = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), CashFile))).ReadLine());
         LoadFile.Close();
-        this.Hire_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire1File))).ReadLine())));
+        this.Hire_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire1File))).ReadLine());
         LoadFile.Close();
-        this.Hire_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire2File))).ReadLine())));
+        this.Hire_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire2File))).ReadLine());
         LoadFile.Close();
-        this.Hire_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire3File))).ReadLine())));
+        this.Hire_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), hire3File))).ReadLine());
         LoadFile.Close();
-        this.Offense = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OffenseFile))).ReadLine())));
+        this.Offense = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OffenseFile))).ReadLine());
         LoadFile.Close();
-        this.Defense = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), DefenseFile))).ReadLine())));
+        this.Defense = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), DefenseFile))).ReadLine());
         LoadFile.Close();
-        this.GameLevel = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), LevelFile))).ReadLine())));
+        this.GameLevel = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), LevelFile))).ReadLine());
         LoadFile.Close();
-        this.SteerConfig = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerConfigFile))).ReadLine())));
+        this.SteerConfig = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerConfigFile))).ReadLine());
         LoadFile.Close();
-        this.SteerSensitivity = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerSensFile))).ReadLine())));
+        this.SteerSensitivity = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SteerSensFile))).ReadLine());
         LoadFile.Close();
-        this.AudioLevel = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), VolumeFile))).ReadLine())));
+        this.AudioLevel = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), VolumeFile))).ReadLine());
         LoadFile.Close();
         // The pizza count is parsed as a float and truncated to int. For example, "3.7" would load
         // as 3.
-        this.numberOfPizzas = ((int)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), pizzaNum_File))).ReadLine())));
+        this.numberOfPizzas = (int)float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), pizzaNum_File))).ReadLine());
         LoadFile.Close();
-        this.qualityNum = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), qualitynum_File))).ReadLine())));
+        this.qualityNum = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), qualitynum_File))).ReadLine());
         LoadFile.Close();
-        this.TowerOne = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerOneFile))).ReadLine())));
+        this.TowerOne = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerOneFile))).ReadLine());
         LoadFile.Close();
-        this.TowerTwo = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerTwoFile))).ReadLine())));
+        this.TowerTwo = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerTwoFile))).ReadLine());
         LoadFile.Close();
-        this.TowerThree = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerThreeFile))).ReadLine())));
+        this.TowerThree = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerThreeFile))).ReadLine());
         LoadFile.Close();
-        this.TowerFour = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFourFile))).ReadLine())));
+        this.TowerFour = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFourFile))).ReadLine());
         LoadFile.Close();
-        this.TowerFive = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFiveFile))).ReadLine())));
+        this.TowerFive = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerFiveFile))).ReadLine());
         LoadFile.Close();
-        this.TowerSix = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSixFile))).ReadLine())));
+        this.TowerSix = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSixFile))).ReadLine());
         LoadFile.Close();
-        this.TowerSeven = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSevenFile))).ReadLine())));
+        this.TowerSeven = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TowerSevenFile))).ReadLine());
         LoadFile.Close();
-        this.OneDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_1File))).ReadLine())));
+        this.OneDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.OneDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_2File))).ReadLine())));
+        this.OneDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.OneDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_3File))).ReadLine())));
+        this.OneDeliv_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), OneDeliv_3File))).ReadLine());
         LoadFile.Close();
-        this.TwoDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_1File))).ReadLine())));
+        this.TwoDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.TwoDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_2File))).ReadLine())));
+        this.TwoDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.TwoDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_3File))).ReadLine())));
+        this.TwoDeliv_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), TwoDeliv_3File))).ReadLine());
         LoadFile.Close();
-        this.ThreeDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_1File))).ReadLine())));
+        this.ThreeDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.ThreeDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_2File))).ReadLine())));
+        this.ThreeDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.ThreeDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_3File))).ReadLine())));
+        this.ThreeDeliv_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ThreeDeliv_3File))).ReadLine());
         LoadFile.Close();
-        this.FourDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_1File))).ReadLine())));
+        this.FourDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.FourDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_2File))).ReadLine())));
+        this.FourDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.FourDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_3File))).ReadLine())));
+        this.FourDeliv_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FourDeliv_3File))).ReadLine());
         LoadFile.Close();
-        this.FiveDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_1File))).ReadLine())));
+        this.FiveDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.FiveDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_2File))).ReadLine())));
+        this.FiveDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), FiveDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.SixDeliv_1 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_1File))).ReadLine())));
+        this.SixDeliv_1 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_1File))).ReadLine());
         LoadFile.Close();
-        this.SixDeliv_2 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_2File))).ReadLine())));
+        this.SixDeliv_2 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_2File))).ReadLine());
         LoadFile.Close();
-        this.SixDeliv_3 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_3File))).ReadLine())));
+        this.SixDeliv_3 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_3File))).ReadLine());
         LoadFile.Close();
-        this.SixDeliv_4 = ((float)(float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_4File))).ReadLine())));
+        this.SixDeliv_4 = float.Parse((LoadFile = new StreamReader(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), SixDeliv_4File))).ReadLine());
         LoadFile.Close();
     }
     public virtual void StorePizza(int num)
@@ -1371,7 +1368,7 @@ public class GameManager : MonoBehaviour
         this.introAudio.Stop();
         this.loopAudio.Stop();
         numberOfPizzas = 0;
-        GameLevel = ( -2 ) ;
+        GameLevel = -2;
         this.CurrentCash = 500;
         TowerOne = 0;
         TowerTwo = 0;
