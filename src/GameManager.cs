@@ -186,8 +186,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        bool isTrue = true;
-        if (this.ClampResolution == isTrue)
+        if (this.ClampResolution)
         {
             Screen.SetResolution(1280, 720, true);
         }
@@ -331,7 +330,6 @@ public class GameManager : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool isTrue = true;
         if (Time.timeScale != 0)
         {
             // Lerp only approaches its target, so the scale can stay a tiny distance from
@@ -348,7 +346,7 @@ public class GameManager : MonoBehaviour
         }
         // Once done is set, whether by the handoff below, StopMusic, menuMusic or PlayBossMusic,
         // Update stops watching the intro clip. This leaves the clip already on loopAudio alone.
-        if (done == isTrue)
+        if (done)
         {
             return;
         }
@@ -750,15 +748,14 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void IntroHandler(GameObject intHandObj)
     {
-        bool isTrue = true;
-        if (this.isSkippable == isTrue)
+        if (this.isSkippable)
         {
             intHandObj.SendMessage("CanSkipPopup");
-            if (this.SkipTutorial == isTrue)
+            if (this.SkipTutorial)
             {
                 intHandObj.SendMessage("TutorialOver");
             }
-            if (this.skipOn == isTrue)
+            if (this.skipOn)
             {
                 intHandObj.SendMessage("Skip");
             }
@@ -770,8 +767,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void TipHandler(GameObject tipCounter)
     {
-        bool isTrue = true;
-        if (this.SkipTutorial == isTrue && this.skipOn == isTrue)
+        if (this.SkipTutorial && this.skipOn)
         {
             tipCounter.SendMessage("NumberHere", this.CurTip);
         }
@@ -782,9 +778,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void SteerSetting(GameObject reader)
     {
-        bool isTrue = true;
         reader.SendMessage("SteerNum", this.SteerConfig);
-        if (this.SkipTutorial == isTrue && this.skipOn == isTrue)
+        if (this.SkipTutorial && this.skipOn)
         {
             reader.SendMessage("TipNumber", this.CurTip);
         }
@@ -800,7 +795,6 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void StoryTime(GameObject reader)
     {
-        bool isTrue = true;
         if (TowerSeven == 1)
         {
             newStory = 7;
@@ -854,7 +848,7 @@ public class GameManager : MonoBehaviour
         // The full story is shown only once per tower change. Every StoreTower method clears
         // storySeen, and this method sets it again after sending StoryHere. Later calls stop only
         // the intro and send NoStory.
-        if (this.storySeen == isTrue)
+        if (this.storySeen)
         {
             this.introAudio.Stop();
             reader.SendMessage("NoStory", newStory);
