@@ -45,8 +45,7 @@ public partial class shakecam : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (canStart == flag)
+		if (canStart)
 		{
 			if (!(Vector3.SqrMagnitude(transform.localPosition - TargPos) <= 0.05f))
 			{
@@ -240,10 +239,9 @@ public partial class suvHp : MonoBehaviour
 	/// </summary>
 	public virtual void DieNow()
 	{
-		Transform[] array = pieces;
-		foreach (Transform transform in array)
+		foreach (Transform piece in pieces)
 		{
-			transform.transform.parent = null;
+			piece.transform.parent = null;
 		}
 		// The tip is sent as an int 30, unlike simpleBigEnemy's float TipAmt.
 		MenuMan.SendMessage("Tip", 30);
@@ -291,16 +289,14 @@ public partial class timerMeshEnable : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator EnableTemp(float num)
 	{
-		SkinnedMeshRenderer[] array = enablees;
-		foreach (SkinnedMeshRenderer skinnedMeshRenderer in array)
+		foreach (SkinnedMeshRenderer skinnedMeshRenderer in enablees)
 		{
 			skinnedMeshRenderer.enabled = true;
 		}
 		yield return new WaitForSeconds(num);
-		SkinnedMeshRenderer[] array2 = enablees;
-		foreach (SkinnedMeshRenderer skinnedMeshRenderer2 in array2)
+		foreach (SkinnedMeshRenderer skinnedMeshRenderer in enablees)
 		{
-			skinnedMeshRenderer2.enabled = false;
+			skinnedMeshRenderer.enabled = false;
 		}
 		gameObject.SetActive(false);
 	}
@@ -368,9 +364,8 @@ public partial class toggleVisibility : MonoBehaviour
 	/// </summary>
 	public virtual void NameHere(string textstuff)
 	{
-		bool flag = true;
 		curText = textstuff;
-		if (isVisible == flag)
+		if (isVisible)
 		{
 			textObj.SendMessage("NameHere", textstuff);
 		}
@@ -427,18 +422,16 @@ public partial class visibleSwap : MonoBehaviour
 
 	public virtual void vibi()
 	{
-		GameObject[] array = turnVisible;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject shown in turnVisible)
 		{
-			gameObject.SetActive(true);
+			shown.SetActive(true);
 		}
 		// The turnInvisible objects are hidden unless noInvis is true.
 		if (!noInvis)
 		{
-			GameObject[] array2 = turnInvisible;
-			foreach (GameObject gameObject2 in array2)
+			foreach (GameObject hidden in turnInvisible)
 			{
-				gameObject2.SetActive(false);
+				hidden.SetActive(false);
 			}
 		}
 	}
