@@ -39,17 +39,17 @@ namespace Assembly_UnityScript
 		public virtual void Update()
 		{
 			int i = 0;
-			for (int i_2 = allZombies.Length; i < i_2; i++)
+			for (int count = allZombies.Length; i < count; i++)
 			{
 				// A squared distance under 3000 means the player is within about 54.8 units.
-				if (!((Mathf.Abs((allZombies[i].trans.position - Player.position).sqrMagnitude) >= 3000f)))
+				if (!(Mathf.Abs((allZombies[i].trans.position - Player.position).sqrMagnitude) >= 3000f))
 				{
 					allZombies[i].aniMaster.SetBool("isMoving", true);
 					allZombies[i].trans.LookAt(Player);
 					// A zombie faces the player at once but only starts moving once it has been in
 					// range for more than 0.7 seconds.
 					allZombies[i].activeTimer = allZombies[i].activeTimer + Time.deltaTime;
-					if (!((allZombies[i].activeTimer <= 0.7f)))
+					if (!(allZombies[i].activeTimer <= 0.7f))
 					{
 						allZombies[i].active = true;
 					}

@@ -66,31 +66,25 @@ namespace Assembly_UnityScript
 		public virtual IEnumerator Stopall()
 		{
 			GetComponent<Rigidbody>().useGravity = false;
-			int Direction = 0;
 			Vector3 velocity = GetComponent<Rigidbody>().velocity;
-			velocity.y = Direction;
+			velocity.y = 0;
 			GetComponent<Rigidbody>().velocity = velocity;
-			int Rng1 = 0;
 			Vector3 angular = GetComponent<Rigidbody>().angularVelocity;
-			angular.x = Rng1;
+			angular.x = 0;
 			GetComponent<Rigidbody>().angularVelocity = angular;
-			int Rng2 = 0;
 			angular = GetComponent<Rigidbody>().angularVelocity;
-			angular.y = Rng2;
+			angular.y = 0;
 			GetComponent<Rigidbody>().angularVelocity = angular;
-			int Rng3 = 0;
 			angular = GetComponent<Rigidbody>().angularVelocity;
-			angular.z = Rng3;
+			angular.z = 0;
 			GetComponent<Rigidbody>().angularVelocity = angular;
 			// These lines zero raw quaternion components, not Euler angles; the result may not be
 			// unit length.
-			int RotateY = 0;
 			Quaternion rotation = transform.rotation;
-			rotation.x = RotateY;
+			rotation.x = 0;
 			transform.rotation = rotation;
-			int RotateZ = 0;
 			rotation = transform.rotation;
-			rotation.z = RotateZ;
+			rotation.z = 0;
 			transform.rotation = rotation;
 			// The collider stays on for 0.11 seconds after the hit, then turns off so no more
 			// contacts arrive.
