@@ -21,9 +21,9 @@ namespace Assembly_UnityScript
 		{
 			if (col.tag == tagString)
 			{
-				foreach (GameObject uaa in Sendee)
+				foreach (GameObject sendee in Sendee)
 				{
-					uaa.SendMessage(messageSend);
+					sendee.SendMessage(messageSend);
 				}
 				StartCoroutine(TurnOffNow());
 			}

@@ -32,7 +32,6 @@ namespace Assembly_UnityScript
 			RaycastHit blankHit;
 			// If a raycast misses, ypos stays at the last hit's height, or 0 for the first point.
 			float ypos = 0f;
-			bool hittrig = true;
 
 			if (instObject != null)
 			{
@@ -50,9 +49,9 @@ namespace Assembly_UnityScript
 					// surface.
 					instantPositionFixed.y = ypos + 0.1f;
 
-					// Since hittrig is always true, willDestroy alone picks between spawns that
-					// last five seconds and spawns that stay.
-					if (willDestroy == hittrig)
+					// willDestroy picks between spawns that last five seconds and spawns that
+					// stay.
+					if (willDestroy)
 					{
 						GameObject warningSign = (GameObject)Instantiate(exclamation, instantPositionFixed, transform.rotation);
 						warningSign.transform.localEulerAngles = new Vector3(90, 0, 0);

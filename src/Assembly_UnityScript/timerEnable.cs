@@ -28,14 +28,14 @@ namespace Assembly_UnityScript
 
 		public virtual IEnumerator EnableTemp(float num)
 		{
-			foreach (GameObject uaa in enablees)
+			foreach (GameObject enablee in enablees)
 			{
-				uaa.SetActive(true);
+				enablee.SetActive(true);
 			}
 			yield return new WaitForSeconds(num);
-			foreach (GameObject uaa in enablees)
+			foreach (GameObject enablee in enablees)
 			{
-				uaa.SetActive(false);
+				enablee.SetActive(false);
 			}
 			this.gameObject.SetActive(false);
 		}
