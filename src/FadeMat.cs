@@ -22,13 +22,12 @@ public class FadeMat : MonoBehaviour
 
     public virtual IEnumerator Start()
     {
-        bool waiting = true;
         // materials[0] returns this renderer's own material instance, so other objects sharing the
         // material are not faded.
         fadMat = fadeMeshRen.materials[0];
         // With willWait set, alpha holds for 2 seconds and then drops at 1.1 per second. The
         // default speed of 0.1 gives 0.01 per second. Alpha is not clamped.
-        if (willWait == waiting)
+        if (willWait)
         {
             fSpeed = 0;
             yield return new WaitForSeconds(2);
@@ -45,16 +44,16 @@ public class FadeMat : MonoBehaviour
     {
         if (fadeIn == false)
         {
-            float v = fadMat.color.a - 0.1f * fSpeed * Time.deltaTime;
+            float alpha = fadMat.color.a - 0.1f * fSpeed * Time.deltaTime;
             Color colorHolder = fadMat.color;
-            colorHolder.a = v;
+            colorHolder.a = alpha;
             fadMat.color = colorHolder;
         }
         else
         {
-            float v = fadMat.color.a + 0.1f * fSpeed * Time.deltaTime;
+            float alpha = fadMat.color.a + 0.1f * fSpeed * Time.deltaTime;
             Color colorHolder = fadMat.color;
-            colorHolder.a = v;
+            colorHolder.a = alpha;
             fadMat.color = colorHolder;
         }
     }

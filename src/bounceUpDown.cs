@@ -24,7 +24,6 @@ public class bounceUpDown : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool hp = true;
 		// Eases the local y toward targY at rate 5 times deltaTime while keeping x and z
 		// unchanged.
 		this.transform.localPosition = new Vector3(this.transform.localPosition.x, Mathf.Lerp(this.transform.localPosition.y, this.targY, Time.deltaTime * 5f), this.transform.localPosition.z);
@@ -34,7 +33,7 @@ public class bounceUpDown : MonoBehaviour
 		{
 			this.Switch();
 		}
-		if (!(this.transform.localPosition.y <= this.max - 0.2f) && this.goingUp == hp)
+		if (!(this.transform.localPosition.y <= this.max - 0.2f) && this.goingUp)
 		{
 			this.Switch();
 		}
