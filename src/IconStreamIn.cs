@@ -32,7 +32,7 @@ public class IconStreamIn : MonoBehaviour
         if (!isStopped)
         {
             // Moves a fixed amount per frame, not per second, so the speed depends on frame rate.
-            transform.Translate(-0.3f, (float)0, (float)0);
+            transform.Translate(-0.3f, 0f, 0f);
         }
         else if (!stopRecoil)
         {
@@ -51,8 +51,8 @@ public class IconStreamIn : MonoBehaviour
         if (!stopRecoil)
         {
             // The net step is 0.1 * (recSpeed - 1): rightward at 1.4, zero at 1, leftward below 1.
-            transform.Translate(-0.1f, (float)0, (float)0);
-            transform.Translate(0.1f * recSpeed, (float)0, (float)0);
+            transform.Translate(-0.1f, 0f, 0f);
+            transform.Translate(0.1f * recSpeed, 0f, 0f);
         }
     }
 
@@ -61,12 +61,9 @@ public class IconStreamIn : MonoBehaviour
     /// </summary>
     public virtual void Reset()
     {
-        float x;
-        Vector3 itemPosition;
-        x = resetPos;
-        itemPosition = transform.position;
-        itemPosition.x = x;
-        transform.position = (UnityEngine.Vector3)itemPosition;
+        Vector3 itemPosition = transform.position;
+        itemPosition.x = resetPos;
+        transform.position = itemPosition;
         isStopped = false;
         stopRecoil = false;
         recSpeed = 1.4f;

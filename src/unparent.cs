@@ -25,12 +25,12 @@ public class unparent : MonoBehaviour
 
 	public virtual void unParr()
 	{
-		int num = 0;
-		Transform[] array = unparentThese;
-		for (int num2 = array.Length; num < num2; num = num + 1)
+		int i = 0;
+		Transform[] targets = unparentThese;
+		for (int count = targets.Length; i < count; i++)
 		{
 			// A null toThis moves each object to the scene root; a null entry throws.
-			array[num].parent = toThis;
+			targets[i].parent = toThis;
 		}
 	}
 
