@@ -23,27 +23,20 @@ public class FadeBlack : MonoBehaviour
 
     public virtual void Start()
     {
-        var FadeInSet = true;
-        float mAlpha;
-        Color newColor;
-        float mAlpha2;
-        Color newColor3;
         // Start snaps alpha to the fade's starting end so the first frame does not flash.
-        if (isFadein == FadeInSet)
+        if (isFadein)
         {
             matAlpha = 1;
-            mAlpha = matAlpha;
-            newColor = ((Renderer)mesRend).material.color;
-            newColor.a = mAlpha;
-            ((Renderer)mesRend).material.color = (UnityEngine.Color)newColor;
+            Color newColor = mesRend.material.color;
+            newColor.a = matAlpha;
+            mesRend.material.color = newColor;
         }
         else
         {
             matAlpha = 0;
-            mAlpha2 = matAlpha;
-            newColor3 = ((Renderer)mesRend).material.color;
-            newColor3.a = mAlpha2;
-            ((Renderer)mesRend).material.color = (UnityEngine.Color)newColor3;
+            Color newColor = mesRend.material.color;
+            newColor.a = matAlpha;
+            mesRend.material.color = newColor;
         }
     }
 
@@ -52,30 +45,23 @@ public class FadeBlack : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var FadeInSet = true;
-        if (isActive == FadeInSet)
+        if (isActive)
         {
-            float mAlpha;
-            Color newColor;
-            float mAlpha2;
-            Color newColor3;
-            if (isFadein == FadeInSet)
+            if (isFadein)
             {
                 // At fadeSpeed 0.7 a fade from 1 to 0 takes about 1.4 seconds; this uses scaled
                 // time, so it stops while paused.
                 matAlpha -= Time.deltaTime * fadeSpeed;
-                mAlpha = matAlpha;
-                newColor = ((Renderer)mesRend).material.color;
-                newColor.a = mAlpha;
-                ((Renderer)mesRend).material.color = (UnityEngine.Color)newColor;
+                Color newColor = mesRend.material.color;
+                newColor.a = matAlpha;
+                mesRend.material.color = newColor;
             }
             else
             {
                 matAlpha += Time.deltaTime * fadeSpeed;
-                mAlpha2 = matAlpha;
-                newColor3 = ((Renderer)mesRend).material.color;
-                newColor3.a = mAlpha2;
-                ((Renderer)mesRend).material.color = (UnityEngine.Color)newColor3;
+                Color newColor = mesRend.material.color;
+                newColor.a = matAlpha;
+                mesRend.material.color = newColor;
             }
         }
     }
