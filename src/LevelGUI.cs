@@ -44,7 +44,6 @@ public class LevelGUI : MonoBehaviour
 
     public virtual System.Collections.IEnumerator Start()
     {
-        var PizzasMatter = true;
         GameManager = GameObject.FindGameObjectWithTag("GameController");
         PlayerObj = GameObject.FindGameObjectWithTag("Player");
         // The game controller answers these with calls back on this object, such as SteerNum and
@@ -61,7 +60,7 @@ public class LevelGUI : MonoBehaviour
         }
         // If pizzas matter the controller replies through ThisMuchPizza; otherwise the blinker is
         // hidden when present.
-        if (doPizzasMatter == PizzasMatter)
+        if (doPizzasMatter)
         {
             GameManager.SendMessage("HowMuchPizza", gameObject);
         }
@@ -122,7 +121,7 @@ public class LevelGUI : MonoBehaviour
 
     public virtual void SkipHider()
     {
-        if (((Component)skipButton.transform.parent).gameObject != null)
+        if (skipButton.transform.parent.gameObject != null)
         {
             skipButton.SendMessage("Shrink");
         }
@@ -131,7 +130,7 @@ public class LevelGUI : MonoBehaviour
 
     public virtual void CanSkipPopup()
     {
-        ((Component)skipButton.transform.parent).gameObject.SetActive(true);
+        skipButton.transform.parent.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -140,12 +139,11 @@ public class LevelGUI : MonoBehaviour
     /// </summary>
     public virtual void Skip()
     {
-        var BossBool = true;
-        ((Component)skipButton.transform.parent).gameObject.SetActive(true);
+        skipButton.transform.parent.gameObject.SetActive(true);
         skipCheck.SetActive(true);
         levelType.SetActive(false);
         camManager.SendMessage("Skip");
-        if (isBossLevel == BossBool)
+        if (isBossLevel)
         {
             BossNotify.SendMessage("Skip");
         }
@@ -169,10 +167,9 @@ public class LevelGUI : MonoBehaviour
     /// </summary>
     public virtual void GooOn()
     {
-        var BossBool = true;
         foreach (var item in HideableGUI)
         {
-            if (isBossLevel == BossBool)
+            if (isBossLevel)
             {
                 if (item.tag == "DisplayCash" || item.tag == "Medal" || item.tag == "Trigger")
                 {
@@ -212,10 +209,9 @@ public class LevelGUI : MonoBehaviour
 
     public virtual void ToConfig()
     {
-        var SteerSense = true;
         PauseMenuObj.SetActive(false);
         ConfigMenu.SetActive(true);
-        if (isAccelerometer == SteerSense)
+        if (isAccelerometer)
         {
             SteerSelect.SetActive(true);
             touchSelect.SetActive(false);
@@ -296,9 +292,8 @@ public class LevelGUI : MonoBehaviour
     /// </summary>
     public virtual void Volume()
     {
-        var isMutedBool = true;
         isMuted = !isMuted;
-        if (isMuted == isMutedBool)
+        if (isMuted)
         {
             GameManager.SendMessage("StoreVolume", (object)0f);
             ConfigMenu.SendMessage("Mute");
