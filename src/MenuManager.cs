@@ -76,11 +76,10 @@ public void PauseMenu(){
 /// The config panel shows the option that matches the current steering mode.
 /// </summary>
 public void ToConfig(){
-	bool boolToTest = true;
 	PauseMenuObj.SetActive(false);
 	ConfigMenu.SetActive(true);
 	
-	if(isAccelerometer == boolToTest){
+	if(isAccelerometer){
 		SteerSelect.SetActive(true);
 		touchSelect.SetActive(false);
 	}else{
@@ -168,9 +167,8 @@ public void Back(){
 }
 
 public void Volume(){
-	bool boolToTest = true;
 	isMuted = !isMuted;
-	if(isMuted == boolToTest){
+	if(isMuted){
 		GameManager.SendMessage("StoreVolume", (object)0f);
 		ConfigMenu.SendMessage("Mute");
 	}else{
