@@ -303,32 +303,31 @@ public class GarageHandler : MonoBehaviour
 	/// </summary>
 	public virtual void ThisUpgrade(GameObject InstUpg)
 	{
-		bool selected = true;
-		if (isGunbpUpg == selected)
+		if (isGunbpUpg)
 		{
 			GunbpUpg.UpgObj = InstUpg;
 		}
 		else
 		{
-			if (isGunbdUpg == selected)
+			if (isGunbdUpg)
 			{
 				GunbdUpg.UpgObj = InstUpg;
 			}
 			else
 			{
-				if (isGunfpUpg == selected)
+				if (isGunfpUpg)
 				{
 					GunfpUpg.UpgObj = InstUpg;
 				}
 				else
 				{
-					if (isDefense == selected)
+					if (isDefense)
 					{
 						DefUpg.UpgObj = InstUpg;
 					}
 					else
 					{
-						if (isOffense == selected)
+						if (isOffense)
 						{
 							OffUpg.UpgObj = InstUpg;
 						}
@@ -340,15 +339,14 @@ public class GarageHandler : MonoBehaviour
 	
 	public virtual void PreVis(GameObject VisObj)
 	{
-		bool selected = true;
-		if (isGunbpUpg == selected)
+		if (isGunbpUpg)
 		{
 			// A price equal to the cash counts as affordable, matching the test in Buy.
 			if (!(GunbpUpg.Price > CurMoney)) GunbpUpg.UpgPos.SendMessage("CanBuy", VisObj); else GunbpUpg.UpgPos.SendMessage("CantBuy", VisObj);
 		}
 		else
 		{
-			if (isGunbdUpg == selected)
+			if (isGunbdUpg)
 			{
 				if (!(GunbdUpg.Price > CurMoney))
 				{
@@ -363,19 +361,19 @@ public class GarageHandler : MonoBehaviour
 			}
 			else
 			{
-				if (isGunfpUpg == selected)
+				if (isGunfpUpg)
 				{
 					if (!(GunfpUpg.Price > CurMoney)) GunfpUpg.UpgPos.SendMessage("CanBuy", VisObj); else GunfpUpg.UpgPos.SendMessage("CantBuy", VisObj);
 				}
 				else
 				{
-					if (isDefense == selected)
+					if (isDefense)
 					{
 						if (!(DefUpg.Price > CurMoney)) DefUpg.UpgPos.SendMessage("CanBuy", VisObj); else DefUpg.UpgPos.SendMessage("CantBuy", VisObj);
 					}
 					else
 					{
-						if (isOffense == selected)
+						if (isOffense)
 						{
 							if (!(OffUpg.Price > CurMoney)) OffUpg.UpgPos.SendMessage("CanBuy", VisObj); else OffUpg.UpgPos.SendMessage("CantBuy", VisObj);
 						}
@@ -387,32 +385,31 @@ public class GarageHandler : MonoBehaviour
 	
 	public virtual void ThisPrice(float cost)
 	{
-		bool selected = true;
-		if (isGunbpUpg == selected)
+		if (isGunbpUpg)
 		{
 			GunbpUpg.Price = cost;
 		}
 		else
 		{
-			if (isGunbdUpg == selected)
+			if (isGunbdUpg)
 			{
 				GunbdUpg.Price = cost;
 			}
 			else
 			{
-				if (isGunfpUpg == selected)
+				if (isGunfpUpg)
 				{
 					GunfpUpg.Price = cost;
 				}
 				else
 				{
-					if (isDefense == selected)
+					if (isDefense)
 					{
 						DefUpg.Price = cost;
 					}
 					else
 					{
-						if (isOffense == selected)
+						if (isOffense)
 						{
 							OffUpg.Price = cost;
 						}
@@ -442,32 +439,31 @@ public class GarageHandler : MonoBehaviour
 	
 	public virtual void ThisFlowt(float num)
 	{
-		bool selected = true;
-		if (isGunbpUpg == selected)
+		if (isGunbpUpg)
 		{
 			GunbpUpg.floNum = num;
 		}
 		else
 		{
-			if (isGunbdUpg == selected)
+			if (isGunbdUpg)
 			{
 				GunbdUpg.floNum = num;
 			}
 			else
 			{
-				if (isGunfpUpg == selected)
+				if (isGunfpUpg)
 				{
 					GunfpUpg.floNum = num;
 				}
 				else
 				{
-					if (isDefense == selected)
+					if (isDefense)
 					{
 						DefUpg.floNum = num;
 					}
 					else
 					{
-						if (isOffense == selected)
+						if (isOffense)
 						{
 							OffUpg.floNum = num;
 						}
@@ -483,11 +479,10 @@ public class GarageHandler : MonoBehaviour
 	
 	public virtual void Buy()
 	{
-		bool selected = true;
 		// The price test is part of each condition, so when the selected slot can't be afforded
 		// the check falls through to the next flag's branch. Money equal to the price is enough:
 		// 500 cash buys a 500 upgrade and leaves 0.
-		if (isGunbpUpg == selected && !(CurMoney < GunbpUpg.Price))
+		if (isGunbpUpg && !(CurMoney < GunbpUpg.Price))
 		{
 			animMaster.SetBool("isFiring", true);
 			BuyUpgradeBP();
@@ -496,7 +491,7 @@ public class GarageHandler : MonoBehaviour
 		}
 		else
 		{
-			if (isGunbdUpg == selected && !(CurMoney < GunbdUpg.Price))
+			if (isGunbdUpg && !(CurMoney < GunbdUpg.Price))
 			{
 				animMaster.SetBool("isFiring", true);
 				BuyUpgradeBD();
@@ -505,7 +500,7 @@ public class GarageHandler : MonoBehaviour
 			}
 			else
 			{
-				if (isGunfpUpg == selected && !(CurMoney < GunfpUpg.Price))
+				if (isGunfpUpg && !(CurMoney < GunfpUpg.Price))
 				{
 					animMaster.SetBool("isFiring", true);
 					BuyUpgradeFP();
@@ -514,7 +509,7 @@ public class GarageHandler : MonoBehaviour
 				}
 				else
 				{
-					if (isDefense == selected && !(CurMoney < DefUpg.Price))
+					if (isDefense && !(CurMoney < DefUpg.Price))
 					{
 						animMaster.SetBool("isFiring", true);
 						BuyUpgradeDef();
@@ -523,7 +518,7 @@ public class GarageHandler : MonoBehaviour
 					}
 					else
 					{
-						if (isOffense == selected && !(CurMoney < OffUpg.Price))
+						if (isOffense && !(CurMoney < OffUpg.Price))
 						{
 							animMaster.SetBool("isFiring", true);
 							BuyUpgradeOff();
@@ -609,8 +604,7 @@ public class GarageHandler : MonoBehaviour
 	
 	public virtual void SellUpgrade()
 	{
-		bool selected = true;
-		if (isGunbpUpg == selected)
+		if (isGunbpUpg)
 		{
 			SellUpgradeBP();
 			// Selling refunds the full current Price, so 0 cash plus a 200 upgrade gives 200.
@@ -619,7 +613,7 @@ public class GarageHandler : MonoBehaviour
 		}
 		else
 		{
-			if (isGunbdUpg == selected)
+			if (isGunbdUpg)
 			{
 				SellUpgradeBD();
 				CurMoney += GunbdUpg.Price;
@@ -627,7 +621,7 @@ public class GarageHandler : MonoBehaviour
 			}
 			else
 			{
-				if (isGunfpUpg == selected)
+				if (isGunfpUpg)
 				{
 					SellUpgradeFP();
 					CurMoney += GunfpUpg.Price;
@@ -635,7 +629,7 @@ public class GarageHandler : MonoBehaviour
 				}
 				else
 				{
-					if (isDefense == selected)
+					if (isDefense)
 					{
 						SellUpgradeDef();
 						CurMoney += DefUpg.Price;
@@ -643,7 +637,7 @@ public class GarageHandler : MonoBehaviour
 					}
 					else
 					{
-						if (isOffense == selected)
+						if (isOffense)
 						{
 							SellUpgradeOff();
 							CurMoney += OffUpg.Price;
