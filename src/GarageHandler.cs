@@ -15,7 +15,7 @@ public class GarageHandler : MonoBehaviour
 	public GameObject pizzaText;
 	public GameObject GameManager;
 	public Animator animMaster;
-	public float CurMoney = (float)500;
+	public float CurMoney = 500f;
 	public GameObject CashObj;
 	public GameObject loadgoo;
 	public GameObject DumPos;
@@ -154,8 +154,8 @@ public class GarageHandler : MonoBehaviour
 		MakeDelivGUI.SetActive(false);
 		DefenseGUI.Goobj.SendMessage("Send", "Reset");
 		StatsBars.SetActive(true);
-		((UnityEngine.Component)Fscalar.parent).gameObject.SendMessage("NameHere", "PIZZA CAP");
-		((UnityEngine.Component)Dscalar.parent).gameObject.SendMessage("NameHere", "DEFENSE");
+		Fscalar.parent.gameObject.SendMessage("NameHere", "PIZZA CAP");
+		Dscalar.parent.gameObject.SendMessage("NameHere", "DEFENSE");
 		// The buy button stays disabled for 1.3 s after the panel opens.
 		yield return new WaitForSeconds(1.3f);
 		DefenseGUI.BUYBUTTON.enabled = true;
@@ -171,8 +171,8 @@ public class GarageHandler : MonoBehaviour
 		MakeDelivGUI.SetActive(false);
 		OffenseGUI.Goobj.SendMessage("Send", "Reset");
 		StatsBars.SetActive(true);
-		((UnityEngine.Component)Fscalar.parent).gameObject.SendMessage("NameHere", "FIRERATE");
-		((UnityEngine.Component)Dscalar.parent).gameObject.SendMessage("NameHere", "DAMAGE");
+		Fscalar.parent.gameObject.SendMessage("NameHere", "FIRERATE");
+		Dscalar.parent.gameObject.SendMessage("NameHere", "DAMAGE");
 		yield return new WaitForSeconds(1.3f);
 		OffenseGUI.BUYBUTTON.enabled = true;
 	}
@@ -219,27 +219,27 @@ public class GarageHandler : MonoBehaviour
 		// so SendFlowts never stores an unbought upgrade. Installed slots keep their values.
 		if (!GunbpUpg.isInstalled)
 		{
-			GunbpUpg.floNum = (float)0;
+			GunbpUpg.floNum = 0f;
 			GunbpUpg.UpgPos.SendMessage("Delete");
 		}
 		if (!GunbdUpg.isInstalled)
 		{
-			GunbdUpg.floNum = (float)0;
+			GunbdUpg.floNum = 0f;
 			GunbdUpg.UpgPos.SendMessage("Delete");
 		}
 		if (!GunfpUpg.isInstalled)
 		{
-			GunfpUpg.floNum = (float)0;
+			GunfpUpg.floNum = 0f;
 			GunfpUpg.UpgPos.SendMessage("Delete");
 		}
 		if (!OffUpg.isInstalled)
 		{
-			OffUpg.floNum = (float)0;
+			OffUpg.floNum = 0f;
 			OffUpg.UpgPos.SendMessage("Delete");
 		}
 		if (!DefUpg.isInstalled)
 		{
-			DefUpg.floNum = (float)0;
+			DefUpg.floNum = 0f;
 			DefUpg.UpgPos.SendMessage("Delete");
 		}
 	}
@@ -247,8 +247,8 @@ public class GarageHandler : MonoBehaviour
 	public virtual IEnumerator HereBP()
 	{
 		StatsBars.SetActive(true);
-		((UnityEngine.Component)Fscalar.parent).gameObject.SendMessage("NameHere", "FIRERATE");
-		((UnityEngine.Component)Dscalar.parent).gameObject.SendMessage("NameHere", "DAMAGE");
+		Fscalar.parent.gameObject.SendMessage("NameHere", "FIRERATE");
+		Dscalar.parent.gameObject.SendMessage("NameHere", "DAMAGE");
 		animMaster.SetBool("isGunners", true);
 		PlaceStuff.SetActive(false);
 		GunnerGUIBP.Goobj.SetActive(true);
@@ -265,8 +265,8 @@ public class GarageHandler : MonoBehaviour
 	public virtual IEnumerator HereFP()
 	{
 		StatsBars.SetActive(true);
-		((UnityEngine.Component)Fscalar.parent).gameObject.SendMessage("NameHere", "FIRERATE");
-		((UnityEngine.Component)Dscalar.parent).gameObject.SendMessage("NameHere", "DAMAGE");
+		Fscalar.parent.gameObject.SendMessage("NameHere", "FIRERATE");
+		Dscalar.parent.gameObject.SendMessage("NameHere", "DAMAGE");
 		animMaster.SetBool("isGunners", true);
 		PlaceStuff.SetActive(false);
 		GunnerGUIFP.Goobj.SetActive(true);
@@ -282,8 +282,8 @@ public class GarageHandler : MonoBehaviour
 	public virtual IEnumerator HereBD()
 	{
 		StatsBars.SetActive(true);
-		((UnityEngine.Component)Fscalar.parent).gameObject.SendMessage("NameHere", "FIRERATE");
-		((UnityEngine.Component)Dscalar.parent).gameObject.SendMessage("NameHere", "DAMAGE");
+		Fscalar.parent.gameObject.SendMessage("NameHere", "FIRERATE");
+		Dscalar.parent.gameObject.SendMessage("NameHere", "DAMAGE");
 		animMaster.SetBool("isGunners", true);
 		PlaceStuff.SetActive(false);
 		GunnerGUIBD.Goobj.SetActive(true);
@@ -425,14 +425,14 @@ public class GarageHandler : MonoBehaviour
 	/// </summary>
 	public virtual void ThisDamage(float num)
 	{
-		UnityEngine.Vector3 scale = Dscalar.localScale;
+		Vector3 scale = Dscalar.localScale;
 		scale.x = num;
 		Dscalar.localScale = scale;
 	}
 	
 	public virtual void ThisFireRate(float num)
 	{
-		UnityEngine.Vector3 scale = Fscalar.localScale;
+		Vector3 scale = Fscalar.localScale;
 		scale.x = num;
 		Fscalar.localScale = scale;
 	}
@@ -659,7 +659,7 @@ public class GarageHandler : MonoBehaviour
 		// the Reset message arrives.
 		GunnerGUIBP.Goobj.SetActive(true);
 		GunnerGUIBP.Goobj.SendMessage("Send", "Reset");
-		GunbpUpg.floNum = (float)0;
+		GunbpUpg.floNum = 0f;
 		GunbpUpg.isInstalled = false;
 		GunnerGUIBP.UpgTextureObj.SendMessage("reSetEmptyEmpty");
 		GunnerGUIBP.isBought = false;
@@ -673,7 +673,7 @@ public class GarageHandler : MonoBehaviour
 		GunnerGUIBD.Goobj.SetActive(false);
 		GunnerGUIBD.Goobj.SetActive(true);
 		GunnerGUIBD.Goobj.SendMessage("Send", "Reset");
-		GunbdUpg.floNum = (float)0;
+		GunbdUpg.floNum = 0f;
 		GunbdUpg.isInstalled = false;
 		GunnerGUIBD.UpgTextureObj.SendMessage("reSetEmptyEmpty");
 		GunnerGUIBD.isBought = false;
@@ -687,7 +687,7 @@ public class GarageHandler : MonoBehaviour
 		GunnerGUIFP.Goobj.SetActive(false);
 		GunnerGUIFP.Goobj.SetActive(true);
 		GunnerGUIFP.Goobj.SendMessage("Send", "Reset");
-		GunfpUpg.floNum = (float)0;
+		GunfpUpg.floNum = 0f;
 		GunfpUpg.isInstalled = false;
 		GunnerGUIFP.UpgTextureObj.SendMessage("reSetEmptyEmpty");
 		GunnerGUIFP.isBought = false;
@@ -704,7 +704,7 @@ public class GarageHandler : MonoBehaviour
 		// The offense and defense sells also destroy the instance here; the gunner sell methods
 		// send only GarageKillPlease.
 		Object.Destroy(DefUpg.UpgObj);
-		DefUpg.floNum = (float)0;
+		DefUpg.floNum = 0f;
 		DefUpg.isInstalled = false;
 		DefenseGUI.UpgTextureObj.SendMessage("reSetEmptyEmpty");
 		DefenseGUI.isBought = false;
@@ -719,7 +719,7 @@ public class GarageHandler : MonoBehaviour
 		OffenseGUI.Goobj.SetActive(true);
 		OffenseGUI.Goobj.SendMessage("Send", "Reset");
 		Object.Destroy(OffUpg.UpgObj);
-		OffUpg.floNum = (float)0;
+		OffUpg.floNum = 0f;
 		OffUpg.isInstalled = false;
 		OffenseGUI.UpgTextureObj.SendMessage("reSetEmptyEmpty");
 		OffenseGUI.isBought = false;
@@ -767,7 +767,7 @@ public class GarageHandler : MonoBehaviour
 		// The saved value is truncated to an int key, so 2.7 looks up key 2 (500). Keys 1 to 9
 		// exist only after Main has run; any other value, including 0, throws
 		// KeyNotFoundException.
-		GunfpUpg.Price = (float)GunnerPrices[(int)num];
+		GunfpUpg.Price = GunnerPrices[(int)num];
 		// The cost text is unparented for 0.1 s and then put back under the parent captured here.
 		// The price is written before it is reattached.
 		Transform parObj = GunnerGUIFP.CostText.transform.parent;
@@ -789,7 +789,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual IEnumerator WhoH2(float num)
 	{
 		GunbdUpg.floNum = num;
-		GunbdUpg.Price = (float)GunnerPrices[(int)num];
+		GunbdUpg.Price = GunnerPrices[(int)num];
 		Transform parObj = GunnerGUIBD.CostText.transform.parent;
 		GunnerGUIBD.CostText.transform.parent = null;
 		yield return new WaitForSeconds(0.1f);
@@ -809,7 +809,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual IEnumerator WhoH3(float num)
 	{
 		GunbpUpg.floNum = num;
-		GunbpUpg.Price = (float)GunnerPrices[(int)num];
+		GunbpUpg.Price = GunnerPrices[(int)num];
 		Transform parObj = GunnerGUIBP.CostText.transform.parent;
 		GunnerGUIBP.CostText.transform.parent = null;
 		yield return new WaitForSeconds(0.1f);
@@ -830,7 +830,7 @@ public class GarageHandler : MonoBehaviour
 	{
 		OffUpg.floNum = num;
 		// Same lookup rule as WhoH1, but this table only has keys 1 to 5.
-		OffUpg.Price = (float)OffensePrices[(int)num];
+		OffUpg.Price = OffensePrices[(int)num];
 		Transform parObj = OffenseGUI.CostText.transform.parent;
 		OffenseGUI.CostText.transform.parent = null;
 		yield return new WaitForSeconds(0.1f);
@@ -851,7 +851,7 @@ public class GarageHandler : MonoBehaviour
 	{
 		DefUpg.floNum = num;
 		// Same lookup rule as WhoH1, but this table only has keys 1 to 5.
-		DefUpg.Price = (float)DefensePrices[(int)num];
+		DefUpg.Price = DefensePrices[(int)num];
 		Transform parObj = DefenseGUI.CostText.transform.parent;
 		DefenseGUI.CostText.transform.parent = null;
 		yield return new WaitForSeconds(0.1f);
@@ -869,25 +869,25 @@ public class GarageHandler : MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		GunnerPrices[1] = (float)200;
-		GunnerPrices[2] = (float)500;
-		GunnerPrices[3] = (float)750;
-		GunnerPrices[4] = (float)1100;
-		GunnerPrices[5] = (float)1600;
-		GunnerPrices[6] = (float)2000;
-		GunnerPrices[7] = (float)2200;
-		GunnerPrices[8] = (float)2700;
-		GunnerPrices[9] = (float)3100;
-		OffensePrices[1] = (float)850;
-		OffensePrices[2] = (float)300;
-		OffensePrices[3] = (float)1100;
-		OffensePrices[4] = (float)2500;
-		OffensePrices[5] = (float)1500;
-		DefensePrices[1] = (float)550;
-		DefensePrices[2] = (float)1600;
-		DefensePrices[3] = (float)4000;
-		DefensePrices[4] = (float)900;
-		DefensePrices[5] = (float)1300;
+		GunnerPrices[1] = 200f;
+		GunnerPrices[2] = 500f;
+		GunnerPrices[3] = 750f;
+		GunnerPrices[4] = 1100f;
+		GunnerPrices[5] = 1600f;
+		GunnerPrices[6] = 2000f;
+		GunnerPrices[7] = 2200f;
+		GunnerPrices[8] = 2700f;
+		GunnerPrices[9] = 3100f;
+		OffensePrices[1] = 850f;
+		OffensePrices[2] = 300f;
+		OffensePrices[3] = 1100f;
+		OffensePrices[4] = 2500f;
+		OffensePrices[5] = 1500f;
+		DefensePrices[1] = 550f;
+		DefensePrices[2] = 1600f;
+		DefensePrices[3] = 4000f;
+		DefensePrices[4] = 900f;
+		DefensePrices[5] = 1300f;
 	}
 
 }
