@@ -550,8 +550,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual void BuyUpgradeBD()
 	{
 		GunbdUpg.UpgPos.SendMessage("Delete");
-		Object temp = Instantiate(GunbdUpg.UpgObj, GunbdUpg.UpgPos.transform.position, GunbdUpg.UpgPos.transform.rotation);
-		GunbdUpg.UpgObj = (GameObject)temp;
+		GunbdUpg.UpgObj = (GameObject)Instantiate(GunbdUpg.UpgObj, GunbdUpg.UpgPos.transform.position, GunbdUpg.UpgPos.transform.rotation);
 		// This is sent after UpgObj points at the clone, so the instance rather than the prefab
 		// receives DriverSide. PreVis sends the same message to the preview.
 		GunbdUpg.UpgObj.SendMessage("DriverSide");
@@ -566,8 +565,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual void BuyUpgradeFP()
 	{
 		GunfpUpg.UpgPos.SendMessage("Delete");
-		Object temp = Instantiate(GunfpUpg.UpgObj, GunfpUpg.UpgPos.transform.position, GunfpUpg.UpgPos.transform.rotation);
-		GunfpUpg.UpgObj = (GameObject)temp;
+		GunfpUpg.UpgObj = (GameObject)Instantiate(GunfpUpg.UpgObj, GunfpUpg.UpgPos.transform.position, GunfpUpg.UpgPos.transform.rotation);
 		GunnerGUIFP.BuyingBar.SetActive(false);
 		GunnerGUIFP.SellButton.SetActive(true);
 		GunnerGUIFP.Goobj.SetActive(false);
@@ -579,8 +577,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual void BuyUpgradeDef()
 	{
 		DefUpg.UpgPos.SendMessage("Delete");
-		Object temp = Instantiate(DefUpg.UpgObj, DefUpg.UpgPos.transform.position, DefUpg.UpgPos.transform.rotation);
-		DefUpg.UpgObj = (GameObject)temp;
+		DefUpg.UpgObj = (GameObject)Instantiate(DefUpg.UpgObj, DefUpg.UpgPos.transform.position, DefUpg.UpgPos.transform.rotation);
 		DefenseGUI.BuyingBar.SetActive(false);
 		DefenseGUI.SellButton.SetActive(true);
 		DefenseGUI.Goobj.SetActive(false);
@@ -592,8 +589,7 @@ public class GarageHandler : MonoBehaviour
 	public virtual void BuyUpgradeOff()
 	{
 		OffUpg.UpgPos.SendMessage("Delete");
-		Object temp = Instantiate(OffUpg.UpgObj, OffUpg.UpgPos.transform.position, OffUpg.UpgPos.transform.rotation);
-		OffUpg.UpgObj = (GameObject)temp;
+		OffUpg.UpgObj = (GameObject)Instantiate(OffUpg.UpgObj, OffUpg.UpgPos.transform.position, OffUpg.UpgPos.transform.rotation);
 		OffenseGUI.BuyingBar.SetActive(false);
 		OffenseGUI.SellButton.SetActive(true);
 		OffenseGUI.Goobj.SetActive(false);
