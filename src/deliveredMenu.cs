@@ -185,8 +185,7 @@ public class deliveredMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool wl = true;
-		if (this.slideIn == wl)
+		if (this.slideIn)
 		{
 			this.delivSplash.localPosition = new Vector3(Mathf.Lerp(this.delivSplash.localPosition.x, 0f, Time.deltaTime * 3.5f), this.delivSplash.localPosition.y, this.delivSplash.localPosition.z);
 			// The black bar only starts sliding once the splash has moved past -0.5, so the two
@@ -201,7 +200,7 @@ public class deliveredMenu : MonoBehaviour
 				this.slideIn = false;
 			}
 		}
-		if (this.isSlid == wl)
+		if (this.isSlid)
 		{
 			this.blackbar.localPosition = new Vector3(Mathf.Lerp(this.blackbar.localPosition.x, 20f, Time.deltaTime * 4f), this.blackbar.localPosition.y, this.blackbar.localPosition.z);
 			this.delivSplash.localPosition = new Vector3(Mathf.Lerp(this.delivSplash.localPosition.x, 20f, Time.deltaTime * 4f), this.delivSplash.localPosition.y, this.delivSplash.localPosition.z);
@@ -212,14 +211,14 @@ public class deliveredMenu : MonoBehaviour
 				this.slidingOver = true;
 			}
 		}
-		if (this.slidingOver == wl)
+		if (this.slidingOver)
 		{
 			this.StartCoroutine_Auto(this.TippingTime());
 			// These flags are cleared in the same frame so TippingTime starts only once.
 			this.slidingOver = false;
 			this.isSlid = false;
 		}
-		if (this.stackBoxes == wl)
+		if (this.stackBoxes)
 		{
 			this.bronzeAnim.transform.localPosition = Vector3.Lerp(this.bronzeAnim.transform.localPosition, this.bronzePos, Time.deltaTime * 6f);
 			this.bronzeAnim.transform.rotation = Quaternion.Slerp(this.bronzeAnim.transform.rotation, Quaternion.Euler(this.bronzeRot), Time.deltaTime * 6f);
@@ -242,15 +241,15 @@ public class deliveredMenu : MonoBehaviour
 		this.silverAnim.SetBool("fadein", true);
 		yield return new WaitForSeconds(0.15f);
 		this.goldAnim.SetBool("fadein", true);
-		int num = 0;
-		extrapoints[] allChildren = this.txtpointlist;
-		int length = allChildren.Length;
-		while (num < length)
+		int i = 0;
+		extrapoints[] entries = this.txtpointlist;
+		int length = entries.Length;
+		while (i < length)
 		{
 			yield return new WaitForSeconds(0.4f);
 			GameObject pointVisualizer = (GameObject)UnityEngine.Object.Instantiate(this.prefabTxt, this.pointSpawn.position, this.pointSpawn.rotation);
-			pointVisualizer.SendMessage("nameStr", allChildren[num].txt);
-			pointVisualizer.SendMessage("floater", allChildren[num].num);
+			pointVisualizer.SendMessage("nameStr", entries[i].txt);
+			pointVisualizer.SendMessage("floater", entries[i].num);
 			this.ptVisCounter++;
 			// The medal sequence begins after the last point entry, 2 seconds later.
 			if (this.ptVisCounter == this.txtpointlist.Length)
@@ -262,7 +261,7 @@ public class deliveredMenu : MonoBehaviour
 				yield return new WaitForSeconds(2f);
 				this.StartCoroutine_Auto(this.MedalTime());
 			}
-			num++;
+			i++;
 		}
 	}
 
@@ -358,8 +357,7 @@ public class deliveredMenu : MonoBehaviour
 
 	public virtual void SendInfo()
 	{
-		bool a = true;
-		if (this.isBossLevel == a)
+		if (this.isBossLevel)
 		{
 			// On boss levels the medal is always bronze and no cash or pizzas are stored.
 			this.medalWon = 1f;
