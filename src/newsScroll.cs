@@ -18,27 +18,27 @@ public class newsScroll : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        Vector3 local1;
-        Vector3 local2;
-        local1 = texOne.transform.localPosition;
-        local1.x = texOne.transform.localPosition.x - (Time.deltaTime * 0.9f);
-        texOne.transform.localPosition = local1;
-        local2 = texTwo.transform.localPosition;
-        local2.x = texTwo.transform.localPosition.x - (Time.deltaTime * 0.9f);
-        texTwo.transform.localPosition = local2;
+        Vector3 posOne;
+        Vector3 posTwo;
+        posOne = texOne.transform.localPosition;
+        posOne.x = texOne.transform.localPosition.x - (Time.deltaTime * 0.9f);
+        texOne.transform.localPosition = posOne;
+        posTwo = texTwo.transform.localPosition;
+        posTwo.x = texTwo.transform.localPosition.x - (Time.deltaTime * 0.9f);
+        texTwo.transform.localPosition = posTwo;
         // Once x reaches -17 the text jumps back to 11, a 28 unit loop that takes about 31 seconds
         // at this speed.
         if (!(texOne.transform.localPosition.x > -17))
         {
-            local1 = texOne.transform.localPosition;
-            local1.x = 11;
-            texOne.transform.localPosition = local1;
+            posOne = texOne.transform.localPosition;
+            posOne.x = 11;
+            texOne.transform.localPosition = posOne;
         }
         if (!(texTwo.transform.localPosition.x > -17))
         {
-            local2 = texTwo.transform.localPosition;
-            local2.x = 11;
-            texTwo.transform.localPosition = local2;
+            posTwo = texTwo.transform.localPosition;
+            posTwo.x = 11;
+            texTwo.transform.localPosition = posTwo;
         }
     }
     public virtual void Main()
