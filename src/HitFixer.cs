@@ -12,7 +12,7 @@ public class HitFixer : MonoBehaviour
 
     public virtual void TriggerHit(GameObject someIcon)
     {
-        if ((UnityEngine.Object)lastHitDisablee != (UnityEngine.Object)null)
+        if (lastHitDisablee != null)
         {
             lastHitDisablee.SendMessage("EnableHits");
         }
@@ -26,7 +26,7 @@ public class HitFixer : MonoBehaviour
     /// </summary>
     public virtual void Reset()
     {
-        if ((UnityEngine.Object)lastHitDisablee != (UnityEngine.Object)null)
+        if (lastHitDisablee != null)
         {
             lastHitDisablee.SendMessage("EnableHits");
         }

@@ -22,7 +22,7 @@ public class IconSwapTex : MonoBehaviour
     {
         currentTex = UpgTexture;
         GetComponent<Renderer>().material.mainTexture = currentTex;
-        aniMaster = ((Component)transform.parent).GetComponent<Animator>();
+        aniMaster = transform.parent.GetComponent<Animator>();
         // The redo flag is held for only 0.03 seconds, enough for the animator to pick up the
         // trigger.
         aniMaster.SetBool("redo", true);
