@@ -12,15 +12,13 @@ public class UpgradeVisualizer : MonoBehaviour {
 	/// </summary>
 	public virtual void CanBuy (GameObject upgrade) {
 		Destroy(curupgr);
-		GameObject obj = (GameObject)Instantiate(upgrade, installPosition.position, installPosition.rotation);
-		curupgr=obj;
+		curupgr=(GameObject)Instantiate(upgrade, installPosition.position, installPosition.rotation);
 		curupgr.SendMessage("CanBuy");
 	}
 
 	public virtual void CantBuy (GameObject upgrade) {
 		Destroy(curupgr);
-		GameObject obj = (GameObject)Instantiate(upgrade, installPosition.position, installPosition.rotation);
-		curupgr=obj;
+		curupgr=(GameObject)Instantiate(upgrade, installPosition.position, installPosition.rotation);
 		curupgr.SendMessage("CantBuy");
 	}
 
