@@ -73,7 +73,6 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var yes = true;
 		GameManager = GameObject.FindGameObjectWithTag("GameController");
 		GameManager.SendMessage("SteerSetting", gameObject);
 		GameManager.SendMessage("SteerSense", gameObject);
@@ -97,7 +96,7 @@ public class Jeep_Movement : MonoBehaviour
 
 			numberOfCPs = allCPs.Length;
 		}
-		if(hasCheckpoints == yes) {
+		if(hasCheckpoints) {
 			GetCheckpoints();
 		}
 	}
@@ -110,7 +109,6 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var yes = true;
 		// This accumulates level time in seconds.
 		LevelSpeed += Time.deltaTime;
 		Vector3 accel = Input.acceleration;
@@ -136,7 +134,7 @@ public class Jeep_Movement : MonoBehaviour
 			}
 		}
 		if (!inAir) {
-			if (canSteer == yes) {
+			if (canSteer) {
 				// Tilt zones also set engine power. Under 0.1 power is left as is, under 0.3 it is
 				// 4500, under 0.38 it is 3900, and otherwise it is 1700. Reverse uses the negative
 				// values. Harder tilt means less power.
@@ -170,7 +168,7 @@ public class Jeep_Movement : MonoBehaviour
 						currentEnginePower = -1000;
 					}
 				}
-				if (isAccelerometer == yes) {
+				if (isAccelerometer) {
 					Quaternion frontLeft = frontWheels[0].transform.localRotation;
 					// Only the quaternion y component is lerped. Front wheels turn further and
 					// faster than rear wheels.
@@ -210,11 +208,11 @@ public class Jeep_Movement : MonoBehaviour
 			this.GetComponent<Rigidbody>().angularVelocity = spin;
 		}
 		SoundEngine();
-		if (isAccelerometer == yes) {
+		if (isAccelerometer) {
 			wpSteer = AcceleromX;
 			wpSteer = Mathf.Clamp(wpSteer, -0.4f, 0.4f);
 		}
-		else if (canSteer == yes && !inAir) {
+		else if (canSteer && !inAir) {
 			// The lerp step is larger as the gap closes. For example, a gap of 0.4 at dt 0.016
 			// gives t = 0.16.
 			wpSteer = Mathf.Lerp(wpSteer, targetX, Time.deltaTime / Mathf.Abs(targetX - wpSteer) * 4);
@@ -224,8 +222,7 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		var yes = true;
-		if (isDead == yes) {
+		if (isDead) {
 			canSteer = false;
 		}
 		if(inAir == false) {
@@ -233,7 +230,7 @@ public class Jeep_Movement : MonoBehaviour
 			// about 11.5°.
 			if (transform.localRotation.x < -0.15f) {
 				jeepCam.SendMessage("SuperHill");
-				if (phrased == false && canTalk == yes) {
+				if (phrased == false && canTalk) {
 					SendMessage("CatchPhrase");
 					phrased = true;
 				}
@@ -279,7 +276,7 @@ public class Jeep_Movement : MonoBehaviour
 				inAir = false;
 			}
 		}
-		if(hasCheckpoints == yes) {
+		if(hasCheckpoints) {
 			CheckPointDistance();
 		}
 	}
@@ -443,7 +440,6 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void CheckPointDistance()
 	{
-		var yes = true;
 		Vector3 closestOffset;
 		closestOffset = new Vector3();
 		checkCooldownTimer += Time.deltaTime;
@@ -469,7 +465,7 @@ public class Jeep_Movement : MonoBehaviour
 		// "Good" is sent every step while in range. The checkpoint only switches after 3 seconds
 		// since the last switch.
 		if(closestOffset.magnitude < 55 && Array.IndexOf(allCPs, closestPoint) != curCPNum) {
-			if (canTalk == yes) {
+			if (canTalk) {
 				SendMessage("Good");
 			}
 			if (checkCooldownTimer > 3) {
@@ -583,20 +579,18 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void Reverse()
 	{
-		var yes = true;
 		isReverse = true;
 		rotAroundPoint = new Vector3(0, 0, -3);
-		if(canSteer == yes) {
+		if(canSteer) {
 			currentEnginePower = -4000;
 		}
 	}
 
 	public virtual void Forwards()
 	{
-		var yes = true;
 		isReverse = false;
 		rotAroundPoint = new Vector3(0, 0, 3);
-		if(canSteer == yes) {
+		if(canSteer) {
 			currentEnginePower = enginePower;
 		}
 	}
@@ -684,10 +678,9 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void StopRightSteer()
 	{
-		var yes = true;
 		steeredRight = false;
 		// If the other side is still held, steering switches to it instead of centring.
-		if(steeredLeft == yes) {
+		if(steeredLeft) {
 			targetX = -0.3f - 0.3f * steerSensitivity;
 		}else {
 			targetX = 0;
@@ -697,9 +690,8 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void StopLeftSteer()
 	{
-		var yes = true;
 		steeredLeft = false;
-		if(steeredRight == yes) {
+		if(steeredRight) {
 			targetX = 0.3f + 0.3f * steerSensitivity;
 		}else {
 			targetX = 0;
@@ -714,10 +706,9 @@ public class Jeep_Movement : MonoBehaviour
 
 	public virtual void WinFreeze(GameObject medalObj)
 	{
-		var yes = true;
-		if(canTalk == yes) {
+		if(canTalk) {
 			// The win line plays only if a catchphrase was said and not yet reset.
-			if(phrased == yes) {
+			if(phrased) {
 				SendMessage("Win");
 				phrased = false;
 			}
