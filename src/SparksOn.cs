@@ -9,9 +9,8 @@ public class SparksOn : MonoBehaviour {
 	public virtual void Update () {
 		
 		
-		bool yes = true;
 		//turns vfx on to create "tracks" when grounded
-		if( wCol.isGrounded == yes )
+		if( wCol.isGrounded )
 			SparksFx.SetActive( true );
 		else
 			SparksFx.SetActive( false );
