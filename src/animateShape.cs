@@ -26,8 +26,7 @@ public class animateShape : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (this.smashNow == flag)
+		if (this.smashNow)
 		{
 			// Eases the current blend-shape weight toward the target each frame, covering about
 			// shapeSpeed times deltaTime of the remaining gap.
@@ -42,9 +41,8 @@ public class animateShape : MonoBehaviour
 		// Clears the shape-2 weight so a flatten started after TooSoft does not stack on that
 		// shape.
 		this.meshObj.SetBlendShapeWeight(2, 0f);
-		float num = UnityEngine.Random.Range(0f, 1f);
 		// Picks shape 0 or 1 with even odds, so flattening varies between hits.
-		if (!(num <= 0.5f))
+		if (!(UnityEngine.Random.Range(0f, 1f) <= 0.5f))
 		{
 			this.shapeNumber = 0;
 		}
