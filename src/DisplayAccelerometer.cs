@@ -30,19 +30,14 @@ public class DisplayAccelerometer : MonoBehaviour
             var v = Input.acceleration;
             v.x = Mathf.Clamp(v.x, -MaxRot, MaxRot);
             var turn = v.x;
-            Quaternion obj2;
-            float z;
-            float x;
             float alpha;
             Color itemColor;
-            float itemAlpha;
-            obj2 = transform.localRotation;
-            obj2.z = z = Mathf.Lerp(transform.localRotation.z, -turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
-            transform.localRotation = (UnityEngine.Quaternion)obj2;
-            Vector3 obj4;
-            obj4 = AnchorObj.localPosition;
-            obj4.x = x = Mathf.Lerp(AnchorObj.localPosition.x, -turn * 0.65f, (Time.deltaTime * 20) / Time.timeScale);
-            AnchorObj.localPosition = (UnityEngine.Vector3)obj4;
+            Quaternion rotation = transform.localRotation;
+            rotation.z = Mathf.Lerp(transform.localRotation.z, -turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
+            transform.localRotation = rotation;
+            Vector3 anchorPos = AnchorObj.localPosition;
+            anchorPos.x = Mathf.Lerp(AnchorObj.localPosition.x, -turn * 0.65f, (Time.deltaTime * 20) / Time.timeScale);
+            AnchorObj.localPosition = anchorPos;
             // The tilt is read before the clamp, so the default targetRot of -0.55 asks for a left
             // tilt a little past what the prompt shows.
             if (Input.acceleration.x <= targetRot)
@@ -65,8 +60,8 @@ public class DisplayAccelerometer : MonoBehaviour
                 // above 1 has no extra effect.
                 alpha = targetTimer / 1.2f + 0.4f;
                 itemColor = GetComponent<Renderer>().material.color;
-                itemColor.a = itemAlpha = alpha;
-                GetComponent<Renderer>().material.color = (UnityEngine.Color)itemColor;
+                itemColor.a = alpha;
+                GetComponent<Renderer>().material.color = itemColor;
             }
         }
     }
