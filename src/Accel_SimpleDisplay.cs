@@ -27,20 +27,16 @@ public class Accel_SimpleDisplay : MonoBehaviour
         var turn = v.x;
         if (!nega)
         {
-            Quaternion obj2;
-            float x;
-            obj2 = transform.localRotation;
+            Quaternion rotation = transform.localRotation;
             // Dividing by timeScale keeps the easing speed the same in slow motion.
-            obj2.x = x = Mathf.Lerp(transform.localRotation.x, turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
-            transform.localRotation = (UnityEngine.Quaternion)obj2;
+            rotation.x = Mathf.Lerp(transform.localRotation.x, turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
+            transform.localRotation = rotation;
         }
         else
         {
-            Quaternion obj4;
-            float x;
-            obj4 = transform.localRotation;
-            obj4.x = x = Mathf.Lerp(transform.localRotation.x, -turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
-            transform.localRotation = (UnityEngine.Quaternion)obj4;
+            Quaternion rotation = transform.localRotation;
+            rotation.x = Mathf.Lerp(transform.localRotation.x, -turn * 0.4f, (Time.deltaTime * 20) / Time.timeScale);
+            transform.localRotation = rotation;
         }
     }
 
