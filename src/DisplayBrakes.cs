@@ -25,16 +25,15 @@ public class DisplayBrakes : MonoBehaviour
 
     public virtual void Update()
     {
-        var IsPressedBool = true;
         if (!sendOnce)
         {
             int i = 0;
-            var iter = Input.touches;
+            var touches = Input.touches;
             // Only Began and Ended phases change isPressed, so it stays set across frames between
             // those events.
-            for (int len = iter.Length; i < len; i++)
+            for (int len = touches.Length; i < len; i++)
             {
-                var touch = iter[i];
+                var touch = touches[i];
                 if (touch.phase == TouchPhase.Began)
                 {
                     isPressed = true;
@@ -44,7 +43,7 @@ public class DisplayBrakes : MonoBehaviour
                     isPressed = false;
                 }
             }
-            if (isPressed == IsPressedBool && Time.timeScale != 0)
+            if (isPressed && Time.timeScale != 0)
             {
                 // At 6 per unscaled second the default pressingTime of 1 takes about 0.17 seconds
                 // of holding.
@@ -63,13 +62,13 @@ public class DisplayBrakes : MonoBehaviour
             {
                 // Both meshes get the same alpha, 0.4 plus the held fraction of 1.2.
                 var alpha = targetTimer / 1.2f + 0.4f;
-                var itemColor = ((MeshRenderer)meshRend).GetComponent<Renderer>().material.color;
-                itemColor.a = (float)alpha;
-                ((MeshRenderer)meshRend).GetComponent<Renderer>().material.color = (UnityEngine.Color)itemColor;
-                var itemColor3 = targetTimer / 1.2f + 0.4f;
-                var itemColor2 = ((MeshRenderer)meshRend2).GetComponent<Renderer>().material.color;
-                itemColor2.a = (float)itemColor3;
-                ((MeshRenderer)meshRend2).GetComponent<Renderer>().material.color = (UnityEngine.Color)itemColor2;
+                var itemColor = meshRend.GetComponent<Renderer>().material.color;
+                itemColor.a = alpha;
+                meshRend.GetComponent<Renderer>().material.color = itemColor;
+                var alpha2 = targetTimer / 1.2f + 0.4f;
+                var itemColor2 = meshRend2.GetComponent<Renderer>().material.color;
+                itemColor2.a = alpha2;
+                meshRend2.GetComponent<Renderer>().material.color = itemColor2;
             }
         }
     }
