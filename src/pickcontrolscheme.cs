@@ -36,20 +36,20 @@ public class pickcontrolscheme : MonoBehaviour
         if (!isSense) return;
 
         var index = 0;
-        var items = Input.touches;
-        for (var length = items.Length; index < length; index++)
+        var touches = Input.touches;
+        for (var length = touches.Length; index < length; index++)
         {
             // Touch pixels map to -4.5 to 4.5: x = (p / width * 4.5 - 2.25) * 2, so the screen
             // centre gives 0 and the right edge 4.5.
-            touchPositionX = (items[index].position.x / screenX * minmaX - minmaX / 2) * 2;
-            touchPositionY = (items[index].position.y / screenY * minmaX - minmaX / 2) * 2;
+            touchPositionX = (touches[index].position.x / screenX * minmaX - minmaX / 2) * 2;
+            touchPositionY = (touches[index].position.y / screenY * minmaX - minmaX / 2) * 2;
             // Only touches inside this band move the slider; others leave the last steerValue as
             // it was.
             if (touchPositionY >= -0.8f && touchPositionY < 3 && touchPositionX > -3.9f && touchPositionX < 3.9f)
             {
-                var vector = SteerSens.transform.localPosition;
-                vector.x = touchPositionX;
-                SteerSens.transform.localPosition = vector;
+                var steerPos = SteerSens.transform.localPosition;
+                steerPos.x = touchPositionX;
+                SteerSens.transform.localPosition = steerPos;
                 // The slider x from -3.9 to 3.9 maps to steerValue of about 0 to 1; x of 0 gives
                 // 0.5.
                 steerValue = (touchPositionX / 3 + 1 + 0.3f) / 2.6f;
