@@ -176,8 +176,7 @@ using Boo.Lang;
 			// Difficulty is 0.2 per pizza step, counting the multiplier, clamped to 1..maxPizzas.
 			// Example: 2 pizzas, multiplier 1, cap 3 gives clamp(3,1,3)=3, so difficulty is 0.6.
 			difficulty = 0.2f * Mathf.Clamp (totalPizzaCount + pizzaMultiplier, 1, maxPizzas);
-			float clampDif = 0f;
-			clampDif = Mathf.Clamp (difficulty, 0,1);
+			float clampDif = Mathf.Clamp (difficulty, 0,1);
 			// Only 0..1 of difficulty moves the bar markers: at 0.6 they sit at 270+3.2=273.2 and
 			// 270-3.2=266.8 degrees.
 			float barAddOne = 270 + 8*Mathf.Abs(clampDif-1);
@@ -240,10 +239,9 @@ using Boo.Lang;
 
 		public void rotateSmash (){
 			currentRot = gagBar.eulerAngles.z;
-			float clampDif = 0f;
 			// This clamp differs from SetDifficulty's: the smash speed factor stays at 1 until
 			// difficulty passes 1, then rises to at most 2.
-			clampDif = Mathf.Clamp (difficulty, 1,2);
+			float clampDif = Mathf.Clamp (difficulty, 1,2);
 			// The needle turns back once below 180 degrees and forward again above 270 degrees.
 			// The isGoingUp flag keeps each flip to one crossing.
 			if(currentRot < 180 && isGoingUp == true){
@@ -298,7 +296,7 @@ using Boo.Lang;
 				// difficulty. Example: a good throw at difficulty 0.6 moves it at 2.2 units per
 				// second.
 				barPos += Time.deltaTime * (cSpeed * (1+catchDiff+(difficulty*2)));
-				float movebarY = barPos; Vector3 newCatchBarPos = catchBar.localPosition; newCatchBarPos.y = movebarY;
+				Vector3 newCatchBarPos = catchBar.localPosition; newCatchBarPos.y = barPos;
 				catchBar.localPosition = newCatchBarPos;
 			}
 		}
@@ -695,8 +693,7 @@ using Boo.Lang;
 			Animator animPizza = (Animator)currentFinal.GetComponent(typeof(Animator));
 			animPizza.SetBool("done",true);
 			PlusText.SetActive(true);
-			string stringy = "+" + pizzaMultiplier.ToString() + " PIZZA";
-			PlusText.SendMessage("NameHere",stringy);
+			PlusText.SendMessage("NameHere","+" + pizzaMultiplier.ToString() + " PIZZA");
 			PlusText.SendMessage("PopLoop");
 			// The int cast drops any fraction of the multiplier. The clamp keeps the stock at or
 			// below the cap, so a 4-pizza multiplier near a cap of 10 may add fewer.
