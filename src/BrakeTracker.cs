@@ -40,11 +40,11 @@ public class BrakeTracker {
 		// Places the marker 25 world units along the camera ray through the finger.
 		QuadVis.position = ray.GetPoint(25);
 		
-		Vector3 yo = Vector3.zero;
+		Vector3 screenOffset = Vector3.zero;
 		// Normalised to -0.5..0.5 with the screen centre at 0; for example, x 960 on a 1920-wide
 		// screen gives 0.
-		yo.x = touch.position.x/ScreenSize.x - 0.5f;
-		yo.y = touch.position.y/ScreenSize.y - 0.5f;
+		screenOffset.x = touch.position.x/ScreenSize.x - 0.5f;
+		screenOffset.y = touch.position.y/ScreenSize.y - 0.5f;
 		
 		Prefabs.instance.ExplodeAnim(QuadVis);
 		
@@ -75,9 +75,9 @@ public class BrakeTracker {
 
 		dif = dif / totalTime;
 
-		Vector3 yo = Vector3.zero;
-		yo.x = touch.position.x/ScreenSize.x - 0.5f;
-		yo.y = touch.position.y/ScreenSize.y - 0.5f;
+		Vector3 screenOffset = Vector3.zero;
+		screenOffset.x = touch.position.x/ScreenSize.x - 0.5f;
+		screenOffset.y = touch.position.y/ScreenSize.y - 0.5f;
 
 		// Pairs with the Brakes messages sent each frame from Update.
 		PlayerJeep.SendMessage("StopBrakes");

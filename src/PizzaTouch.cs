@@ -79,14 +79,14 @@ public class PizzaTouch {
 			bufferT=totalTime;
 		}
 		
-		Vector3 yo = Vector3.zero;
-		yo.x = touch.position.x/ScreenSize.x - 0.5f;
-		yo.y = touch.position.y/ScreenSize.y - 0.5f;
+		Vector3 screenOffset = Vector3.zero;
+		screenOffset.x = touch.position.x/ScreenSize.x - 0.5f;
+		screenOffset.y = touch.position.y/ScreenSize.y - 0.5f;
 		
 		Prefabs.instance.ExplodeAnim(QuadVis);
 		
 		// Only the middle zone switches the marker material.
-		if (yo.x > -0.25f && yo.x < 0.25f) {
+		if (screenOffset.x > -0.25f && screenOffset.x < 0.25f) {
 			QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.BrakeTouch;
 		}
 		

@@ -36,14 +36,14 @@ public class TouchTracker {
 		
 		QuadVis.position = ray.GetPoint(25);
 		
-		Vector3 yo = Vector3.zero;
+		Vector3 screenOffset = Vector3.zero;
 		// x runs from -0.5 to 0.5; on a 1000-wide screen, x 200 gives -0.3, the left zone.
-		yo.x = touch.position.x/ScreenSize.x - 0.5f;
-		yo.y = touch.position.y/ScreenSize.y - 0.5f;
+		screenOffset.x = touch.position.x/ScreenSize.x - 0.5f;
+		screenOffset.y = touch.position.y/ScreenSize.y - 0.5f;
 		
 		Prefabs.instance.ExplodeAnim(QuadVis);
 		
-		if (yo.x >= -0.25f && yo.x <= 0.25f) {
+		if (screenOffset.x >= -0.25f && screenOffset.x <= 0.25f) {
 			PlayerJeep.SendMessage("Brakes");
 			wasBrakes = true;
 			QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.BrakeTouch;
@@ -59,7 +59,7 @@ public class TouchTracker {
 				wasRightSteer = false;
 				wasLeftSteer = false;
 			}
-		} else if (yo.x < -0.25f) {
+		} else if (screenOffset.x < -0.25f) {
 			PlayerJeep.SendMessage("LeftSteer");
    		 	QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.SteerTouch;
 			wasLeftSteer = true;
@@ -73,7 +73,7 @@ public class TouchTracker {
 				PlayerJeep.SendMessage("StopBrakes");
 				wasBrakes = false;
 			}
-		} else if (yo.x > 0.25f) {
+		} else if (screenOffset.x > 0.25f) {
 			PlayerJeep.SendMessage("RightSteer");
     	QuadVis.GetComponentsInChildren<Renderer>()[0].material = Prefabs.instance.SteerTouch;
 			wasRightSteer = true;
@@ -110,17 +110,17 @@ public class TouchTracker {
 
 		dif = dif / totalTime;
 
-		Vector3 yo = Vector3.zero;
-		yo.x = touch.position.x/ScreenSize.x - 0.5f;
+		Vector3 screenOffset = Vector3.zero;
+		screenOffset.x = touch.position.x/ScreenSize.x - 0.5f;
 
-		yo.y = touch.position.y/ScreenSize.y - 0.5f;
+		screenOffset.y = touch.position.y/ScreenSize.y - 0.5f;
 		// The stop message is chosen from the final position only, that is, from the zone the
 		// finger lifted in.
-		if (yo.x >= -0.25f && yo.x <= 0.25f) {
+		if (screenOffset.x >= -0.25f && screenOffset.x <= 0.25f) {
 			PlayerJeep.SendMessage("StopBrakes");
-		} else if (yo.x < -0.25f) {
+		} else if (screenOffset.x < -0.25f) {
 			PlayerJeep.SendMessage("StopLeftSteer");
-		} else if (yo.x > 0.25f) {
+		} else if (screenOffset.x > 0.25f) {
 			PlayerJeep.SendMessage("StopRightSteer");
 		}
 		Object.Destroy(QuadVis.gameObject);
