@@ -23,10 +23,10 @@ public class Prefabs : MonoBehaviour {
 	   	if (Quad.localScale.x<4.3f) {
 			Quad.localScale = Quad.localScale + Vector3.one*.1f;
 		} else {
-			float co = Quad.GetComponent<Renderer>().material.color.a-0.02f;
-			Color coe = Quad.GetComponent<Renderer>().material.color;
-			coe.a = co;
-		    Quad.GetComponent<Renderer>().material.color = coe;
+			float alpha = Quad.GetComponent<Renderer>().material.color.a-0.02f;
+			Color color = Quad.GetComponent<Renderer>().material.color;
+			color.a = alpha;
+		    Quad.GetComponent<Renderer>().material.color = color;
 	   	}
 	}
 
