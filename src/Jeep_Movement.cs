@@ -450,7 +450,7 @@ public class Jeep_Movement : MonoBehaviour
 		// The checkpoint is projected to the jeep's own height, so only horizontal distance
 		// counts.
 		closestOffset = this.transform.InverseTransformPoint(new Vector3(closestPoint.position.x, this.transform.position.y, closestPoint.position.z));
-		for(int i2=0; i2<allCPs.Length; i2++) {	
+		for(int pass=0; pass<allCPs.Length; pass++) {	
 			for(int i=curCPNum+1; i<allCPs.Length; i++) {
 				if(i <= allCPs.Length) {
 					Vector3 offset;
