@@ -162,7 +162,6 @@ public class EnemyWeapon : MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        bool singleTime = true;
         if (hasTarget == false)
         {
             if (trackingObj != null)
@@ -193,7 +192,7 @@ public class EnemyWeapon : MonoBehaviour
             }
             else
             {
-                if (isCharging == singleTime)
+                if (isCharging)
                 {
                     PrepareFire();
                 }
@@ -218,10 +217,10 @@ public class EnemyWeapon : MonoBehaviour
     {
         // Aims at the stored prediction for the slot about to fire. Zeroing x and z keeps only
         // yaw.
-        Quaternion staticTheta = Quaternion.LookRotation(targetPool[curPoolNum] - trackingObj.position);
-        staticTheta.x = 0;
-        staticTheta.z = 0;
-        trackingObj.rotation = Quaternion.Slerp(trackingObj.rotation, staticTheta, Time.deltaTime * trackSpeed);
+        Quaternion look = Quaternion.LookRotation(targetPool[curPoolNum] - trackingObj.position);
+        look.x = 0;
+        look.z = 0;
+        trackingObj.rotation = Quaternion.Slerp(trackingObj.rotation, look, Time.deltaTime * trackSpeed);
     }
 
     public virtual void BurstFiring()

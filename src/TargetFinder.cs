@@ -44,8 +44,7 @@ public class TargetFinder : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerEnter (Collider col) {
-		bool isM = true;
-		if (isMelee==isM && (col.tag=="Enemy") && currentTarget==null && col.gameObject != null){
+		if (isMelee && (col.tag=="Enemy") && currentTarget==null && col.gameObject != null){
 			currentTarget=col.gameObject;
 			Weapon.SendMessage("newTarget", currentTarget.transform);
 		}

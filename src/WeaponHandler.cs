@@ -173,9 +173,7 @@ public class WeaponHandler : MonoBehaviour
 	
 	
 	public virtual void  Fire (){
-		bool yes = true;
-		
-		if( isFiring == yes ){ //is Firing activates fire
+		if( isFiring ){ //is Firing activates fire
 			
 			if( aniMaster != null )
 				aniMaster.SetBool( "isFiring", true );
@@ -190,8 +188,7 @@ public class WeaponHandler : MonoBehaviour
 				
 				spawnThis.velocity =(  (currentTarget.position+targetOffset) - emitPos.position ).normalized*projectileSpeed;
 				
-				Quaternion lookPos = Quaternion.LookRotation( (currentTarget.position+targetOffset) - spawnThis.transform.position);
-				spawnThis.rotation = lookPos;
+				spawnThis.rotation = Quaternion.LookRotation( (currentTarget.position+targetOffset) - spawnThis.transform.position);
 				
 				if( projectileSpeed == 0 ){
 					// A shot with zero speed is parented to HitBox so it moves with the finder.

@@ -73,10 +73,10 @@ public class WeaponHandlerOpt : MonoBehaviour {
     public virtual void GarageKillPlease() {
         Rigidbody rb;
         int i = 0;
-        Rigidbody[] triA = thePool;
-        int t;
-        for(t = triA.Length; i < t; i++) {
-            rb = triA[i];
+        Rigidbody[] pool = thePool;
+        int poolSize;
+        for(poolSize = pool.Length; i < poolSize; i++) {
+            rb = pool[i];
             rb.gameObject.SetActive(false);
         }
         HitBox.SetActive(false);
@@ -90,11 +90,11 @@ public class WeaponHandlerOpt : MonoBehaviour {
     public virtual void CreateProjectilePool() {
         Rigidbody rb;
         int i = 0;
-        Rigidbody[] triB = thePool;
-        int t;
-        for(t = triB.Length; i < t; i++) {
+        Rigidbody[] pool = thePool;
+        int poolSize;
+        for(poolSize = pool.Length; i < poolSize; i++) {
             rb = Object.Instantiate(projectile, emitPos.position , emitPos.rotation) as Rigidbody;
-            triB[i] = rb;
+            pool[i] = rb;
             rb.gameObject.SetActive(false);
         }
     }
@@ -128,7 +128,6 @@ public class WeaponHandlerOpt : MonoBehaviour {
     }
 
     public virtual void FixedUpdate() {
-        bool zz = true;
         if(hasTarget == false) {
             if(trackingObj != null)
                 trackingObj.rotation = Quaternion.Slerp(trackingObj.rotation, restRotation, Time.deltaTime * restSpeed);
@@ -149,12 +148,12 @@ public class WeaponHandlerOpt : MonoBehaviour {
             // reloads.
             if(shotsFired >= burstSize)
                 Reload();
-            else if(isCharging == zz)
+            else if(isCharging)
                 PrepareFire();
             else
                 BurstFiring();
         }
-        if(isMelee == zz)
+        if(isMelee)
             MeleeFy();
     }
 
