@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -62,7 +61,7 @@ public class HealthVis : MonoBehaviour
     {
         // Must run before GetPod, which indexes HealthPods by currentNum - 1; an empty array makes
         // that index fail.
-        numPods = ((System.Array)HealthPods).Length;
+        numPods = HealthPods.Length;
         GetPod();
         Player = GameObject.FindGameObjectWithTag("Player");
         FlyCam = GameObject.FindGameObjectWithTag("Flycam");
@@ -86,15 +85,8 @@ public class HealthVis : MonoBehaviour
 
     public virtual void GetPod()
     {
-        {
-            // currentNum is 1-based.
-            object temp = HealthPods.GetValue(currentNum - 1);
-            if (!(temp is GameObject))
-            {
-                temp = RuntimeServices.Coerce(temp, typeof(GameObject));
-            }
-            this.currentPod = (GameObject)temp;
-        }
+        // currentNum is 1-based.
+        this.currentPod = HealthPods[currentNum - 1];
         currentAniMaster = currentPod.GetComponent<Animator>();
         currentHealth = hPerPod;
     }
@@ -144,10 +136,9 @@ public class HealthVis : MonoBehaviour
 
     public virtual void Update()
     {
-        var myBool = true;
         if (!isDead)
         {
-            if (isTakingDamage == myBool)
+            if (isTakingDamage)
             {
                 DamageTimer += Time.deltaTime;
                 if (DamageTimer >= DmgDelay)
@@ -161,7 +152,7 @@ public class HealthVis : MonoBehaviour
                 // gain; once above, the damage visuals are cleared.
                 if (currentHealth <= hPerPod)
                 {
-                    if (canHealSelf == myBool)
+                    if (canHealSelf)
                     {
                         currentHealth += Time.deltaTime * podRegen;
                     }
@@ -192,14 +183,7 @@ public class HealthVis : MonoBehaviour
     public virtual System.Collections.IEnumerator ResetFullHealth()
     {
         currentNum = 1;
-        {
-            object temp = HealthPods.GetValue(currentNum - 1);
-            if (!(temp is GameObject))
-            {
-                temp = RuntimeServices.Coerce(temp, typeof(GameObject));
-            }
-            this.currentPod = (GameObject)temp;
-        }
+        this.currentPod = HealthPods[currentNum - 1];
         currentAniMaster = currentPod.GetComponent<Animator>();
         currentHealth = hPerPod;
         foreach (var item in HealthPods)
@@ -208,7 +192,7 @@ public class HealthVis : MonoBehaviour
             item.GetComponent<Animator>().SetBool("isEmpty", false);
             item.GetComponent<Animator>().SetBool("TakingDamage", false);
         }
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         foreach (var item in HealthPods)
         {
             item.GetComponent<Animator>().SetBool("isRefilled", false);

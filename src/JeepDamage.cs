@@ -40,7 +40,7 @@ public class JeepDamage : MonoBehaviour {
 				SendMessage( "Loss" );
 				// Health is reset first, so the 200 damage always lands on full health.
 				ResetHP();
-				HpObj.SendMessage( "AddDamage", (int)200 );
+				HpObj.SendMessage( "AddDamage", 200 );
 				
 				
 			}
@@ -48,7 +48,7 @@ public class JeepDamage : MonoBehaviour {
 			
 			//enemy projectile
 			if( col.tag == "EnemyProjectile" && col.gameObject != lastHit){
-				HpObj.SendMessage( "AddDamage", (int)15 );
+				HpObj.SendMessage( "AddDamage", 15 );
 				lastHit = col.gameObject;
 				
 				SendMessage( "Pain" );
@@ -59,7 +59,7 @@ public class JeepDamage : MonoBehaviour {
 			//enemy hitting w/ some large melee
 			if( col.tag == "EnemyBigHit" && col.gameObject != lastHit){
 				
-				HpObj.SendMessage( "AddDamage", (int)90 );
+				HpObj.SendMessage( "AddDamage", 90 );
 				lastHit = col.gameObject;
 				
 				SendMessage( "Loss" );
@@ -67,7 +67,7 @@ public class JeepDamage : MonoBehaviour {
 			//enemy hitting plane of jeep
 			if( col.tag == "Enemy" && col.gameObject != lastHit){
 				
-				HpObj.SendMessage( "AddDamage", (int)5 );
+				HpObj.SendMessage( "AddDamage", 5 );
 				lastHit = col.gameObject;
 				
 				SendMessage( "Pain" );
@@ -75,14 +75,14 @@ public class JeepDamage : MonoBehaviour {
 			}
 			//some bullets damages small
 			if( col.tag == "EnemyTinyDamage" && col.gameObject != lastHit){
-				HpObj.SendMessage( "AddDamage", (int)2 );
+				HpObj.SendMessage( "AddDamage", 2 );
 				lastHit = col.gameObject;
 			}
 			
 			
 			//level hazard
 			if( col.tag == "geyser" && col.gameObject != lastHit){
-				HpObj.SendMessage( "AddDamage", (int)24 );
+				HpObj.SendMessage( "AddDamage", 24 );
 				lastHit = col.gameObject;
 			}
 			
@@ -99,14 +99,14 @@ public class JeepDamage : MonoBehaviour {
 			
 				//some bullets damages small
 			if( col.gameObject.tag == "EnemyTinyDamage" && col.gameObject != lastHit){
-				HpObj.SendMessage("AddDamage", (int)2 );
+				HpObj.SendMessage("AddDamage", 2 );
 				lastHit = col.gameObject;
 			}
 			//enemy hitting plane of jeep
 			if( col.gameObject.tag == "Enemy" && col.gameObject != lastHit){
 
 				
-				HpObj.SendMessage( "AddDamage", (int)5 );
+				HpObj.SendMessage( "AddDamage", 5 );
 				lastHit = col.gameObject;
 
 				
@@ -170,10 +170,8 @@ public class JeepDamage : MonoBehaviour {
 				jeepie.transform.parent = SpawnStuffs.transform;
 				jeepie.GetComponent<Collider>().enabled = true;
 				
-				float yah = 5;
-				
 				Vector3 lift = SpawnStuffs.GetComponent<Rigidbody>().velocity;
-				lift.y = yah;
+				lift.y = 5;
 				SpawnStuffs.GetComponent<Rigidbody>().velocity = lift;
 					
 					
@@ -192,10 +190,10 @@ public class JeepDamage : MonoBehaviour {
 				
 				SpawnStuffs.GetComponent<Rigidbody>().angularVelocity = warp;
 				
-				int randomNum2 = Random.Range( -10,10 );
+				randomNum = Random.Range( -10,10 );
 				
 				warp = SpawnStuffs.GetComponent<Rigidbody>().angularVelocity;
-				warp.z = randomNum2;
+				warp.z = randomNum;
 				
 				
 				SpawnStuffs.GetComponent<Rigidbody>().angularVelocity = warp;
