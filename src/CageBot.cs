@@ -57,7 +57,7 @@ public class CageBot : MonoBehaviour
 	
 	public IEnumerator StateMachine()
 	{
-		while (true == true)
+		while (true)
 		{	//call state logic
 			switch (state)
 			{

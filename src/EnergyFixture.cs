@@ -18,10 +18,9 @@ public class EnergyFixture : MonoBehaviour
 		{
 			aniMaster.SetBool("isDestroyed", true);
 			
-			Collider CC = GetComponentInChildren<Collider>();
 		    // The collider is turned off so one fixture can't take a second point off the shield
 		    // before ShieldUp restores it.
-		    CC.enabled = false;		
+		    GetComponentInChildren<Collider>().enabled = false;		
 			CageTower.SendMessage("ShieldDamage");
 		}
 	}

@@ -32,12 +32,10 @@ public class Mouther: MonoBehaviour{
 
 	public virtual void Update () {
 
-		bool isTrue = true;
-
 		// After flightLength seconds of flight the body is pushed down at 20 units per second and
 		// its collider comes back on so it can land. isFlying stays true, so this repeats every
 		// flightLength until a landing clears it.
-		if (isFlying == isTrue){
+		if (isFlying){
 			flightTimer += Time.deltaTime;
 			if (flightTimer >= flightLength){
 				Vector3 fallVelocity = GetComponent<Rigidbody>().velocity;
@@ -61,7 +59,7 @@ public class Mouther: MonoBehaviour{
 		
 		flyDir =  transform.InverseTransformDirection(Vector3.forward);
 
-		GetComponent<Rigidbody>().velocity = ((transform.forward * Speed));
+		GetComponent<Rigidbody>().velocity = transform.forward * Speed;
 		Vector3 flyVelocity = GetComponent<Rigidbody>().velocity;
 		flyVelocity.y = 15;
 		GetComponent<Rigidbody>().velocity = flyVelocity;

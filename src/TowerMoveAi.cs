@@ -80,7 +80,7 @@ public class TowerMoveAi : MonoBehaviour
 	
 	public IEnumerator StateMachine()
 	{
-		while (true == true)
+		while (true)
 		{	//call state logic
 			switch (state)
 			{

@@ -44,7 +44,7 @@ public class WiderHp : MonoBehaviour
 		// deactivated.
 		this.aniMaster.transform.parent = null;
 		this.aniMaster.SetBool("isDead", true);
-		this.MenuMan.SendMessage("Tip", 0x28);
+		this.MenuMan.SendMessage("Tip", 40);
 		this.gameObject.SetActive(false);
 	}
 

@@ -84,7 +84,6 @@ public class complexEnemyManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool xq = true;
 		BigUnit[] allBigs = this.allBigs;
 		int index = 0;
 		int length = allBigs.Length;
@@ -115,7 +114,7 @@ public class complexEnemyManager : MonoBehaviour
 					bigUnit.trans.rotation = rotation;
 					bigUnit.active = true;
 					bigUnit.trans.gameObject.SendMessage("AnimMaybe");
-					if (bigUnit.active == xq)
+					if (bigUnit.active)
 					{
 						bigUnit.rby.velocity = new Vector3((bigUnit.trans.forward * 100f).x, bigUnit.rby.velocity.y, bigUnit.rby.velocity.z);
 						bigUnit.rby.velocity = new Vector3(bigUnit.rby.velocity.x, bigUnit.rby.velocity.y, (bigUnit.trans.forward * 100f).z);
