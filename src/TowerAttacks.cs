@@ -182,14 +182,14 @@ public class TowerAttacks : MonoBehaviour
 		
 		// Channels are divided by 255 because Unity colours run from 0 to 1; for example 50
 		// becomes about 0.196.
-		BossMaterial.color = new Color(((float)currentColor.x/255),BossMaterial.color.g,BossMaterial.color.b,BossMaterial.color.a);
-		BossMaterial.color = new Color(BossMaterial.color.r, ((float)currentColor.y/255), BossMaterial.color.b, BossMaterial.color.a);
-		BossMaterial.color = new Color(BossMaterial.color.r,BossMaterial.color.g, ((float)currentColor.z/255), BossMaterial.color.a);
+		BossMaterial.color = new Color((currentColor.x/255),BossMaterial.color.g,BossMaterial.color.b,BossMaterial.color.a);
+		BossMaterial.color = new Color(BossMaterial.color.r, (currentColor.y/255), BossMaterial.color.b, BossMaterial.color.a);
+		BossMaterial.color = new Color(BossMaterial.color.r,BossMaterial.color.g, (currentColor.z/255), BossMaterial.color.a);
 		
-		shieldMaterial.color = new Color(((float)curShieldColor.x/255),shieldMaterial.color.g,shieldMaterial.color.b,shieldMaterial.color.a);
-		shieldMaterial.color = new Color(shieldMaterial.color.r, ((float)curShieldColor.y/255), shieldMaterial.color.b, shieldMaterial.color.a);
-		shieldMaterial.color = new Color(shieldMaterial.color.r,shieldMaterial.color.g, ((float)curShieldColor.z/255), shieldMaterial.color.a);
-		shieldMaterial.color = new Color(shieldMaterial.color.r,shieldMaterial.color.g,shieldMaterial.color.b, ((float)curShieldColor.w/255));
+		shieldMaterial.color = new Color((curShieldColor.x/255),shieldMaterial.color.g,shieldMaterial.color.b,shieldMaterial.color.a);
+		shieldMaterial.color = new Color(shieldMaterial.color.r, (curShieldColor.y/255), shieldMaterial.color.b, shieldMaterial.color.a);
+		shieldMaterial.color = new Color(shieldMaterial.color.r,shieldMaterial.color.g, (curShieldColor.z/255), shieldMaterial.color.a);
+		shieldMaterial.color = new Color(shieldMaterial.color.r,shieldMaterial.color.g,shieldMaterial.color.b, (curShieldColor.w/255));
 		
 		// Death is checked every frame even when inactive, so these steps keep repeating while
 		// Health stays at or below zero.

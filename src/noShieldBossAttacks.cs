@@ -76,9 +76,9 @@ public class noShieldBossAttacks : MonoBehaviour
                 // atkNumber is 1-based while both dictionaries are keyed from 0, so atkNumber 1
                 // reads key 0; keys are filled only in Main, and a missing key throws
                 // KeyNotFoundException.
-                var bula = (GameObject)GameObject.Instantiate(attacks[(int)(atkNumber - 1)], PlayerObj.position + atkOffsetDictionary[(int)(atkNumber - 1)], PlayerObj.rotation * Quaternion.Euler(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-25, 25), UnityEngine.Random.Range(-5, 5)));
+                var attack = (GameObject)GameObject.Instantiate(attacks[(int)(atkNumber - 1)], PlayerObj.position + atkOffsetDictionary[(int)(atkNumber - 1)], PlayerObj.rotation * Quaternion.Euler(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-25, 25), UnityEngine.Random.Range(-5, 5)));
                 // Each spawned attack is removed after 2 seconds whatever it hits.
-                Destroy(bula, 2);
+                Destroy(attack, 2);
                 atkCharging = true;
             }
             else if (attackTimer >= atkDelayDictionary[(int)(atkNumber - 1)])
@@ -88,32 +88,29 @@ public class noShieldBossAttacks : MonoBehaviour
             }
             else attackTimer += Time.deltaTime;
             currentColor = Vector3.Lerp(currentColor, targetColor, Time.deltaTime * 2);
-            var num = Mathf.Lerp(ShieldScalar.localScale.x, targetShieldScalar, Time.deltaTime * 1);
-            var vector = ShieldScalar.localScale;
-            vector.x = num;
-            ShieldScalar.localScale = vector;
+            var shieldWidth = Mathf.Lerp(ShieldScalar.localScale.x, targetShieldScalar, Time.deltaTime * 1);
+            var shieldScale = ShieldScalar.localScale;
+            shieldScale.x = shieldWidth;
+            ShieldScalar.localScale = shieldScale;
             // The bar stops updating at zero so a negative health never gives it a negative width.
             if (Health > 0)
             {
-                var num2 = Health / 100;
-                var vector2 = HealthScalar.localScale;
-                vector2.x = num2;
-                HealthScalar.localScale = vector2;
+                var healthWidth = Health / 100;
+                var healthScale = HealthScalar.localScale;
+                healthScale.x = healthWidth;
+                HealthScalar.localScale = healthScale;
             }
         }
         // currentColor holds 0 to 255 channels; each is divided by 255 for the 0 to 1 range of
         // Color, so 50 becomes about 0.2.
-        var num3 = currentColor.x / 255;
         var color = BossMaterial.color;
-        color.r = num3;
+        color.r = currentColor.x / 255;
         BossMaterial.color = color;
-        var num4 = currentColor.y / 255;
         var color2 = BossMaterial.color;
-        color2.g = num4;
+        color2.g = currentColor.y / 255;
         BossMaterial.color = color2;
-        var num5 = currentColor.z / 255;
         var color3 = BossMaterial.color;
-        color3.b = num5;
+        color3.b = currentColor.z / 255;
         BossMaterial.color = color3;
         // This runs every frame while health stays at or below zero, so the victory messages and
         // Explode repeat each frame.
