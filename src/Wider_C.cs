@@ -78,54 +78,50 @@ public class Wider_C: MonoBehaviour{
 		// is -8000 along transform.up, pressing the car down.
 		float force =  liftCofe * GetComponent<Rigidbody>().velocity.sqrMagnitude;
 
-		var isFalse =  false;
-		if (inAir == isFalse) {
+		if (!inAir) {
 			GetComponent<Rigidbody>().AddForceAtPosition(force * transform.up,transform.position);
 			// On the ground the raw quaternion x is eased toward 0. This damps pitch but is not an
 			// angle in degrees.
-			float nur = Mathf.Lerp(transform.localRotation.x,0,Time.deltaTime  *  5);
+			float newX = Mathf.Lerp(transform.localRotation.x,0,Time.deltaTime  *  5);
 			var quat = transform.localRotation;
-			quat.x  = nur; transform.localRotation = quat;
+			quat.x  = newX; transform.localRotation = quat;
 		} else {
 			// In the air only 3% of the downforce applies. Vertical speed is eased toward -300,
 			// and all spin is zeroed so the car stays level while falling.
 			GetComponent<Rigidbody>().AddForceAtPosition(0.03f  *  force * transform.up,transform.position);
 
-			float ver = Mathf.Lerp(GetComponent<Rigidbody>().velocity.y,-300,0.05f * Time.deltaTime  *  Mathf.Exp((float)2));
+			float ver = Mathf.Lerp(GetComponent<Rigidbody>().velocity.y,-300,0.05f * Time.deltaTime  *  Mathf.Exp(2f));
 			Vector3 vel = GetComponent<Rigidbody>().velocity;
 			vel.y = ver;
 			GetComponent<Rigidbody>().velocity = vel;
 
-			int yer = (0);
 			Vector3 angVel = GetComponent<Rigidbody>().angularVelocity;
-			angVel.y = yer;
+			angVel.y = 0;
 			GetComponent<Rigidbody>().angularVelocity = angVel;
-			int xer = (0);
 			angVel = GetComponent<Rigidbody>().angularVelocity;
-			angVel.z = xer;
+			angVel.z = 0;
 			GetComponent<Rigidbody>().angularVelocity = angVel;
-			int zer = (0);
 			angVel = GetComponent<Rigidbody>().angularVelocity;
-			angVel.x = zer;
+			angVel.x = 0;
 			GetComponent<Rigidbody>().angularVelocity = angVel;
 		}
 
-		if (inAir == isFalse) {
+		if (!inAir) {
 			// The front wheels turn more than the rear ones (0.53 against 0.3 of preWpSteering)
 			// and follow faster.
-			float zex = Mathf.Lerp(frontWheels[0].transform.localRotation.y,0.53f  *  preWpSteering,Time.deltaTime  *  7);
-			var xex = frontWheels[0].transform.localRotation;
-			xex.y  = zex; frontWheels[0].transform.localRotation = xex;
-			float yey = Mathf.Lerp(frontWheels[1].transform.localRotation.y,0.53f  *  preWpSteering,Time.deltaTime  *  7);
-			var xey = frontWheels[1].transform.localRotation;
-			xey.y  = yey; frontWheels[1].transform.localRotation = xey;
+			float front0Y = Mathf.Lerp(frontWheels[0].transform.localRotation.y,0.53f  *  preWpSteering,Time.deltaTime  *  7);
+			var front0Rot = frontWheels[0].transform.localRotation;
+			front0Rot.y  = front0Y; frontWheels[0].transform.localRotation = front0Rot;
+			float front1Y = Mathf.Lerp(frontWheels[1].transform.localRotation.y,0.53f  *  preWpSteering,Time.deltaTime  *  7);
+			var front1Rot = frontWheels[1].transform.localRotation;
+			front1Rot.y  = front1Y; frontWheels[1].transform.localRotation = front1Rot;
 
-			float zez = Mathf.Lerp(rearWheels[0].transform.localRotation.y,0.3f  *  preWpSteering,Time.deltaTime  *  4);
-			var zsx = rearWheels[0].transform.localRotation;
-			zsx.y  = zez; rearWheels[0].transform.localRotation = zsx;
-			float zez2 = Mathf.Lerp(rearWheels[1].transform.localRotation.y,0.3f  *  preWpSteering,Time.deltaTime  *  4);
-			var zsx2 = rearWheels[1].transform.localRotation;
-			zsx2.y  = zez2; rearWheels[1].transform.localRotation = zsx2;
+			float rear0Y = Mathf.Lerp(rearWheels[0].transform.localRotation.y,0.3f  *  preWpSteering,Time.deltaTime  *  4);
+			var rear0Rot = rearWheels[0].transform.localRotation;
+			rear0Rot.y  = rear0Y; rearWheels[0].transform.localRotation = rear0Rot;
+			float rear1Y = Mathf.Lerp(rearWheels[1].transform.localRotation.y,0.3f  *  preWpSteering,Time.deltaTime  *  4);
+			var rear1Rot = rearWheels[1].transform.localRotation;
+			rear1Rot.y  = rear1Y; rearWheels[1].transform.localRotation = rear1Rot;
 
 			SoundEngine();
 		}
@@ -133,8 +129,6 @@ public class Wider_C: MonoBehaviour{
 
 
 	public virtual void FixedUpdate () {
-
-		var isTrue =  true;
 
 		Vector3 relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
 
@@ -155,9 +149,9 @@ public class Wider_C: MonoBehaviour{
 		else
 			inAir = false;
 
-		if (isAutomatic == isTrue) {
+		if (isAutomatic) {
 			NavigateTowardsWaypoint();
-			if (isAutomatic != isTrue) return;
+			if (!isAutomatic) return;
 			// The sharper the bend toward the next waypoint, the less engine power is used. On a
 			// near straight the power is left as it was.
 			if (Mathf.Abs(preWpSteering) <  (0.1f)) { // if on the straight go at max 
@@ -263,8 +257,8 @@ public class Wider_C: MonoBehaviour{
 
 		// Drag is opposite to the velocity and grows with its square on each axis. For example, a
 		// z speed of 10 gives -100 before scaling.
-		Vector3 relativeVelocity2 = new Vector3(-relativeVelocity.x * Mathf.Abs(relativeVelocity.x),-relativeVelocity.y * Mathf.Abs(relativeVelocity.y),-relativeVelocity.z * Mathf.Abs(relativeVelocity.z));
-		Vector3 relativeForce = Vector3.Scale(dragMultiplier, relativeVelocity2);
+		Vector3 localDrag = new Vector3(-relativeVelocity.x * Mathf.Abs(relativeVelocity.x),-relativeVelocity.y * Mathf.Abs(relativeVelocity.y),-relativeVelocity.z * Mathf.Abs(relativeVelocity.z));
+		Vector3 relativeForce = Vector3.Scale(dragMultiplier, localDrag);
 
 		if (initialDragMultiplierX > dragMultiplier.x) {
 			// At zero speed these divisions give infinity or NaN.
@@ -318,10 +312,10 @@ public class Wider_C: MonoBehaviour{
 		// With a wpSteer of 0.5 the angle is 90-7.5=82.5 degrees, so the radius is 3/sin(82.5) ≈
 		// 3.03.
 		float turnradius = 3 / Mathf.Sin((90 - (wpSteer * 15)) * Mathf.Deg2Rad);
-		float DesiredTurnRadius = EvaluateSpeedToTurn(GetComponent<Rigidbody>().velocity.magnitude);
+		float maxTurn = EvaluateSpeedToTurn(GetComponent<Rigidbody>().velocity.magnitude);
 
 		// The yaw rate is capped by the speed curve, between minimumTurn/10 and maximumTurn/10.
-		float angularVelocity = Mathf.Clamp(relativeVelocity.z / turnradius, -DesiredTurnRadius / 10, DesiredTurnRadius / 10);
+		float angularVelocity = Mathf.Clamp(relativeVelocity.z / turnradius, -maxTurn / 10, maxTurn / 10);
 		
 		transform.RotateAround(transform.position + rotAroundPoint + transform.right * turnradius * wpSteer, transform.up, angularVelocity * Mathf.Rad2Deg * Time.deltaTime * wpSteer * 5);
 
