@@ -69,7 +69,6 @@ public class WaypointJeep : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool zf = true;
         Vector3 relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         Vector3 accelerometer = Input.acceleration;
         // liftCofe is negative, so this is a downward push that grows with speed squared; at 10
@@ -114,7 +113,7 @@ public class WaypointJeep : MonoBehaviour {
             GetComponent<Rigidbody>().angularVelocity = Xvel;
         }
         if(inAir == false) {
-            if(canSteer == zf) {
+            if(canSteer) {
                 // Input.acceleration is in g, so clamping to plus or minus MaxRot (45) barely
                 // limits it; the bands below do the real work.
                 accelerometer.x = Mathf.Clamp(accelerometer.x, - MaxRot, MaxRot);
@@ -189,7 +188,6 @@ public class WaypointJeep : MonoBehaviour {
     }
 
     public virtual void FixedUpdate() {
-        bool b = true;
         Vector3 relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         UpdateFriction(relativeVelocity);
         UpdateDrag(relativeVelocity);
@@ -200,16 +198,16 @@ public class WaypointJeep : MonoBehaviour {
             inAir = true;
         else if(isReverse == false) {
             inAir = false;
-            if(canSteer == b) {
+            if(canSteer) {
             }
         }
         else
             inAir = false;
         // Automatic mode uses the same power bands as tilt, keyed on the waypoint steering value
         // instead.
-        if(isAutomatic == b) {
+        if(isAutomatic) {
             NavigateTowardsWaypoint();
-            if(isAutomatic != b)
+            if(!isAutomatic)
                 return;
             if(Mathf.Abs(preWpSteering) < 0.1f) {
                 wpSteer = preWpSteering * 0.7f;
@@ -260,26 +258,23 @@ public class WaypointJeep : MonoBehaviour {
     public virtual void SetupWheelColliders() {
         SetupWheelFrictionCurve();
         int wheelNum = 0;
-        Transform[] triA = frontWheels;
-        int i = triA.Length;
-        for(int t = 0; t < i; t++) {
-            var frontWheel = triA[t];
+        Transform[] fronts = frontWheels;
+        int frontCount = fronts.Length;
+        for(int t = 0; t < frontCount; t++) {
+            var frontWheel = fronts[t];
             wheels[wheelNum] = SetupWheel(frontWheel, true);
             wheelNum++;
         }
-        Transform[] triB = rearWheels;
-        for(int d = 0; d < triB.Length; d++) {
-            var rearWheel = triB[d];
+        Transform[] rears = rearWheels;
+        for(int d = 0; d < rears.Length; d++) {
+            var rearWheel = rears[d];
             wheels[wheelNum] = SetupWheel(rearWheel, false);
             wheelNum++;
         }
     }
 
     public virtual void SetupWheelFrictionCurve() {
-        WaypointJeep b = this;
-        WheelFrictionCurve a;
-        a = new WheelFrictionCurve();
-        b.wfc = a;
+        wfc = new WheelFrictionCurve();
         wfc.extremumSlip = 0.05f;
         wfc.extremumValue = 500;
         wfc.asymptoteSlip = 0.1f;
@@ -365,10 +360,10 @@ public class WaypointJeep : MonoBehaviour {
         wfc.asymptoteValue = Mathf.Clamp(150 - sqrVel / 2 , 0, 150);
         Wheel wheel;
         int i = 0;
-        Wheel[] triC = wheels;
-        int t;
-        for(t = triC.Length; i < t; i++) {
-            wheel = triC[i];
+        Wheel[] allWheels = wheels;
+        int count;
+        for(count = allWheels.Length; i < count; i++) {
+            wheel = allWheels[i];
             wheel.collider.sidewaysFriction = wfc;
             wheel.collider.forwardFriction = wfc;
         }
@@ -392,14 +387,14 @@ public class WaypointJeep : MonoBehaviour {
         steering = Mathf.Clamp(steering, - 0.5f, 0.5f);
         // The pivot distance grows with steering: at wpSteer 0.4 this is 3 / sin(84 degrees),
         // about 3.02.
-        float myLerp = 3 / Mathf.Sin((90 - wpSteer * 15) * 0.017453292f);
+        float turnRadius = 3 / Mathf.Sin((90 - wpSteer * 15) * 0.017453292f);
         float maxTurn = EvaluateSpeedToTurn(GetComponent<Rigidbody>().velocity.magnitude);
-        float angularVelocitei = Mathf.Clamp(relativeVelocity.z / myLerp,  - maxTurn / 10, maxTurn / 10);
+        float angularVelocity = Mathf.Clamp(relativeVelocity.z / turnRadius,  - maxTurn / 10, maxTurn / 10);
         // The car is rotated directly about a point beside it rather than by wheel forces, with
         // the yaw rate capped at maxTurn / 10.
-        transform.RotateAround(transform.position + rotAroundPoint + transform.right * myLerp * wpSteer, transform.up, angularVelocitei * 57.29578f * Time.deltaTime * wpSteer * 5);
-        Vector3 lel = transform.position + rotAroundPoint + transform.right * myLerp * wpSteer;
-        Vector3 lel2 = lel + Vector3.up * 5;
+        transform.RotateAround(transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer, transform.up, angularVelocity * 57.29578f * Time.deltaTime * wpSteer * 5);
+        Vector3 pivot = transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer;
+        Vector3 pivotTop = pivot + Vector3.up * 5;
         if(initialDragMultiplierX > dragMultiplier.x) {
             float sign = Mathf.Sign(wpSteer);
             // With no steering input the drift direction is random at low spin either way, or
@@ -452,24 +447,22 @@ public class WaypointJeep : MonoBehaviour {
 
     public virtual void SoundEngine() {
         // Pitch is 1 at rest and rises with speed, rounded to two decimals.
-        float theVol = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
-        theVol = Mathf.Round(theVol * 100) / 100;
-        audYo.pitch = theVol;
+        float pitch = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
+        pitch = Mathf.Round(pitch * 100) / 100;
+        audYo.pitch = pitch;
     }
 
     public virtual void Reverse() {
-        bool b = true;
         isReverse = true;
         rotAroundPoint = new Vector3(0, 0, - 3);
-        if(canSteer == b)
+        if(canSteer)
             currentEnginePower = - 4000;
     }
 
     public virtual void Forwards() {
-        bool b = true;
         isReverse = false;
         rotAroundPoint = new Vector3(0, 0, 3);
-        if(canSteer == b)
+        if(canSteer)
             currentEnginePower = enginePower;
     }
 
