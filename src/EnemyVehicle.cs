@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class EnemyVehicle : MonoBehaviour
@@ -167,17 +166,14 @@ public class EnemyVehicle : MonoBehaviour
             GetComponent<Rigidbody>().velocity = velHolder;
             // All three angular velocity axes are zeroed while airborne, so the car cannot tumble
             // in the air.
-            int angY = 0;
             Vector3 angHolder = GetComponent<Rigidbody>().angularVelocity;
-            angHolder.y = angY;
+            angHolder.y = 0;
             GetComponent<Rigidbody>().angularVelocity = angHolder;
-            int angZ = 0;
             Vector3 angHolder2 = GetComponent<Rigidbody>().angularVelocity;
-            angHolder2.z = angZ;
+            angHolder2.z = 0;
             GetComponent<Rigidbody>().angularVelocity = angHolder2;
-            int angX = 0;
             Vector3 angHolder3 = GetComponent<Rigidbody>().angularVelocity;
-            angHolder3.x = angX;
+            angHolder3.x = 0;
             GetComponent<Rigidbody>().angularVelocity = angHolder3;
         }
         if (inAir == false)
@@ -203,9 +199,8 @@ public class EnemyVehicle : MonoBehaviour
         }
         else
         {
-            int angV = 0;
             Vector3 angHolder = GetComponent<Rigidbody>().angularVelocity;
-            angHolder.x = angV;
+            angHolder.x = 0;
             GetComponent<Rigidbody>().angularVelocity = angHolder;
         }
         SoundEngine();
@@ -213,7 +208,6 @@ public class EnemyVehicle : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool automatic = true;
         Vector3 relativeVelocity;
         relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         // Friction and drag are computed from this tick's local velocity before throttle and
@@ -236,7 +230,7 @@ public class EnemyVehicle : MonoBehaviour
         {
             inAir = false;
         }
-        if (isAutomatic == automatic)
+        if (isAutomatic)
         {
             NavigateTowardsWaypoint();
             // Every band applies the same 0.7 scale, so wpSteer always equals 0.7 * preWpSteering.
@@ -300,7 +294,7 @@ public class EnemyVehicle : MonoBehaviour
     {
         // The collider sits on its own child object at the wheel's pose, so the suspension does
         // not move the wheel graphic.
-        GameObject colliderGo = new GameObject(RuntimeServices.op_Addition(wheelTransform.name, " Collider"));
+        GameObject colliderGo = new GameObject(wheelTransform.name + " Collider");
         colliderGo.transform.position = wheelTransform.position;
         colliderGo.transform.parent = transform;
         colliderGo.transform.rotation = wheelTransform.rotation;
@@ -331,7 +325,7 @@ public class EnemyVehicle : MonoBehaviour
             w.steerWheel = true;
             // Front graphics are moved under a steer column object, so their local yaw rotates
             // about that column.
-            GameObject gos = new GameObject(RuntimeServices.op_Addition(wheelTransform.name, " Steer Column"));
+            GameObject gos = new GameObject(wheelTransform.name + " Steer Column");
             gos.transform.position = wheelTransform.position;
             gos.transform.rotation = wheelTransform.rotation;
             gos.transform.parent = transform;
@@ -424,32 +418,31 @@ public class EnemyVehicle : MonoBehaviour
         // EvaluateSpeedToTurn.
         float steerAngle = Mathf.Clamp(relativeVelocity.z / turnRadius, (-maxSpeedTurnAngle) / 10, maxSpeedTurnAngle / 10);
         transform.RotateAround(transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer, transform.up, steerAngle * Mathf.Rad2Deg * Time.deltaTime * wpSteer * 5);
-        Vector3 wheelFriction = transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer;
-        Vector3 wheelFrictionheight = wheelFriction + (Vector3.up * 5);
+        Vector3 pivot = transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer;
+        Vector3 pivotTop = pivot + (Vector3.up * 5);
 
         // Drift rotation around the front axle midpoint. With no steer input and low yaw rate, a
         // random direction is picked each tick.
         if (initialDragMultiplierX > dragMultiplier.x)
         {
-            float voltageAngle = Mathf.Sign(wpSteer);
+            float driftSign = Mathf.Sign(wpSteer);
             if (wpSteer == 0)
             {
                 if (Mathf.Abs(GetComponent<Rigidbody>().angularVelocity.y) < 1)
                 {
-                    voltageAngle = UnityEngine.Random.Range(-1f, 1f);
+                    driftSign = UnityEngine.Random.Range(-1f, 1f);
                 }
                 else
                 {
-                    voltageAngle = GetComponent<Rigidbody>().angularVelocity.y;
+                    driftSign = GetComponent<Rigidbody>().angularVelocity.y;
                 }
             }
-            transform.RotateAround(transform.TransformPoint((frontWheels[0].localPosition + frontWheels[1].localPosition) * 0.5f), transform.up, GetComponent<Rigidbody>().velocity.magnitude * Mathf.Clamp01(1 - GetComponent<Rigidbody>().velocity.magnitude / topSpeed) * voltageAngle * Time.deltaTime * 2);
+            transform.RotateAround(transform.TransformPoint((frontWheels[0].localPosition + frontWheels[1].localPosition) * 0.5f), transform.up, GetComponent<Rigidbody>().velocity.magnitude * Mathf.Clamp01(1 - GetComponent<Rigidbody>().velocity.magnitude / topSpeed) * driftSign * Time.deltaTime * 2);
         }
     }
 
     public virtual void NavigateTowardsWaypoint()
     {
-        bool meelee = true;
         Vector3 targetLocalPos;
         targetLocalPos = new Vector3();
         targetLocalPos = transform.InverseTransformPoint(new Vector3(mytarget.position.x, mytarget.position.y, mytarget.position.z));
@@ -457,7 +450,7 @@ public class EnemyVehicle : MonoBehaviour
         // straight to the right gives 1 and one dead ahead gives 0. The value is eased in at
         // LaneWPtrackSpeed per second, and mytarget must not be null.
         preWpSteering = Mathf.Lerp(preWpSteering, targetLocalPos.x / targetLocalPos.magnitude, Time.deltaTime * LaneWPtrackSpeed);
-        if (isMelee == meelee)
+        if (isMelee)
         {
             // 100 is a squared distance, so this means within 10 units. Outside that range
             // mytarget is set back to target1 every tick, so a melee car never keeps target2.
@@ -497,9 +490,9 @@ public class EnemyVehicle : MonoBehaviour
     public virtual void SoundEngine()
     {
         // Pitch is 1 at rest and 2 at topSpeed in any direction, rounded to 0.01.
-        float soundo = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
-        soundo = Mathf.Round(soundo * 100) / 100;
-        audYo.pitch = soundo;
+        float pitch = GetComponent<Rigidbody>().velocity.magnitude / topSpeed + 1;
+        pitch = Mathf.Round(pitch * 100) / 100;
+        audYo.pitch = pitch;
     }
 
     /// <summary>
@@ -508,10 +501,9 @@ public class EnemyVehicle : MonoBehaviour
     /// </summary>
     public virtual void Reverse()
     {
-        bool go = true;
         isReverse = true;
         rotAroundPoint = new Vector3(0, 0, -3);
-        if (canSteer == go)
+        if (canSteer)
         {
             currentEnginePower = -4000;
         }
