@@ -99,17 +99,14 @@ public class WaypointJeep : MonoBehaviour {
             GetComponent<Rigidbody>().velocity = myNewVel;
             // Every angular velocity axis is zeroed in turn, so the body cannot spin while
             // airborne.
-            int AVzero = 0;
             Vector3 Yvel = GetComponent<Rigidbody>().angularVelocity;
-            Yvel.y = AVzero;
+            Yvel.y = 0;
             GetComponent<Rigidbody>().angularVelocity = Yvel;
-            int AVZzero = 0;
             Vector3 Zvel = GetComponent<Rigidbody>().angularVelocity;
-            Zvel.z = AVZzero;
+            Zvel.z = 0;
             GetComponent<Rigidbody>().angularVelocity = Zvel;
-            int AVXzero = 0;
             Vector3 Xvel = GetComponent<Rigidbody>().angularVelocity;
-            Xvel.x = AVXzero;
+            Xvel.x = 0;
             GetComponent<Rigidbody>().angularVelocity = Xvel;
         }
         if(inAir == false) {
@@ -179,9 +176,8 @@ public class WaypointJeep : MonoBehaviour {
         }
         else {
             AcceleromX = 0;
-            int AVXzero = 0;
             Vector3 Xvel = GetComponent<Rigidbody>().angularVelocity;
-            Xvel.x = AVXzero;
+            Xvel.x = 0;
             GetComponent<Rigidbody>().angularVelocity = Xvel;
         }
         SoundEngine();
