@@ -383,12 +383,12 @@ public class WaypointJeep : MonoBehaviour {
         steering = Mathf.Clamp(steering, - 0.5f, 0.5f);
         // The pivot distance grows with steering: at wpSteer 0.4 this is 3 / sin(84 degrees),
         // about 3.02.
-        float turnRadius = 3 / Mathf.Sin((90 - wpSteer * 15) * 0.017453292f);
+        float turnRadius = 3 / Mathf.Sin((90 - wpSteer * 15) * Mathf.Deg2Rad);
         float maxTurn = EvaluateSpeedToTurn(GetComponent<Rigidbody>().velocity.magnitude);
         float angularVelocity = Mathf.Clamp(relativeVelocity.z / turnRadius,  - maxTurn / 10, maxTurn / 10);
         // The car is rotated directly about a point beside it rather than by wheel forces, with
         // the yaw rate capped at maxTurn / 10.
-        transform.RotateAround(transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer, transform.up, angularVelocity * 57.29578f * Time.deltaTime * wpSteer * 5);
+        transform.RotateAround(transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer, transform.up, angularVelocity * Mathf.Rad2Deg * Time.deltaTime * wpSteer * 5);
         Vector3 pivot = transform.position + rotAroundPoint + transform.right * turnRadius * wpSteer;
         Vector3 pivotTop = pivot + Vector3.up * 5;
         if(initialDragMultiplierX > dragMultiplier.x) {
