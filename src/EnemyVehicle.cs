@@ -130,21 +130,20 @@ public class EnemyVehicle : MonoBehaviour
     public virtual void Update()
     {
         Vector3 relativeVelocity;
-        float temp;
+        float downforce;
         relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         // liftCofe is negative (default -5), so this pushes the car down in proportion to speed
         // squared. At 10 units/s the force is -500 along transform.up. Only 3% of it is applied
         // while airborne.
-        temp = liftCofe * GetComponent<Rigidbody>().velocity.sqrMagnitude;
+        downforce = liftCofe * GetComponent<Rigidbody>().velocity.sqrMagnitude;
         if (inAir == false)
         {
-            GetComponent<Rigidbody>().AddForceAtPosition(temp * transform.up, transform.position);
+            GetComponent<Rigidbody>().AddForceAtPosition(downforce * transform.up, transform.position);
             // localRotation.x is a quaternion component, not an angle. A value of -0.1 is roughly
             // an 11.5 degree pitch.
             if (transform.localRotation.x < -0.1f)
             {
-                float rot = transform.localRotation.x;
-                rot = Mathf.Lerp(transform.localRotation.x, 0, Time.deltaTime * 5);
+                float rot = Mathf.Lerp(transform.localRotation.x, 0, Time.deltaTime * 5);
                 Quaternion rotHolder = transform.localRotation;
                 rotHolder.x = rot;
                 transform.localRotation = rotHolder;
@@ -152,12 +151,11 @@ public class EnemyVehicle : MonoBehaviour
         }
         else
         {
-            float rot = transform.localRotation.x;
-            rot = Mathf.Lerp(transform.localRotation.x, 0.5f, Time.deltaTime * 0.7f);
+            float rot = Mathf.Lerp(transform.localRotation.x, 0.5f, Time.deltaTime * 0.7f);
             Quaternion rotHolder = transform.localRotation;
             rotHolder.x = rot;
             transform.localRotation = rotHolder;
-            GetComponent<Rigidbody>().AddForceAtPosition(0.03f * temp * transform.up, transform.position);
+            GetComponent<Rigidbody>().AddForceAtPosition(0.03f * downforce * transform.up, transform.position);
             // Mathf.Exp(2) is about 7.39, so the lerp factor is about 0.37 * deltaTime. At 60 fps,
             // vertical speed closes about 0.6% of its gap to -300 each frame.
             float yVel = Mathf.Lerp(GetComponent<Rigidbody>().velocity.y, -300, 0.05f * Time.deltaTime * Mathf.Exp(2));
@@ -325,11 +323,11 @@ public class EnemyVehicle : MonoBehaviour
             w.steerWheel = true;
             // Front graphics are moved under a steer column object, so their local yaw rotates
             // about that column.
-            GameObject gos = new GameObject(wheelTransform.name + " Steer Column");
-            gos.transform.position = wheelTransform.position;
-            gos.transform.rotation = wheelTransform.rotation;
-            gos.transform.parent = transform;
-            wheelTransform.parent = gos.transform;
+            GameObject steerColumn = new GameObject(wheelTransform.name + " Steer Column");
+            steerColumn.transform.position = wheelTransform.position;
+            steerColumn.transform.rotation = wheelTransform.rotation;
+            steerColumn.transform.parent = transform;
+            wheelTransform.parent = steerColumn.transform;
         }
         else
         {
@@ -443,9 +441,7 @@ public class EnemyVehicle : MonoBehaviour
 
     public virtual void NavigateTowardsWaypoint()
     {
-        Vector3 targetLocalPos;
-        targetLocalPos = new Vector3();
-        targetLocalPos = transform.InverseTransformPoint(new Vector3(mytarget.position.x, mytarget.position.y, mytarget.position.z));
+        Vector3 targetLocalPos = transform.InverseTransformPoint(new Vector3(mytarget.position.x, mytarget.position.y, mytarget.position.z));
         // targetLocalPos.x / magnitude is the sine of the target's bearing, in -1..1. A target
         // straight to the right gives 1 and one dead ahead gives 0. The value is eased in at
         // LaneWPtrackSpeed per second, and mytarget must not be null.

@@ -407,10 +407,8 @@ public class WaypointJeep : MonoBehaviour {
     }
 
     public virtual void NavigateTowardsWaypoint() {
-        Vector3 relativeWp;
-        relativeWp = new Vector3();
         // The waypoint is projected to the car's height, so only horizontal offset steers.
-        relativeWp = transform.InverseTransformPoint(new Vector3(wpoints[CurrentWP].position.x, transform.position.y , wpoints[CurrentWP].position.z));
+        Vector3 relativeWp = transform.InverseTransformPoint(new Vector3(wpoints[CurrentWP].position.x, transform.position.y , wpoints[CurrentWP].position.z));
         preWpSteering = Mathf.Lerp(preWpSteering, relativeWp.x / relativeWp.magnitude, Time.deltaTime * LaneWPtrackSpeed);
         // A waypoint counts as reached within 30 units and advances one index per frame.
         if(relativeWp.magnitude < 30)

@@ -193,9 +193,9 @@ public class Wider_C: MonoBehaviour{
 
 	public virtual void SetupWheelFrictionCurve () {
 		wfc = new WheelFrictionCurve();
-		wfc.extremumSlip  = (0.05f);
+		wfc.extremumSlip  = 0.05f;
 		wfc.extremumValue = 500;
-		wfc.asymptoteSlip = (0.1f);
+		wfc.asymptoteSlip = 0.1f;
 		wfc.asymptoteValue = 250;
 		wfc.stiffness = 1;
 	}
@@ -293,8 +293,8 @@ public class Wider_C: MonoBehaviour{
 
 	public virtual void ApplyThrottle (Vector3 relativeVelocity ) {
 
-		float forwardEnginePower = (0);
-		float backwardsEnginePower = (0);
+		float forwardEnginePower = 0;
+		float backwardsEnginePower = 0;
 		
 		// Both branches give the same force. The split only names whether the push runs with the
 		// current motion or against it.
@@ -366,7 +366,7 @@ public class Wider_C: MonoBehaviour{
 			float t = 1 - (speed / (topSpeed / 2));
 			
 			//lerp
-			return minimumTurn + (t) * (maximumTurn - minimumTurn);
+			return minimumTurn + t * (maximumTurn - minimumTurn);
 		}
 		//if speed is in upper half
 		else
