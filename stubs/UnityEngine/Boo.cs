@@ -26,13 +26,5 @@ namespace Boo.Lang.Runtime
         public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
 
         public static bool EqualityOperator(object lhs, object rhs) => Equals(lhs, rhs);
-
-        public static object Coerce(object value, Type toType)
-        {
-            if (value == null || toType.IsInstanceOfType(value)) return value;
-            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(toType))
-                return Convert.ChangeType(value, toType, System.Globalization.CultureInfo.InvariantCulture);
-            throw new InvalidCastException("Cannot coerce " + value.GetType() + " to " + toType);
-        }
     }
 }
