@@ -534,12 +534,12 @@ public class GarageHandler : MonoBehaviour
 	public virtual void BuyUpgradeBP()
 	{
 		GunbpUpg.UpgPos.SendMessage("Delete");
-		// Instantiate reads UpgObj while it still holds the previewed object from ThisUpgrade. The
-		// next line then replaces it with the instance, which a later sell messages.
-		Object temp = Instantiate(GunbpUpg.UpgObj, GunbpUpg.UpgPos.transform.position, GunbpUpg.UpgPos.transform.rotation);
+		// Instantiate reads UpgObj while it still holds the previewed object from ThisUpgrade. UpgObj
+		// then takes the instance, below, which a later sell messages.
+		Object bought = Instantiate(GunbpUpg.UpgObj, GunbpUpg.UpgPos.transform.position, GunbpUpg.UpgPos.transform.rotation);
 		// This slot alone skips the texture update when UpgTextureObj is unset.
 		if (GunnerGUIBP.UpgTextureObj != null) GunnerGUIBP.UpgTextureObj.SendMessage("setEmptyFull");
-		GunbpUpg.UpgObj = (GameObject)temp;
+		GunbpUpg.UpgObj = (GameObject)bought;
 		GunnerGUIBP.BuyingBar.SetActive(false);
 		GunnerGUIBP.SellButton.SetActive(true);
 		GunnerGUIBP.Goobj.SetActive(false);
