@@ -254,16 +254,14 @@ public class WaypointJeep : MonoBehaviour {
     public virtual void SetupWheelColliders() {
         SetupWheelFrictionCurve();
         int wheelNum = 0;
-        Transform[] fronts = frontWheels;
-        int frontCount = fronts.Length;
+        int frontCount = frontWheels.Length;
         for(int t = 0; t < frontCount; t++) {
-            var frontWheel = fronts[t];
+            var frontWheel = frontWheels[t];
             wheels[wheelNum] = SetupWheel(frontWheel, true);
             wheelNum++;
         }
-        Transform[] rears = rearWheels;
-        for(int d = 0; d < rears.Length; d++) {
-            var rearWheel = rears[d];
+        for(int d = 0; d < rearWheels.Length; d++) {
+            var rearWheel = rearWheels[d];
             wheels[wheelNum] = SetupWheel(rearWheel, false);
             wheelNum++;
         }
@@ -356,10 +354,9 @@ public class WaypointJeep : MonoBehaviour {
         wfc.asymptoteValue = Mathf.Clamp(150 - sqrVel / 2 , 0, 150);
         Wheel wheel;
         int i = 0;
-        Wheel[] allWheels = wheels;
         int count;
-        for(count = allWheels.Length; i < count; i++) {
-            wheel = allWheels[i];
+        for(count = wheels.Length; i < count; i++) {
+            wheel = wheels[i];
             wheel.collider.sidewaysFriction = wfc;
             wheel.collider.forwardFriction = wfc;
         }

@@ -73,10 +73,9 @@ public class WeaponHandlerOpt : MonoBehaviour {
     public virtual void GarageKillPlease() {
         Rigidbody rb;
         int i = 0;
-        Rigidbody[] pool = thePool;
         int poolSize;
-        for(poolSize = pool.Length; i < poolSize; i++) {
-            rb = pool[i];
+        for(poolSize = thePool.Length; i < poolSize; i++) {
+            rb = thePool[i];
             rb.gameObject.SetActive(false);
         }
         HitBox.SetActive(false);
@@ -90,11 +89,10 @@ public class WeaponHandlerOpt : MonoBehaviour {
     public virtual void CreateProjectilePool() {
         Rigidbody rb;
         int i = 0;
-        Rigidbody[] pool = thePool;
         int poolSize;
-        for(poolSize = pool.Length; i < poolSize; i++) {
+        for(poolSize = thePool.Length; i < poolSize; i++) {
             rb = Object.Instantiate(projectile, emitPos.position , emitPos.rotation) as Rigidbody;
-            pool[i] = rb;
+            thePool[i] = rb;
             rb.gameObject.SetActive(false);
         }
     }

@@ -26,11 +26,10 @@ public class unparent : MonoBehaviour
 	public virtual void unParr()
 	{
 		int i = 0;
-		Transform[] targets = unparentThese;
-		for (int count = targets.Length; i < count; i++)
+		for (int count = unparentThese.Length; i < count; i++)
 		{
 			// A null toThis moves each object to the scene root; a null entry throws.
-			targets[i].parent = toThis;
+			unparentThese[i].parent = toThis;
 		}
 	}
 
